@@ -1,0 +1,13 @@
+namespace Quest.MMC.External
+{
+	public struct CLSID
+	{
+		/// <summary>
+		/// Fields follow the GUID's 32/16/16 split. Data4 holds the remaining bytes.
+		/// </summary>
+		public uint Data1;
+		public ushort Data2;
+		public ushort Data3;
+		public byte[] Data4;
+	}
+}
