@@ -117,4 +117,17 @@ namespace Quest.PinaColada
 	}
 	#endregion
 
+	// @ O
+	#region OwnerType
+
+	// @ The table an additional parameter belongs to (the store's TABLE_*_ID numbers)
+	public enum OwnerType
+	{
+		Job = 1,
+		Server = 2,
+		Agent = 3,
+		Task = 4,
+	}
+	#endregion
+
 } // namespace Quest.PinaColada

@@ -9,6 +9,7 @@ namespace Quest.SharePoint.Reporting
 	public enum TimeInterval: int
 	{
 		none = -1,
+		Unknown = -1,
 		min = 0,
 		hour = 1,
 		day = 2,
