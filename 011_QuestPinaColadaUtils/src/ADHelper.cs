@@ -2,8 +2,6 @@ using System;
 using System.DirectoryServices ;
 using System.Text;
 using AEADMINLib ;
-using Microsoft.Win32.Security ;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {
@@ -194,8 +192,8 @@ namespace Quest.PinaColada.Utils
 
 		public static string GetSIDStringFromArrBytes(byte[] arrSID)
 		{
-			Microsoft.Win32.Security.Sid sid = new Microsoft.Win32.Security.Sid(arrSID);
-			return sid.SidString;
+			System.Security.Principal.SecurityIdentifier sid = new System.Security.Principal.SecurityIdentifier(arrSID, 0);
+			return sid.Value;
 		}
 
 		public static string GetPrincipalName(string cn, string distinguishedName)

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Diagnostics;
 using Torlanix.Utils;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {
@@ -96,6 +95,11 @@ namespace Quest.PinaColada.Utils
 				m_LogInternal.LogError(exception);
 			}
 		}
+		public void LogError(System.Exception exception)
+		{
+			LogError(exception, SeverityEnum.Error);
+		}
+
 		/// <summary>
 		/// This overload is implemented explicitly, so callers can reach it only through an ILogger
 		/// reference.

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using Quest.PinaColada.Utils.NativeAPI;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {
@@ -159,9 +158,13 @@ namespace Quest.PinaColada.Utils
                     m_Component.Dispose();
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Convertor);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_CryptoData);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Csp);
+                // Only a COM object has a reference to release; the stand-ins are managed objects.
+                if (System.Runtime.InteropServices.Marshal.IsComObject(m_Convertor))
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Convertor);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_CryptoData);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Csp);
+                }
             }
             this.m_Disposed = true;
         }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {

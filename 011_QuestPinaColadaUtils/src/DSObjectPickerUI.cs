@@ -3,7 +3,6 @@ using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using System.DirectoryServices;
 using System.Xml.XPath;
-using Quest.McsharpUtils;
 
 
 namespace Quest.PinaColada.Utils
@@ -447,6 +446,49 @@ namespace Quest.PinaColada.Utils
 		/// The DSBI RETURNOBJECTCLASS
 		/// </summary>
 		DSBI_RETURNOBJECTCLASS = 0x01000000,	
+
+		// The shell's folder-browser flags, which DsBrowseForContainer sets by default.
+		BIF_RETURN_ONLY_FS_DIRS = 0x0001,
+		BIF_RETURN_FSANCESTORS = 0x0008,
+		BIF_NEW_DIALOG_STYLE = 0x0040,
+	}
+
+	/// <summary>
+	/// The form of the path the container browser returns (ADS_FORMAT_ENUM).
+	/// </summary>
+	public enum AdsFormatEnum : int
+	{
+		ADS_FORMAT_WINDOWS = 1,
+		ADS_FORMAT_WINDOWS_NO_SERVER = 2,
+		ADS_FORMAT_WINDOWS_DN = 3,
+		ADS_FORMAT_WINDOWS_PARENT = 4,
+		ADS_FORMAT_X500 = 5,
+		ADS_FORMAT_X500_NO_SERVER = 6,
+		ADS_FORMAT_X500_DN = 7,
+		ADS_FORMAT_X500_PARENT = 8,
+		ADS_FORMAT_SERVER = 9,
+		ADS_FORMAT_PROVIDER = 10,
+		ADS_FORMAT_LEAF = 11
+	}
+
+	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)]
+	internal struct DSBROWSEINFO
+	{
+		public uint cbStruct;
+		public IntPtr hwndOwner;
+		public string pszCaption;
+		public string pszTitle;
+		public string pszRoot;
+		public string pszPath;
+		public uint cchPath;
+		public uint dwFlags;
+		public BFFCALLBACK pfnCallback;
+		public IntPtr lParam;
+		public uint dwReturnFormat;
+		public string pszUserName;
+		public string pszPassword;
+		public string pszObjectClass;
+		public uint cchObjectClass;
 	}
 
 	/// <summary>

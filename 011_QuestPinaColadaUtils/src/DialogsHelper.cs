@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {

@@ -46,14 +46,38 @@ namespace Quest.PinaColada.Utils
 	    Template = 37,
 	    BaseTemplate = 38,
 	    Toolbar = 39,
-	    Unavailable_Agent = 40
+	    Unavailable_Agent = 40,
+
+		// The names the snap-ins use for the same icons.
+		DISCUSSION_LIST = DISCUSSION,
+		DISCUSSION_LISTS = DISCUSSIONS,
+		DOCUMENT_LIBRARY = DOCLIB,
+		DOCUMENT_LIBRARIES = DOCLIBS,
+		DOCUMENT_LIBRARY_LISTS = DOCLIBS,
+		GENERIC_LIST = LIST,
+		GENERIC_LISTS = LISTS,
+		ISSUE_TRACKING = ISSUE,
+		ISSUE_TRACKING_LISTS = ISSUES,
+		ANNOUNCEMENTS_LIST = ANNOUNCEMENTS,
+		CONTACTS_LIST = CONTACTS,
+		EVENTS_LIST = EVENTS,
+		LINKS_LIST = LINKS,
+		TASKS_LIST = TASKS,
+		USERS_LIST = USERS,
+		SUB_SITES = SITES,
+		ENTERPRISE_SHAREPOINT = ESP,
+		SnapIn = ESP,
+		Document = DOCUMENT,
+		ReportingServices = Reporting
 	}
 
 	/// <summary>
-	/// Index into the separate 32-pixel image list, which holds only this icon.
+	/// Index into the separate 32-pixel image list: the root's icon and the SharePoint snap-in's.
 	/// </summary>
 	public enum ImageIndex32
 	{
-		Shanghai = 0
+		Shanghai = 0,
+		SnapIn32 = 1,
+		Shanghai180 = Shanghai
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Security;
 using System.Runtime.InteropServices;
-using Quest.PinaColada.Common;
 
 namespace Quest.PinaColada.Utils
 {
@@ -286,5 +285,55 @@ namespace Quest.PinaColada.Utils
 			args[4] = Description;
 			logger.LogError(new Exception(string.Format(format, args)), SeverityEnum.Medium);
 		}
+	}
+
+	/// <summary>
+	/// A Guid passed by reference, so that null can stand for no Guid.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public class GuidAsClass
+	{
+		public Guid Value;
+	}
+
+	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
+	internal struct NET_USE_INFO_2
+	{
+		public string ui2_local;
+		public string ui2_remote;
+		public IntPtr ui2_password;
+		public uint ui2_status;
+		public uint ui2_asg_type;
+		public uint ui2_refcount;
+		public uint ui2_usecount;
+		public string ui2_username;
+		public string ui2_domainname;
+	}
+
+	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
+	internal struct NETRESOURCE
+	{
+		public int dwScope;
+		public int dwType;
+		public int dwDisplayType;
+		public int dwUsage;
+		public string lpLocalName;
+		public string lpRemoteName;
+		public string lpComment;
+		public string lpProvider;
+	}
+
+	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
+	internal struct DOMAIN_CONTROLLER_INFO
+	{
+		public string DomainControllerName;
+		public string DomainControllerAddress;
+		public uint DomainControllerAddressType;
+		public Guid DomainGuid;
+		public string DomainName;
+		public string DnsForestName;
+		public uint Flags;
+		public string DcSiteName;
+		public string ClientSiteName;
 	}
 }

@@ -10,7 +10,6 @@ using System.IO;
 
 namespace Quest.PinaColada.Utils
 {
-	using Quest.PinaColada.Common;
 	
 	/// <summary>
 	/// Summary description for SystemHelper.

@@ -1,4 +1,4 @@
-using System.Windows.Forms;using Quest.PinaColada.Common;
+using System.Windows.Forms;
 
 namespace Quest.PinaColada.Utils
 {

@@ -22,6 +22,18 @@ namespace Quest.PinaColada.Utils.NativeAPI
 			ES_WANTRETURN   = 0x1000,
 			ES_NUMBER		= 0x2000
 		} ;
+		/// <summary>
+		/// The window-long indexes and edit styles under the names the controls use; ES_NUMBER
+		/// is an int so that it combines with a style read by GetWindowLong.
+		/// </summary>
+		public enum WindowLongParam : int
+		{
+			GWL_STYLE		= (int)GWL_index.GWL_STYLE
+		}
+		public sealed class WindowStyleParam
+		{
+			public const int ES_NUMBER = (int)EditStyles.ES_NUMBER;
+		}
 		public enum GWL_index : int
 		{
 			GWL_WNDPROC		= (-4),

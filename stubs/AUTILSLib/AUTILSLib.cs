@@ -1,0 +1,88 @@
+// Stand-in for the AUTILSLib COM library (aeLogClass, aeDataConvertorClass): managed classes with
+// the names and signatures of the interop assembly (002), for the members that the code calls.
+using System;
+using System.Text;
+
+namespace AUTILSLib
+{
+	public delegate void _IALogEvents_OnErrorEventHandler(string System, string Source, int Severity, int Error, string Description);
+
+	public enum aeDATA_CONVERSION
+	{
+		aeBinToHex = 1,
+		aeHexToBin = 2,
+		aeLdapStrToBin = 3,
+		aeBinToLdapStr = 4,
+		aeBinToLdapFilter = 5,
+		aeBinToBase64 = 6,
+		aeBase64ToBin = 7,
+		aeStringSDToSD = 8,
+		aeSDToStringSD = 9,
+		aeDC_HEX_TO_ASCII_WIDE = aeHexToBin,
+		aeDC_ASCII_TO_HEX_WIDE = aeBinToHex,
+	}
+
+	/// <summary>
+	/// Keeps the last error logged and raises OnError for it.
+	/// </summary>
+	public class aeLogClass
+	{
+		private string m_System = "";
+		private string m_Source = "";
+		private int m_Severity;
+		private int m_Error;
+		private string m_Description = "";
+
+		public event _IALogEvents_OnErrorEventHandler OnError;
+
+		public virtual void LogError(string System, string Source, int Severity, int Error, string Description)
+		{
+			m_System = System;
+			m_Source = Source;
+			m_Severity = Severity;
+			m_Error = Error;
+			m_Description = Description;
+			if (OnError != null)
+			{
+				OnError(System, Source, Severity, Error, Description);
+			}
+		}
+
+		public virtual void GetLastError(out string System, out string Source, out int Severity, out int Error, out string Description)
+		{
+			System = m_System;
+			Source = m_Source;
+			Severity = m_Severity;
+			Error = m_Error;
+			Description = m_Description;
+		}
+	}
+
+	/// <summary>
+	/// Binary data travels in a string, one character per byte; hex is two digits a byte.
+	/// </summary>
+	public class aeDataConvertorClass
+	{
+		public virtual string convert(aeDATA_CONVERSION Direction, ref string SourceString)
+		{
+			switch (Direction)
+			{
+				case aeDATA_CONVERSION.aeBinToHex:
+					StringBuilder hex = new StringBuilder(SourceString.Length * 2);
+					foreach (char c in SourceString)
+					{
+						hex.Append(((int)c).ToString("X2"));
+					}
+					return hex.ToString();
+				case aeDATA_CONVERSION.aeHexToBin:
+					StringBuilder bin = new StringBuilder(SourceString.Length / 2);
+					for (int i = 0; i + 1 < SourceString.Length; i += 2)
+					{
+						bin.Append((char)Convert.ToByte(SourceString.Substring(i, 2), 16));
+					}
+					return bin.ToString();
+			}
+			throw new NotSupportedException(Direction.ToString());
+		}
+	}
+}
