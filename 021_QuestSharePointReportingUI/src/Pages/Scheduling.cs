@@ -198,7 +198,7 @@ namespace Quest.SharePoint.Reporting.UI.Pages{
             // they were.
             if (m_schedDlg.ShowDialog() == DialogResult.OK)
             {
-                WizardForm.SetButtonEnabled(Wizard.WizardButtonType.BtnFinish,
+                WizardForm.SetButtonEnabled(Quest.WizardProcess.Wizard.WizardButtonType.Finish,
                     !m_schedDlg.IsTaskNotScheduled);
 				m_changed = true;
 				LoadCollection(m_schedDlg.SchedulesStrings);

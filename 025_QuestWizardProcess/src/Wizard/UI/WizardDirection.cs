@@ -18,6 +18,10 @@ namespace Quest.WizardProcess.Wizard.UI
 		/// </summary>
 		Forward,
 		/// <summary>
+		/// Direction is forward (another name for Forward)
+		/// </summary>
+		Next = Forward,
+		/// <summary>
 		/// Direction is backward
 		/// </summary>
 		Backward,
