@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 using Quest.MMC.External;
 using Quest.MMC.Utils;
 using Quest.MMC.Toolbar;

@@ -500,7 +500,7 @@ namespace Quest.MMC
 		public void InsertTo(SnapinNode parent)
 		{
 			SCOPEDATAITEM scopeItem = new SCOPEDATAITEM();
-			scopeItem.mask = SDI.IMAGE | SDI.OPENIMAGE | SDI.PARENT | SDI.STR | SDI.PARAM | SDI.CHILDREN;
+			scopeItem.mask = (uint)(SDI.IMAGE | SDI.OPENIMAGE | SDI.PARENT | SDI.STR | SDI.PARAM | SDI.CHILDREN);
 			scopeItem.nImage = CloseImageIndex;
 			scopeItem.nOpenImage = OpenImageIndex;
 			scopeItem.relativeID = parent.ScopeHandle;
@@ -714,7 +714,7 @@ namespace Quest.MMC
 		{
 			IConsoleNameSpace2 ns = SnapIn.ConsoleNameSpace;
 			SCOPEDATAITEM item = new SCOPEDATAITEM();
-			item.mask = SDI.IMAGE | SDI.OPENIMAGE;
+			item.mask = (uint)(SDI.IMAGE | SDI.OPENIMAGE);
 			item.nImage = CloseImageIndex;
 			item.nOpenImage = OpenImageIndex;
 			item.ID = ScopeHandle;
