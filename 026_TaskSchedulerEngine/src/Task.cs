@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using TaskSchedulerEngine.Internal;
 using System.Threading;
 
@@ -300,8 +301,20 @@ namespace TaskSchedulerEngine
 			Settings.Flags = (TaskFlags)uiBuf;
 
 			sBuf = null;
-			m_task.GetAccountInformation( out sBuf );
-			Settings.UserName = sBuf;
+			try
+			{
+				m_task.GetAccountInformation( out sBuf );
+			}
+			catch( COMException )
+			{
+				// SCHED_E_ACCOUNT_INFORMATION_NOT_SET: the task has no account.
+			}
+
+			// An empty name is the SYSTEM account; the user name then stays empty.
+			if( sBuf != null && sBuf.Length > 0 )
+			{
+				Settings.UserName = sBuf;
+			}
 
 			byte[] rgUserData;
 			// The length reported by the call is discarded; the array carries its own size.

@@ -224,14 +224,16 @@ namespace TaskSchedulerEngine
 				// Asks for up to 10 names per call. The service allocates both the array and each
 				// string, so they are freed with FreeCoTaskMem.
 				rawTasks.Next( 10, out taskArray, out uiFetched );
+				// A count of its own, so that uiFetched still tells the loop below to ask again.
+				uint uiLeft = uiFetched;
 
 				try
 				{
-					while( uiFetched > 0 )
+					while( uiLeft > 0 )
 					{
 						// Reads from last to first. For example, with 3 fetched it reads offset
 						// 2*IntPtr.Size, then IntPtr.Size, then 0.
-						IntPtr task = Marshal.ReadIntPtr( taskArray, (int)--uiFetched * IntPtr.Size );
+						IntPtr task = Marshal.ReadIntPtr( taskArray, (int)--uiLeft * IntPtr.Size );
 
 						try
 						{
