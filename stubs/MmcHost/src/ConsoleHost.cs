@@ -23,7 +23,7 @@ namespace MmcHost
 		private const string SnapinsKey = @"Software\Microsoft\MMC\SnapIns";
 		private const string NodeTypesKey = @"Software\Microsoft\MMC\NodeTypes";
 		private const string ProductKey = @"SOFTWARE\QUEST SOFTWARE\SharePoint Manager";
-		private const string StoreFile = "SharePointManager.mdb";
+		private const string StoreFile = "Configuration.mdb";
 
 		/// <summary>
 		/// The snap-in assemblies the installer runs regasm on.
