@@ -7,7 +7,6 @@ using System.Web.Services;
 using System.Xml;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Utilities;
 
 namespace Quest.SharePoint.Core
 {
