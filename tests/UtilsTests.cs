@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using Quest.PinaColada.Utils;
 using Xunit;
 
@@ -29,6 +30,21 @@ namespace Quest.Tests
 			{
 				File.Delete(file);
 			}
+		}
+
+		[Fact]
+		public void LanguageGivesTextOfKeyAndImageList()
+		{
+			Assert.Equal("No valid license was found.", Language.GetString("ERR_LICENSE_NOTFOUND"));
+			Assert.Equal("NO_SUCH_KEY", Language.GetString("NO_SUCH_KEY", null));
+
+			using (ImageList images = new ImageList())
+			{
+				images.ImageStream = Language.GetImageStream("ESP.Images16.ImageStream");
+				Assert.True(images.Images.Count > (int)ImageIndex16.Unavailable_Agent);
+			}
+			Assert.NotNull(SnapinImagesLoader.GetImage16(ImageIndex16.Shanghai));
+			Assert.NotNull(SnapinImagesLoader.GetImage32(ImageIndex32.SnapIn32));
 		}
 
 		[Fact]
