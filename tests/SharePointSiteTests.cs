@@ -60,6 +60,7 @@ namespace Quest.Tests
 		public void DetectionRequestAnswersWithTheTeamServicesHeader()
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_Site.Url + "/_vti_bin/owssvr.dll?Cmd=GetProjSchema");
+			request.Proxy = null;
 			using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
 			{
 				Assert.Equal(HttpStatusCode.OK, response.StatusCode);
@@ -144,6 +145,7 @@ namespace Quest.Tests
 			envelope.AppendFormat("</{0}></soap:Body></soap:Envelope>", method);
 			using (WebClient client = new WebClient())
 			{
+				client.Proxy = null;
 				client.Headers["Content-Type"] = "text/xml; charset=utf-8";
 				client.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
 				XmlDocument reply = new XmlDocument();
