@@ -96,8 +96,26 @@ namespace Quest.WizardProcess.WizardApplication
 			{
 				return false;
 			}
-			Control owner = hwnd == 0 ? null : Control.FromHandle(new IntPtr(hwnd));
+			IWin32Window owner = hwnd == 0 ? null : new OwnerWindow(new IntPtr(hwnd));
 			return m_Form.ShowDialog(owner) == DialogResult.OK;
+		}
+
+		/// <summary>
+		/// The caller's window, by its handle
+		/// </summary>
+		private class OwnerWindow : IWin32Window
+		{
+			private IntPtr m_Handle;
+
+			public OwnerWindow(IntPtr handle)
+			{
+				m_Handle = handle;
+			}
+
+			public IntPtr Handle
+			{
+				get { return m_Handle; }
+			}
 		}
 	}
 }
