@@ -62,6 +62,7 @@ namespace Quest.PinaColada.Utils
 	[Flags]
 		public enum Options : int
 	{
+		NONE = 0,
 		/// <summary>
 		/// Without MULTISELECT the user can pick only one object.
 		/// </summary>
@@ -521,5 +522,15 @@ namespace Quest.PinaColada.Utils
         /// UPN - Different name for the same thing. Use DsGetFriendlyName to extract the friendly name from the return string.
         /// </summary>
         UPN         = 4,
+
+		/// <summary>
+		/// The object's pre-Windows 2000 name (a computer's host name, a user's account name).
+		/// </summary>
+		NtFormat    = 5,
+
+		/// <summary>
+		/// A path that binds to the object directly (its LDAP ADsPath).
+		/// </summary>
+		DIRECT_BIND_FAST_ATTRIBUTE = 6,
 	}
 }
