@@ -171,10 +171,8 @@ namespace Quest.SharePoint.Deployment
 				
 				// Set the service startup type
 				m_Service.StartupType = m_ServiceInfo.StartType;
-                // The null checks look at DataServerUserName and DataServerUserPsw, but the values
-                // assigned come from ServiceAccount and ServicePassword. When the server user is
-                // null, an empty account is passed to Install.
-                if (m_Agent.Server.DataServerUserName == null)
+                // With no service account, an empty account is passed to Install (LocalSystem).
+                if (m_Agent.ServiceAccount == null)
                 {
                     m_Service.LogonAccount = String.Empty;      
                 }
@@ -184,7 +182,7 @@ namespace Quest.SharePoint.Deployment
 				    m_Service.LogonAccount = m_Agent.ServiceAccount;  
                 }
 
-                if (m_Agent.Server.DataServerUserPsw == null)
+                if (m_Agent.ServicePassword == null)
                 {
                     m_Service.LogonPsw = String.Empty;  
                 }
