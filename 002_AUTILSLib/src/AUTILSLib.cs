@@ -109,7 +109,7 @@ internal sealed partial class _IALogEvents_EventProvider : _IALogEvents_Event, I
 
     public void Dispose()
     {
-        this.Finalize();
+        this.Release();
         GC.SuppressFinalize(this);
     }
 }
@@ -408,7 +408,7 @@ internal sealed partial class _IaeEventCollectionEvents_EventProvider : _IaeEven
 
     public void Dispose()
     {
-        this.Finalize();
+        this.Release();
         GC.SuppressFinalize(this);
     }
 }

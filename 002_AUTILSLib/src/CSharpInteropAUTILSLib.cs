@@ -203,9 +203,10 @@ namespace AUTILSLib
         /// <summary>
         /// The handler fills a as an out parameter, so it must assign it before returning.
         /// </summary>
-        public void OnClone(ref object a)
+        public void OnClone(out object a)
         {
             if (m_OnCloneDelegate != null) {m_OnCloneDelegate(out a); return;}
+            a = null;
             
         }
         
@@ -224,9 +225,10 @@ namespace AUTILSLib
         /// <summary>
         /// The handler must assign b before returning, since it is passed on as an out parameter.
         /// </summary>
-        public void OnNext(int a, ref object b)
+        public void OnNext(int a, out object b)
         {
             if (m_OnNextDelegate != null) {m_OnNextDelegate(a, out b); return;}
+            b = null;
             
         }
         

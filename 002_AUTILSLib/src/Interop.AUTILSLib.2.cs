@@ -119,6 +119,8 @@ namespace AUTILSLib
         aeBase64ToBin = 7,
         aeStringSDToSD = 8,
         aeSDToStringSD = 9,
+        aeDC_HEX_TO_ASCII_WIDE = aeHexToBin,
+        aeDC_ASCII_TO_HEX_WIDE = aeBinToHex,
     }
     
     /// <summary>
@@ -249,6 +251,10 @@ namespace AUTILSLib
     [Guid("CAB62B76-9A1A-4F3B-9DDA-94F3B04CB2DA")]
     public class aeEventCollectionClass : IaeEventCollection, aeEventCollection, _IaeEventCollectionEvents_Event, System.Collections.IEnumerable
     {
+        public virtual extern event _IaeEventCollectionEvents_OnNextEventHandler OnNext;
+        public virtual extern event _IaeEventCollectionEvents_OnResetEventHandler OnReset;
+        public virtual extern event _IaeEventCollectionEvents_OnSkipEventHandler OnSkip;
+        public virtual extern event _IaeEventCollectionEvents_OnCloneEventHandler OnClone;
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(-4)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=1.0.5000.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
@@ -265,6 +271,7 @@ namespace AUTILSLib
     [ClassInterface(ClassInterfaceType.None)]
     public class aeLogClass : IALog, aeLog, _IALogEvents_Event
     {
+        public virtual extern event _IALogEvents_OnErrorEventHandler OnError;
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
         public virtual extern void LogError([In, MarshalAs(UnmanagedType.BStr)] string System, [In, MarshalAs(UnmanagedType.BStr)] string Source, [In] int Severity, [In] int Error, [In, MarshalAs(UnmanagedType.BStr)] string Description);

@@ -283,35 +283,30 @@ namespace AUTILSLib {
     /// <summary>
     /// _IaeEventCollectionEvents_OnNextEventHandler делегат-тип для _IaeEventCollectionEvents::OnNextEventHandler событие
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void _IaeEventCollectionEvents_OnNextEventHandler([In()] int nIndex, [Out()] [MarshalAs(UnmanagedType.Struct)] out object rgVar);
     
     /// <summary>
     /// _IaeEventCollectionEvents_OnResetEventHandler делегат-тип для _IaeEventCollectionEvents::OnResetEventHandler событие
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void _IaeEventCollectionEvents_OnResetEventHandler();
     
     /// <summary>
     /// _IaeEventCollectionEvents_OnSkipEventHandler делегат-тип для _IaeEventCollectionEvents::OnSkipEventHandler событие
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void _IaeEventCollectionEvents_OnSkipEventHandler([In()] int celt);
     
     /// <summary>
     /// _IaeEventCollectionEvents_OnCloneEventHandler делегат-тип для _IaeEventCollectionEvents::OnCloneEventHandler событие
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void _IaeEventCollectionEvents_OnCloneEventHandler([Out()] [MarshalAs(UnmanagedType.IDispatch)] out object ppEnum);
     
     /// <summary>
     /// _IALogEvents_OnErrorEventHandler делегат-тип для _IALogEvents::OnErrorEventHandler событие
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void _IALogEvents_OnErrorEventHandler([In()] [MarshalAs(UnmanagedType.BStr)] string System, [In()] [MarshalAs(UnmanagedType.BStr)] string Source, [In()] int Severity, [In()] int Error, [In()] [MarshalAs(UnmanagedType.BStr)] string Description);
     
