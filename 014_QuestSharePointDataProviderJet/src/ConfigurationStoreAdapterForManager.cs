@@ -1,6 +1,5 @@
 using System.Data.OleDb;
 using Quest.SharePoint.Management;
-using Quest.SharePoint.Reporting.TransactionsStore;
 using Quest.PinaColada.ConfigurationStorage;
 using Quest.PinaColada.Utils;
 using Quest.PinaColada;

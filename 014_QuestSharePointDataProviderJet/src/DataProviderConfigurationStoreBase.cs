@@ -1388,8 +1388,8 @@ namespace Quest.SharePoint.DataProvider.Jet
 					// For a plain server this runs the command left from the last step again.
 					command.ExecuteNonQuery();
 				}
-				// Missing child instances are added by port. The lookup uses the parent's host
-				// name, and the new rows store no host name.
+				// Missing child instances are added by port, with the parent's host name, which
+				// the lookup uses too.
 				if (server.Servers != null)
 				{
 					bool internalServerInstanceExists = false;
@@ -1421,6 +1421,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							command.Parameters[PARAMETER_NAME_PORT].Value =
 								server.Servers[i].Port;
 							command.Parameters.Add("@NeedUseSSL", needEncryption);
+							command.Parameters.Add("@AccessHostName", server.AccessHostName);
 							command.ExecuteNonQuery();
 						} 
 					}

@@ -358,16 +358,26 @@ namespace Quest.SharePoint.DataProvider.Jet
                 OleDbCommand command = new OleDbCommand();
                 command.Connection = m_Connection;
                 command.CommandType = CommandType.StoredProcedure;
+                command.CommandText = "ShgGetServerIdByServerInstanceId";
+                command.Parameters.Add("@Id", Convert.ToInt32(virtualServerInfo.ID));
+                reader = command.ExecuteReader();
+                // The result of Read is not checked; if no row exists, GetInt32 throws before
+                // anything is written.
+                reader.Read();
+                int serverId = reader.GetInt32(reader.GetOrdinal("ServerId"));
+                reader.Close();
+
                 // The duplicate check runs before the transaction begins, so another writer could
                 // register the same port between the check and the update.
+                command.Parameters.Clear();
                 command.CommandText = "ShgGetServerInstanceByPortAndServerId";
-                command.Parameters.Add("@Id", Convert.ToInt32(virtualServerInfo.ID));
                 command.Parameters.Add("@Port", Convert.ToInt32(virtualServerInfo.Port));
+                command.Parameters.Add("@ServerId", Convert.ToInt32(serverId));
                 command.Parameters.Add("@AccessHostName", virtualServerInfo.ServerName);
                 reader = command.ExecuteReader();
-                // Any existing row with this port and host name rejects the update before anything
-                // is written.
-                if (reader.HasRows)
+                // Another instance of the server with this port and host name rejects the update
+                // before anything is written.
+                if (reader.Read() && reader.GetInt32(reader.GetOrdinal("Id")) != Convert.ToInt32(virtualServerInfo.ID))
                 {
                     reader.Close();
                     throw new Exception("Another server with the same port already registered.");
@@ -387,16 +397,6 @@ namespace Quest.SharePoint.DataProvider.Jet
                 transaction = m_Connection.BeginTransaction();
                 command.Transaction = transaction;
                 command.ExecuteNonQuery();
-
-                command.Parameters.Clear();
-                command.CommandText = "ShgGetServerIdByServerInstanceId";
-                command.Parameters.Add("@Id", Convert.ToInt32(virtualServerInfo.ID));
-                reader = command.ExecuteReader();
-                // The result of Read is not checked; if no row exists, GetInt32 throws and the
-                // instance update is rolled back.
-                reader.Read();
-                int serverId = reader.GetInt32(reader.GetOrdinal("ServerId"));
-                reader.Close();
 
                 command.Parameters.Clear();
                 command.CommandText = "ShgUpdateServerCredentials";

@@ -626,11 +626,11 @@ namespace Quest.SharePoint.DataProvider.Jet
                     {
                         // The loop stops early once both default credentials have been found. The
                         // values are kept as stored, with no decryption.
-                        if (String.Compare(recordset.GetString(idxName), REP_DEFAULT_USERNAME_PARAMETER_NAME) == 0)
+                        if (String.Compare(recordset.GetString(idxName), COLLECTOR_DEFAULT_USERNAME_PAREMETER_NAME) == 0)
                         {
                             userName = recordset.GetString(idxValue);
                         }
-                        if (String.Compare(recordset.GetString(idxName), REP_DEFAULT_PASSWORD_PARAMETER_NAME) == 0)
+                        if (String.Compare(recordset.GetString(idxName), COLLECTOR_DEFAULT_PASSWORD_PARAMETER_NAME) == 0)
                         {
                             password = recordset.GetString(idxValue);
                         }
@@ -818,9 +818,11 @@ namespace Quest.SharePoint.DataProvider.Jet
                             if (!statisticDbInfo.UseCurrentCredentials)
                             {
                                 statisticDbInfo.DataUserName = recordset.GetString(recordset.GetOrdinal(REP_DB_DB_USER));
-                                // The password is returned as stored, with no decryption here,
-                                // while GetStorageConnectionInfo decrypts it.
-                                statisticDbInfo.DataPassword = recordset.GetString(recordset.GetOrdinal(REP_DB_DB_PASSWORD));
+                                // The password is decrypted, as SaveStatisticDBInfo encrypts it.
+                                using (CryptoWrapper cryptoWrapper = new CryptoWrapper())
+                                {
+                                    statisticDbInfo.DataPassword = cryptoWrapper.DecryptString(recordset.GetString(recordset.GetOrdinal(REP_DB_DB_PASSWORD)));
+                                }
                             }
 
                             statisticDbInfo.EnableAutoPurgingData = recordset.GetBoolean(recordset.GetOrdinal(REP_DB_ENABLE_AUTO_PURGING));
