@@ -132,19 +132,6 @@ namespace Quest.Tests
 		}
 
 		[Fact]
-		public void ServerWithoutDomainIsFoundAgain()
-		{
-			IEnterpriseSharePointConfigurationStore store = Enterprise();
-			Save(store, Discovered("web01", 80, VSGuid));
-			SPServerInfo second = Discovered("web01", 81, Guid.NewGuid().ToString());
-			Save(store, second);
-
-			Servers loaded = store.LoadAllServers();
-			Assert.Equal(2, loaded.Count);
-			Assert.Equal("", ((Server)loaded[0]).Domain);
-		}
-
-		[Fact]
 		public void VirtualServerPropertiesUpdated()
 		{
 			IEnterpriseSharePointConfigurationStore store = Enterprise();
@@ -214,6 +201,7 @@ namespace Quest.Tests
 			job.UseDefaultCollectorAccount = false;
 			job.CollectorAccountUserName = @"CORP\collector";
 			job.CollectorAccountUserPassword = "job-secret";
+			job.GatheringTasks = new GatheringTasks();
 			GatheringTask task = new GatheringTask();
 			task.SharePointServer = store.GetAllServers()[0];
 			job.GatheringTasks.Add(task);

@@ -27,6 +27,8 @@ CREATE TABLE Sites (
 	HitCount INTEGER,
 	SiteSizeMB VARCHAR(64));
 
+-- No saved queries: a command of a view's name reads the view.
+CREATE TABLE SavedQueries (Name VARCHAR(64) PRIMARY KEY, Sql TEXT NOT NULL);
 CREATE VIEW vwVirtualServers AS
 	SELECT VSID, VSName FROM VirtualServers ORDER BY VSName;
 CREATE VIEW vwEnterpriseSharePointOverview AS

@@ -193,6 +193,7 @@ namespace System.Data.OleDb
 
 	public class OleDbCommand
 	{
+		internal const char Nul = '\uF8FF';
 		private string m_CommandText;
 		private CommandType m_CommandType = CommandType.Text;
 		private OleDbConnection m_Connection;
@@ -314,6 +315,8 @@ namespace System.Data.OleDb
 					value = DBNull.Value;
 				else if (value is Enum)
 					value = Convert.ToInt32(value);
+				else if (value is string)
+					value = ((string)value).Replace('\0', Nul);
 				command.Parameters.Add(new SqliteParameter((i + 1).ToString(), value));
 			}
 			return command;
@@ -335,12 +338,16 @@ namespace System.Data.OleDb
 		}
 
 		/// <summary>
-		/// Jet has no 64-bit integers: SQLite's come back as Int32.
+		/// Jet has no 64-bit integers: SQLite's come back as Int32. Jet keeps a NUL inside text
+		/// (cipher text holds some), SQLite's text read through Mono.Data.Sqlite ends at it: it is
+		/// stored as the private-use character Nul.
 		/// </summary>
 		internal static object JetValue(object value)
 		{
 			if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue)
 				return (int)(long)value;
+			if (value is string)
+				return ((string)value).Replace(OleDbCommand.Nul, '\0');
 			return value == null ? DBNull.Value : value;
 		}
 
