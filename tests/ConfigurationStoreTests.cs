@@ -173,8 +173,8 @@ namespace Quest.Tests
 
 			store.DeleteVirtualServer(server);
 			Assert.Equal(0, store.GetVirtualServersCount());
-			Assert.Equal(0, store.LoadExistSPVirtualServerInfos().Count);
-			Assert.Equal(0, Reporting().GetAllServers().Count);
+			Assert.Empty(store.LoadExistSPVirtualServerInfos());
+			Assert.Empty(Reporting().GetAllServers());
 		}
 
 		[Fact]
@@ -217,7 +217,7 @@ namespace Quest.Tests
 			store.Save(job);
 
 			GatheringJobs jobs = store.LoadAllJobs();
-			Assert.Equal(1, jobs.Count);
+			Assert.Single(jobs);
 			IGatheringJob back = jobs[0];
 			Assert.Equal(job.ID, back.ID);
 			Assert.Equal("Collects usage", back.Description);
