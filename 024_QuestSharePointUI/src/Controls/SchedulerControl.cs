@@ -82,6 +82,10 @@ namespace Quest.SharePoint.UI.Controls
                 // reach this instance.
                 return m_Advanced;
             }
+            set
+            {
+                m_Advanced = value;
+            }
         }
 
         #endregion
