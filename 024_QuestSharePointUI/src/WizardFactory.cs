@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Quest.WizardProcess.WizardApplication;
-using Quest.WizardProcess.WizardApplication.OtherTypes;
 using Quest.WizardProcess.WizardApplication.Windows.UI;
 using Quest.PinaColada.ConfigurationStorage;
 using Quest.PinaColada.Utils;

@@ -5,13 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Reflection; // For Reflection.Assembly.
 
-using Quest.PinaColada.Common;
 using Quest.PinaColada.Utils;
 using Quest.PinaColada.ConfigurationStorage;
-using Quest.PinaColada.Connectivity;
-using Quest.PinaColada.ErrorLog;
-using Quest.PinaColada.TaskManagement;
-using Quest.PinaColada.Managers;
 
 namespace Quest.SharePoint.UI.Controls
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Quest.SharePoint.Config.Storage;
 using Quest.SharePoint.UI.Controls;
 using Quest.PinaColada.Utils;
 

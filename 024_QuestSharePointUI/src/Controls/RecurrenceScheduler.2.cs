@@ -21,10 +21,10 @@ namespace Quest.SharePoint.UI.Controls
                 && cmbMultiple.Items[0] != (object)notSched)
             {
                 int ind = cmbMultiple.SelectedIndex;
-                cmbMultiple.Items.RemoveAt(ind);
-                cmbMultiple.Items.Insert(ind, (ind + 1).ToString() + ". " + CreateBanner());
                 m_schedules[ind] = new SchedulerTime(dtpStartTime.Value, ((IScheduleCtrl)(pnlControl.Controls[0])).Schedule, m_SetAdvanced);
+                // The entry is replaced in place; the selection event this may raise is suppressed.
                 m_IsLocking = true;
+                cmbMultiple.Items[ind] = (ind + 1).ToString() + ". " + CreateBanner();
                 cmbMultiple.SelectedIndex = ind;
                 m_IsLocking = false;
             }

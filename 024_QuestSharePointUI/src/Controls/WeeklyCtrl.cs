@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Quest.PinaColada.UI.Controls;
 using Quest.PinaColada.Utils;
 
 namespace Quest.SharePoint.UI.Controls
@@ -13,7 +12,7 @@ namespace Quest.SharePoint.UI.Controls
 
 		private System.Windows.Forms.Label m_lblEvery;
 		private System.Windows.Forms.Label m_lblWeek;
-		private Quest.PinaColada.UI.Controls.NumericUpDownEx m_numUDWeek;
+		private NumericUpDownEx m_numUDWeek;
 		private System.Windows.Forms.CheckBox m_chkMon;
 		private System.Windows.Forms.CheckBox m_chkTue;
 		private System.Windows.Forms.CheckBox m_chkWed;
@@ -191,7 +190,7 @@ namespace Quest.SharePoint.UI.Controls
 			this.m_chkTue = new System.Windows.Forms.CheckBox();
 			this.m_chkMon = new System.Windows.Forms.CheckBox();
 			this.m_lblWeek = new System.Windows.Forms.Label();
-			this.m_numUDWeek = new Quest.PinaColada.UI.Controls.NumericUpDownEx();
+			this.m_numUDWeek = new NumericUpDownEx();
 			this.m_lblEvery = new System.Windows.Forms.Label();
 			this.m_grpWeekly.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.m_numUDWeek)).BeginInit();

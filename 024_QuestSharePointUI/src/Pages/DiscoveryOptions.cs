@@ -12,7 +12,6 @@ using Quest.PinaColada.Utils.NativeAPI;
 
 using Quest.WizardProcess.Wizard;
 using Quest.WizardProcess.Wizard.UI;
-using Quest.WizardProcess.Wizard.Exceptions;
 
 using Quest.SharePoint.UI.Controls;
 
