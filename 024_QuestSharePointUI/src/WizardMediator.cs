@@ -369,8 +369,8 @@ namespace Quest.SharePoint.UI
 		/// </summary>
 		private void SearchSPStoped(IAsyncResult ar)
 		{
-			// The byte counter is raised from several thread-pool callbacks without a lock.
-			if ((this.m_ProcessedThread += 1) == this.m_DiscoveryThreadCount)
+			// Several thread-pool callbacks count here at once: the increment is atomic.
+			if (Interlocked.Increment(ref this.m_ProcessedThread) == this.m_DiscoveryThreadCount)
 			{
 				this.m_WizardForm.UnlockSelectedControl();
 				this.m_StopEvent.Close();
@@ -525,7 +525,7 @@ namespace Quest.SharePoint.UI
 		private ManualResetEvent m_StopEvent;
         private SPSearchResultsFailureAdapter m_SpAdapter;
         private byte m_DiscoveryThreadCount;
-        private byte m_ProcessedThread;
+        private int m_ProcessedThread;
         private DateTime m_DateBegin;
         private bool m_ScanDomain;
         private int[] m_Ports;
