@@ -17,14 +17,14 @@ namespace Quest.SharePoint.Core.Search
     /// </summary>
     public class SharePointFoundEventArgs : EventArgs
     {
-        private Quest.SharePoint.Core.SPServerInfo m_SPServerInfo;
-        public SharePointFoundEventArgs(Quest.SharePoint.Core.SPServerInfo spServerInfo)
+        private Quest.SharePoint.SPServerInfo m_SPServerInfo;
+        public SharePointFoundEventArgs(Quest.SharePoint.SPServerInfo spServerInfo)
         {
             // Stored as given; null is not rejected.
             m_SPServerInfo = spServerInfo;
         }
 
-        public Quest.SharePoint.Core.SPServerInfo SPServerInfo
+        public Quest.SharePoint.SPServerInfo SPServerInfo
         {
             get { return this.m_SPServerInfo; }
         }

@@ -49,4 +49,26 @@ namespace Quest.SharePoint.Core.Search
             return certificateProblem == 0;
         }
     }
+    /// <summary>
+    /// Names the host a searcher has found or is about to process.
+    /// </summary>
+    public class HostEventArgs : EventArgs
+    {
+        private string m_Host;
+        public HostEventArgs(string host)
+        {
+            m_Host = host;
+        }
+
+        public string Host
+        {
+            get { return m_Host; }
+        }
+    }
+
+    public delegate void HasFoundHostEventHandler(object sender, HostEventArgs e);
+    public delegate void HostProcessedEventHandler(object sender, HostEventArgs e);
+    public delegate void HostCountEventHandler(object sender, int count);
+    public delegate void HasFoundSPEventHandler(object sender, SharePointFoundEventArgs e);
+    public delegate void HasErrorSPEventHandler(object sender, SharePointErrorEventArgs e);
 }

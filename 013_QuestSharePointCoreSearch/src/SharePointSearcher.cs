@@ -1,12 +1,8 @@
 using System;
 using System.Web.Services.Protocols;
 using System.Net;
-using Quest.SharePoint.Core.UDC;
 using Quest.SharePoint.Core.Browser;
 using System.Threading;
-using Quest.PinaColada.BaseObj;
-using Quest.SharePoint.Management.WMI;
-using Quest.SharePoint.Core.WMI;
 using System.IO;
 using System.Data;
 using System.Data.OleDb;
