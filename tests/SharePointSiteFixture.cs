@@ -22,6 +22,9 @@ namespace Quest.Tests
 			m_Folder = folder;
 		}
 
+		/// <summary>
+		/// "{PORT}" in the text stands for the site's port, so a virtual server can be the site itself.
+		/// </summary>
 		public static SharePointSiteFixture Start(string siteXml)
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -31,7 +34,7 @@ namespace Quest.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "spsite-" + Path.GetRandomFileName());
 			Directory.CreateDirectory(folder);
 			string siteFile = Path.Combine(folder, "site.xml");
-			File.WriteAllText(siteFile, siteXml);
+			File.WriteAllText(siteFile, siteXml.Replace("{PORT}", port.ToString()));
 			SharePointSiteFixture site = new SharePointSiteFixture(port, folder);
 			string error = site.Script("start " + port + " \"" + siteFile + "\"");
 			if (error != null)

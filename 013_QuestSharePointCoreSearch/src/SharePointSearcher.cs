@@ -139,6 +139,9 @@ namespace Quest.SharePoint.Core.Search
             
             m_Cred = CredentialCache.DefaultCredentials;
             m_UseCurrentCredentilas = true;
+            // The failure table is static and shared by all instances. It is replaced for each new
+            // searcher, not by each Search call: several workers search with one searcher at once.
+            m_FaildServers = new Hashtable();
 
             LogInfo(GetString("INFO_SPSEARCHER_CONSTRUCTOR", ""));
 
@@ -157,6 +160,7 @@ namespace Quest.SharePoint.Core.Search
 
             m_sUser = sUser;
             m_sPwd = sPwd;
+            m_FaildServers = new Hashtable();
 
             string[] domains = sUser.Split("\\@".ToCharArray());
             string user;
@@ -419,11 +423,15 @@ namespace Quest.SharePoint.Core.Search
         }
 
 
-		private int CheckCount()
+		/// <summary>
+		/// The head of the pending list, or null when it is empty. It is read under the lock,
+		/// because the other workers remove hosts from the same list.
+		/// </summary>
+		private string NextHost()
 		{
 			lock(m_Hosts.SyncRoot)
 			{
-				return m_Hosts.Count ;
+				return m_Hosts.Count != 0 ? m_Hosts[0].ToString() : null;
 			}
 		}
 
@@ -439,11 +447,12 @@ namespace Quest.SharePoint.Core.Search
             try
             {
 				// hosts is the same list as m_Hosts. InternalSearchHost removes the head and may
-				// append farm servers, so the count is read again under the lock on each pass.
-				while(CheckCount() != 0)
+				// append farm servers, so the head is read again under the lock on each pass.
+				string host;
+				while((host = NextHost()) != null)
                 {
-					LogInfo(hosts[0].ToString());
-					InternalSearchHost(hosts[0].ToString(), null, ports);
+					LogInfo(host);
+					InternalSearchHost(host, null, ports);
                 }
             }
             catch (SearcherStopException ex)
@@ -468,9 +477,10 @@ namespace Quest.SharePoint.Core.Search
         {
             try
             {
-				while(CheckCount() != 0)
+				string host;
+				while((host = NextHost()) != null)
                 {
-					InternalSearchHost(hosts[0].ToString(), hostname, ports);
+					InternalSearchHost(host, hostname, ports);
                 }
             }
             catch (SearcherStopException ex)
@@ -486,9 +496,6 @@ namespace Quest.SharePoint.Core.Search
         /// <param name="ports"></param>
         public void Search(int[] ports)
         {
-            // The failure table is static and shared by all instances. It is replaced at the start
-            // of each search, so errors never carry over between runs.
-            m_FaildServers = new Hashtable();
             LogInfo(GetString("INFO_SPSEARCHER_SEARCH_START"));
 
             if (ports == null)
