@@ -85,10 +85,10 @@ namespace Quest.Tests
 		public void MigrationStoreConnectsOnlyToAnExistingDatabase()
 		{
 			IMigrationConfigurationStoreForManager store = ConfigurationStores.GetInstanceForMigrationActivity().GetConfigurationStoreForManager();
-			((ConfigurationStoreBase)store).Connect(UseEmptyStore());
+			store.Connect(UseEmptyStore());
 			StorageConnectionInfo missing = new StorageConnectionInfo();
 			missing.StoreName = StoreFile + ".missing";
-			Assert.ThrowsAny<Exception>(() => ((ConfigurationStoreBase)store).Connect(missing));
+			Assert.ThrowsAny<Exception>(() => store.Connect(missing));
 		}
 
 		[Fact]
