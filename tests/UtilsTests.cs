@@ -56,6 +56,10 @@ namespace Quest.Tests
 				Assert.NotEqual("s3cret pässword", stored);
 				Assert.DoesNotContain("s3cret", stored);
 				Assert.Equal("s3cret pässword", new CryptoWrapper().DecryptString(stored));
+
+				// Text that was not encrypted with the password is refused, not turned into garbage.
+				System.ApplicationException refused = Assert.Throws<System.ApplicationException>(() => crypto.DecryptString("plain text"));
+				Assert.Equal(Language.GetString("ERROR_CRYPTO_DECRYPT_STRING"), refused.Message);
 			}
 		}
 	}
