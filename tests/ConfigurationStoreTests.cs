@@ -24,7 +24,8 @@ namespace Quest.Tests
 
 		/// <summary>
 		/// Each test starts from a fresh copy of the empty database; the registry values are those
-		/// that the stores and SystemHelper read.
+		/// that the stores and SystemHelper read (SystemHelper keeps the first it reads: call this
+		/// before ConfigurationStores).
 		/// </summary>
 		public static StorageConnectionInfo UseEmptyStore()
 		{
@@ -42,8 +43,9 @@ namespace Quest.Tests
 
 		static IEnterpriseSharePointConfigurationStore Enterprise()
 		{
+			StorageConnectionInfo info = UseEmptyStore();
 			IEnterpriseSharePointConfigurationStore store = ConfigurationStores.GetInstanceForEnterpriseSharePointActivity();
-			store.Connect(UseEmptyStore());
+			store.Connect(info);
 			return store;
 		}
 
@@ -84,8 +86,9 @@ namespace Quest.Tests
 		[Fact]
 		public void MigrationStoreConnectsOnlyToAnExistingDatabase()
 		{
+			StorageConnectionInfo info = UseEmptyStore();
 			IMigrationConfigurationStoreForManager store = ConfigurationStores.GetInstanceForMigrationActivity().GetConfigurationStoreForManager();
-			store.Connect(UseEmptyStore());
+			store.Connect(info);
 			StorageConnectionInfo missing = new StorageConnectionInfo();
 			missing.StoreName = StoreFile + ".missing";
 			Assert.ThrowsAny<Exception>(() => store.Connect(missing));
