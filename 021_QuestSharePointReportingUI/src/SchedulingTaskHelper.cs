@@ -297,38 +297,38 @@ namespace Quest.SharePoint.Reporting.UI
 			// in DayOfWeek order where Sunday comes first. A value of 0 gives an empty array. Bits
 			// that match no day are ignored.
 			ArrayList uiDays = new ArrayList();
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.monday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.monday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Monday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Monday)
 			{
 				uiDays.Add(DayOfWeek.Monday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.tuesday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.tuesday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Tuesday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Tuesday)
 			{
 				uiDays.Add(DayOfWeek.Tuesday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.wednesday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.wednesday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Wednesday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Wednesday)
 			{
 				uiDays.Add(DayOfWeek.Wednesday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.thursday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.thursday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Thursday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Thursday)
 			{
 				uiDays.Add(DayOfWeek.Thursday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.friday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.friday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Friday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Friday)
 			{
 				uiDays.Add(DayOfWeek.Friday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.saturday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.saturday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Saturday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Saturday)
 			{
 				uiDays.Add(DayOfWeek.Saturday);
 			}
-			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.sunday)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.sunday)
+			if ((days & (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Sunday)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Sunday)
 			{
 				uiDays.Add(DayOfWeek.Sunday);
 			}
@@ -359,37 +359,37 @@ namespace Quest.SharePoint.Reporting.UI
 				if (day == DayOfWeek.Monday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.monday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Monday;
 				}
 				else if (day == DayOfWeek.Tuesday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.tuesday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Tuesday;
 				}
 				else if (day == DayOfWeek.Wednesday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.wednesday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Wednesday;
 				}
 				else if (day == DayOfWeek.Thursday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.thursday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Thursday;
 				}
 				else if (day == DayOfWeek.Friday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.friday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Friday;
 				}
 				else if (day == DayOfWeek.Saturday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.saturday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Saturday;
 				}
 				else if (day == DayOfWeek.Sunday)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.sunday;
+						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Sunday;
 				}
 			}
 			return (ushort)result;
@@ -404,63 +404,63 @@ namespace Quest.SharePoint.Reporting.UI
 			// Months are checked from January to December, so the result is always in calendar
 			// order. A value of 0 gives an empty array, and bits that match no month are ignored.
 			ArrayList uiMonths = new ArrayList();
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.january)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.january)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.January)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.January)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.January);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.february)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.february)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.February)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.February)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.February);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.march)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.march)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.March)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.March)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.March);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.april)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.april)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.April)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.April)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.April);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.may)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.may)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.May)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.May)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.May);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.june)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.june)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.June)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.June)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.June);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.july)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.july)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.July)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.July)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.July);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.august)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.august)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.August)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.August)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.August);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.september)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.september)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.September)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.September)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.September);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.october)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.october)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.October)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.October)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.October);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.november)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.november)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.November)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.November)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.November);
 			}
-			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.december)
-				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.december)
+			if ((months & (ushort)TaskSchedulerEngine.TaskSchedule.Months.December)
+				== (ushort)TaskSchedulerEngine.TaskSchedule.Months.December)
 			{
 				uiMonths.Add(Quest.SharePoint.UI.Controls.Months.December);
 			}
@@ -489,62 +489,62 @@ namespace Quest.SharePoint.Reporting.UI
 				if (m == Quest.SharePoint.UI.Controls.Months.January)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.january;
+						TaskSchedulerEngine.TaskSchedule.Months.January;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.February)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.february;
+						TaskSchedulerEngine.TaskSchedule.Months.February;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.March)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.march;
+						TaskSchedulerEngine.TaskSchedule.Months.March;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.April)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.april;
+						TaskSchedulerEngine.TaskSchedule.Months.April;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.May)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.may;
+						TaskSchedulerEngine.TaskSchedule.Months.May;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.June)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.june;
+						TaskSchedulerEngine.TaskSchedule.Months.June;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.July)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.july;
+						TaskSchedulerEngine.TaskSchedule.Months.July;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.August)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.august;
+						TaskSchedulerEngine.TaskSchedule.Months.August;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.September)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.september;
+						TaskSchedulerEngine.TaskSchedule.Months.September;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.October)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.october;
+						TaskSchedulerEngine.TaskSchedule.Months.October;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.November)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.november;
+						TaskSchedulerEngine.TaskSchedule.Months.November;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.December)
 				{
 					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.december;
+						TaskSchedulerEngine.TaskSchedule.Months.December;
 				}
 			}
 			return (ushort)result;

@@ -39,6 +39,7 @@ namespace Quest.SharePoint.Reporting.UI
         private bool m_serversCanged = false;
         bool m_showPreconfigureWarning = false;
         private bool m_isEditJob = false;
+        private bool m_finishing = false;
 
         /// <summary>
         /// Associate internal trace source with a unique instance name.
@@ -282,11 +283,10 @@ namespace Quest.SharePoint.Reporting.UI
                     {
                         // Create daily schedule by default.
                         SchedulerTime[] stTasks = new SchedulerTime[1];
-                        // The default is a daily schedule starting at midnight today, using the
-                        // scheduler library's default day interval.
+                        // The default is a schedule for every day, starting at midnight today.
                         DateTime dt = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 0, 0, 0);
                         Daily dly = new Daily();
-                        dly.Every = new TaskSchedulerEngine.TaskSchedule.Daily().DaysInterval;
+                        dly.Every = 1;
                         stTasks.SetValue(new SchedulerTime(dt, dly), 0);
                         dlg.Scheduler.Schedules = stTasks;
                     }
@@ -468,8 +468,11 @@ namespace Quest.SharePoint.Reporting.UI
             // edited. A new job with no changes does nothing on finish.
             if (m_jobChanged)
             {
+                m_finishing = true;
                 try
                 {
+                    // The task is built now, so the job keeps its old task until Finish.
+                    DownloadDataFromEditors();
                     SaveSchedulerProperties();
                     return;
                 }
@@ -480,6 +483,10 @@ namespace Quest.SharePoint.Reporting.UI
                     m_WizardForm.SetButtonEnabled(WizardButtonType.Finish, false);
                     e.Cancel = true;
                     MessageBox.Show(GetString("err_Task_creation_failed") + er.Message, GetString("err_Task_creation_failed_caption"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                finally
+                {
+                    m_finishing = false;
                 }
             }
             else if (m_isEditJob && m_runNow)
@@ -529,6 +536,9 @@ namespace Quest.SharePoint.Reporting.UI
                 {
                     // we need to create schedule for job
                     m_jobChanged = true;
+                    // Shown on the finish page only: the scheduler is left as it is until Finish.
+                    if (!m_finishing)
+                        return;
                     // Trying to delete task if it is already scheduled under the same name. 
                     if (h.TaskExists(name)) 
                         h.DeleteTask(name); 
@@ -560,6 +570,16 @@ namespace Quest.SharePoint.Reporting.UI
                         ts.Settings.StartHour = (ushort)st.StartTime.Hour;
                         ts.Settings.StartMinute = (ushort)st.StartTime.Minute;
                         ts.Settings.EndDate = st.Advanced.EndDate;
+                        if (st.Advanced.IsEndDate)
+                            ts.Settings.Flags |= TaskSchedule.ScheduleFlags.HasEndDate;
+                        if (st.Advanced.IsRepeatTask)
+                        {
+                            // The repeat time is in minutes or hours; the duration is in minutes.
+                            ts.Settings.MinutesInterval = (uint)(st.Advanced.RepeatTimeIsMinutes ? st.Advanced.RepeatTime : st.Advanced.RepeatTime * 60);
+                            ts.Settings.MinutesDuration = (uint)st.Advanced.Duration;
+                            if (st.Advanced.StopIfStillRunning)
+                                ts.Settings.Flags |= TaskSchedule.ScheduleFlags.KillAtDurationEnd;
+                        }
 
                         if (st.TimePeriod is Daily)
                         {
@@ -585,13 +605,14 @@ namespace Quest.SharePoint.Reporting.UI
                             {
                                 ts.Settings.Type = TaskSchedule.ScheduleType.MonthlyDate;
                                 TaskSchedule.MonthlyDate monthlyDate = new TaskSchedule.MonthlyDate();
-                                monthlyDate.Days = (uint)month.DayNumber;
+                                // One bit per day of the month: bit 0 is day 1.
+                                monthlyDate.Days = 1u << (month.DayNumber - 1);
                                 monthlyDate.Months = SchedulingTaskHelper.UIMonthsToAPIMonths(month.Months);
                                 ts.Settings.ScheduleUnion = monthlyDate;
                             }
                             else
                             {
-                                ts.Settings.Type = TaskSchedule.ScheduleType.MonthlyDOW;
+                                ts.Settings.Type = TaskSchedule.ScheduleType.MonthlyDoW;
                                 TaskSchedule.MonthlyDOW monthlyDOW = new TaskSchedule.MonthlyDOW();
                                 monthlyDOW.Months = SchedulingTaskHelper.UIMonthsToAPIMonths(month.Months);
                                 // A monthly day-of-week schedule holds exactly one weekday. It is
@@ -761,10 +782,14 @@ namespace Quest.SharePoint.Reporting.UI
                     Monthly month = new Monthly();
                     TaskSchedule.MonthlyDate apiDate = (TaskSchedule.MonthlyDate)s.Settings.ScheduleUnion;
                     month.Months = SchedulingTaskHelper.APIMonthsToUIMonths(apiDate.Months);
-                    month.DayNumber = (int)apiDate.Days;
+                    month.IsDate = true;
+                    // The first day whose bit is set.
+                    month.DayNumber = 1;
+                    while (month.DayNumber < 31 && (apiDate.Days & (1u << (month.DayNumber - 1))) == 0)
+                        month.DayNumber++;
                     stTasks.Add(new SchedulerTime(beginDate, month));
                 }
-                else if (s.Settings.Type == TaskSchedule.ScheduleType.MonthlyDOW)
+                else if (s.Settings.Type == TaskSchedule.ScheduleType.MonthlyDoW)
                 {
                     Monthly month = new Monthly();
                     TaskSchedule.MonthlyDOW apiMonth = (TaskSchedule.MonthlyDOW)s.Settings.ScheduleUnion;
@@ -798,6 +823,25 @@ namespace Quest.SharePoint.Reporting.UI
                 {
                     stTasks.Add(new SchedulerTime(beginDate, new Quest.SharePoint.UI.Controls.Logon()));                    
                 }
+
+                // The begin and end dates and the repeat settings go with the schedule just read.
+                if (stTasks.Count > 0)
+                {
+                    SchedulerTime last = (SchedulerTime)stTasks[stTasks.Count - 1];
+                    AdvancedSettings adv = last.Advanced;
+                    adv.StartDate = beginDate;
+                    adv.IsEndDate = (s.Settings.Flags & TaskSchedule.ScheduleFlags.HasEndDate) != 0;
+                    if (adv.IsEndDate) { adv.EndDate = s.Settings.EndDate; }
+                    adv.IsRepeatTask = s.Settings.MinutesInterval > 0;
+                    if (adv.IsRepeatTask)
+                    {
+                        adv.RepeatTimeIsMinutes = s.Settings.MinutesInterval % 60 != 0;
+                        adv.RepeatTime = (int)(adv.RepeatTimeIsMinutes ? s.Settings.MinutesInterval : s.Settings.MinutesInterval / 60);
+                        adv.Duration = (int)s.Settings.MinutesDuration;
+                        adv.StopIfStillRunning = (s.Settings.Flags & TaskSchedule.ScheduleFlags.KillAtDurationEnd) != 0;
+                    }
+                    stTasks[stTasks.Count - 1] = new SchedulerTime(beginDate, last.TimePeriod, adv);
+                }
                
             }
             
@@ -821,10 +865,10 @@ namespace Quest.SharePoint.Reporting.UI
         {
             // The flag values are narrowed to bytes, so this check only covers flags that fit in
             // the low eight bits of the mask.
-            byte user = Convert.ToByte(GatheringJobCollectMaskFlags.CollectUsers);
-            byte server = Convert.ToByte(GatheringJobCollectMaskFlags.CollectServers);
-            byte storage =  Convert.ToByte(GatheringJobCollectMaskFlags.CollectSPContent);
-            byte storageAll = Convert.ToByte(GatheringJobCollectMaskFlags.CollectSPContentAll);
+            byte user = Convert.ToByte(GatheringJobCollectMaskFlags.UserActivity);
+            byte server = Convert.ToByte(GatheringJobCollectMaskFlags.ServerPerformance);
+            byte storage =  Convert.ToByte(GatheringJobCollectMaskFlags.ContentStorage);
+            byte storageAll = Convert.ToByte(GatheringJobCollectMaskFlags.ConfigSetApplication);
 
             str.Append("<sources>");
             if ((mask & user) == user)

@@ -17,10 +17,10 @@ namespace Quest.SharePoint.Reporting.UI.Pages
 		/// handler sets or clears it.
 		/// </summary>
 		private int m_mask;
-		byte USER = Convert.ToByte(Quest.SharePoint.Reporting.Tasks.GatheringJobCollectMaskFlags.User);
-		byte SERVER = Convert.ToByte(Quest.SharePoint.Reporting.Tasks.GatheringJobCollectMaskFlags.Server);
-		byte STORAGE = Convert.ToByte(Quest.SharePoint.Reporting.Tasks.GatheringJobCollectMaskFlags.Storage);
-		byte CONFIG = Convert.ToByte(Quest.SharePoint.Reporting.Tasks.GatheringJobCollectMaskFlags.Config);
+		byte USER = Convert.ToByte(Quest.SharePoint.Reporting.GatheringJobCollectMaskFlags.UserActivity);
+		byte SERVER = Convert.ToByte(Quest.SharePoint.Reporting.GatheringJobCollectMaskFlags.ServerPerformance);
+		byte STORAGE = Convert.ToByte(Quest.SharePoint.Reporting.GatheringJobCollectMaskFlags.ContentStorage);
+		byte CONFIG = Convert.ToByte(Quest.SharePoint.Reporting.GatheringJobCollectMaskFlags.ConfigSetApplication);
 		private System.Windows.Forms.CheckBox chkConfig;
 		private System.Windows.Forms.CheckBox chkPreConfigure;
 		private System.Windows.Forms.RadioButton rbCollectAll;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Quest.PinaColada.Utils;
 using Quest.SharePoint.Reporting;
 using Quest.SharePoint.Reporting.UI.Controls;
-using Quest.SharePoint.Reporting.PersistentDataset;
 
 namespace Quest.SharePoint.Reporting.UI.Pages
 {
@@ -192,6 +191,13 @@ namespace Quest.SharePoint.Reporting.UI.Pages
 			this.pnlCreds.Enabled = rbSpecified.Checked;
 			if (rbDefault.Checked)
 			{
+				if (SelectedCollector != null)
+				{
+					// The default account is the data account of the collector's server, as in
+					// UseDefaultAccount.
+					this.m_usr = SelectedCollector.Server.DataServerUserName;
+					this.m_pwd = SelectedCollector.Server.DataServerUserPsw;
+				}
 				if (SelectedCollector == null)
 				{
 					MessageBox.Show(Language.GetString("err_Invalid_collector_account"), this.BannerCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -304,7 +310,7 @@ namespace Quest.SharePoint.Reporting.UI.Pages
 		public bool Connect
 		{
 			// Throws if no collector is selected.
-			get { return SchedulingTaskHelper.Connect(SelectedCollector.Server.ServerName); }
+			get { return SchedulingTaskHelper.Connect(@"\\" + SelectedCollector.Server.ServerName); }
 		}
 
 		public Collectors Collectors
