@@ -20,6 +20,7 @@ namespace Quest.SharePoint.Reporting.UI.Controls
 
 		public TeeterTotterControl()
 		{
+			SuspendLayout();
 			lstSource = NewList();
 			lstTarget = NewList();
 			btnAdd = NewButton(">", new EventHandler(btnAdd_Click));
@@ -27,6 +28,7 @@ namespace Quest.SharePoint.Reporting.UI.Controls
 			btnRemove = NewButton("<", new EventHandler(btnRemove_Click));
 			btnRemoveAll = NewButton("<<", new EventHandler(btnRemoveAll_Click));
 			this.Size = new Size(460, 200);
+			ResumeLayout(false);
 		}
 
 		/// <summary>
