@@ -34,10 +34,11 @@ namespace Quest.Tests
 
 		/// <summary>
 		/// Opens a modal dialog as the program does and works it from a timer once it is shown, as
-		/// a user would. A second timer closes any other window that opens meanwhile (a message box)
-		/// and fails the test, so no window is left waiting.
+		/// a user would. A second timer hands a dialog that the work opens to nested, and closes any
+		/// other window that opens meanwhile (a message box), failing the test: no window is left
+		/// waiting.
 		/// </summary>
-		static bool Drive<T>(Func<bool> open, Action<T> work) where T : Form
+		static bool Drive<T>(Func<bool> open, Action<T> work, Action<Form> nested = null) where T : Form
 		{
 			Exception failure = null;
 			string stray = null;
@@ -74,7 +75,13 @@ namespace Quest.Tests
 				{
 					foreach (Form form in new ArrayList(Application.OpenForms))
 					{
-						if (form.Modal && !(form is T))
+						if (form.Modal && !(form is T) && nested != null)
+						{
+							Action<Form> handle = nested;
+							nested = null;
+							handle(form);
+						}
+						else if (form.Modal && !(form is T))
 						{
 							stray = form.GetType().Name + ": " + form.Text;
 							form.Close();
@@ -219,6 +226,29 @@ namespace Quest.Tests
 			Assert.False(back.Advanced.RepeatTimeIsMinutes);
 			Assert.Equal(600, back.Advanced.Duration);
 			Assert.False(back.Advanced.IsEndDate);
+		}
+
+		[Fact]
+		public void EditCancelledOnTheFinishPageKeepsTheJobsTask()
+		{
+			IReportingConfigurationStore store = Store();
+			GatheringJob job = NewJob(store, null);
+			store.Save(job);
+			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, store.LoadAllJobs()[0]);
+
+			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, saved, true })); }, delegate(WizardForm wizard)
+			{
+				wizard.Next();
+				// The schedule changed in the scheduling dialog, accepted as it is shown.
+				Find<System.Windows.Forms.Button>(Current(wizard), "btnChange").PerformClick();
+				Assert.True(((IScheduling)Current(wizard)).Changed);
+				wizard.Next();
+				wizard.Next();
+				Assert.IsType<FinishUI>(Current(wizard));
+				wizard.Cancel();
+			}, delegate(Form dialog) { ((System.Windows.Forms.Button)dialog.AcceptButton).PerformClick(); });
+
+			Assert.NotNull(TaskOf(saved));
 		}
 
 		[Fact]
