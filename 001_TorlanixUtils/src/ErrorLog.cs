@@ -18,7 +18,8 @@ namespace Torlanix.Utils
 		private string m_sLogPrefix = "";
 		private int m_iMaxSize = 0;
 		private bool m_bLogInnerExceptions = true;
-		private object m_Lock = new object();
+		// One lock for all logs: several named logs may share one file.
+		private static object s_FileLock = new object();
 
 		public static ErrorLog Instances(string name)
 		{
@@ -143,7 +144,7 @@ namespace Torlanix.Utils
 
 		public void PostMessage(LogRecord record)
 		{
-			lock (m_Lock)
+			lock (s_FileLock)
 			{
 				if (m_sFileName == null)
 				{
