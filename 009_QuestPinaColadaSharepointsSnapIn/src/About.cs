@@ -11,7 +11,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 	/// Responsible for "About" dialog. Gives information about snap-in.
 	/// </summary>
 	[GuidAttribute("56E13A39-1A2C-4fe8-A765-997A61D0F2AF")]
-	[AboutRegistration("C77A46B8-57C7-425c-848C-00F75D01AD7A")]
+	[AboutRegistration("B219CFED-BAFC-4317-9C29-58970536C0EC")]
 	public class About
 		: SnapinAbout
 	{
@@ -57,7 +57,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		/// </summary>
 		public override Bitmap AboutImage
 		{
-			get { return SnapinImagesLoader.GetImage32(ImageIndex32.SnapIn32); }
+			get { return (Bitmap)SnapinImagesLoader.GetImage32(ImageIndex32.SnapIn32); }
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		{
 			// Uses the same 32-pixel image as AboutImage, so changing the SnapIn32 entry changes
 			// both icons.
-			get { return SnapinImagesLoader.GetImage32(ImageIndex32.SnapIn32); }
+			get { return (Bitmap)SnapinImagesLoader.GetImage32(ImageIndex32.SnapIn32); }
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		/// </summary>
 		public override Bitmap SmallImage
 		{
-			get { return SnapinImagesLoader.GetImage16(ImageIndex16.SnapIn); }
+			get { return (Bitmap)SnapinImagesLoader.GetImage16(ImageIndex16.SnapIn); }
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		public override Bitmap SmallImageOpen
 		{
 			// Same 16-pixel image as SmallImage; the open and closed states look the same.
-			get { return SnapinImagesLoader.GetImage16(ImageIndex16.SnapIn); }
+			get { return (Bitmap)SnapinImagesLoader.GetImage16(ImageIndex16.SnapIn); }
 		}
 
 		#endregion

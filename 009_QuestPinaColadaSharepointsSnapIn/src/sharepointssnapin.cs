@@ -15,7 +15,6 @@ using System.Net;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using Quest.MMC;
-using Quest.MMC.SnapinView;
 using Quest.MMC.Menu;
 using Quest.MMC.Utils;
 
@@ -28,7 +27,6 @@ using Quest.PinaColada.ConfigurationStorage;
 using Quest.SharePoint;
 using Quest.SharePoint.Management;
 using Quest.SharePoint.SnapinsShared;
-using Quest.SharePoint.Utils;
 using Quest.SharePoint.Core;
 using Quest.SharePoint.Core.Browser;
 using Quest.SharePoint.Core.Search;
@@ -183,6 +181,17 @@ namespace Quest.PinaColada.SharepointsSnapIn
 			ChangeSettings	 =	32727,
 			ManageSecirity	 =	32728,
 			ManageContent	 =	32729,
+		}
+
+		/// <summary>
+		/// Tab ids of the virtual server and site pages.
+		/// </summary>
+		internal enum tab : int
+		{
+			site_data,
+			front_end,
+			site_config,
+			site_config_agent
 		}
 
 		internal enum CFCmd : int
@@ -511,10 +520,8 @@ namespace Quest.PinaColada.SharepointsSnapIn
 						Configurator.DeleteVirtualServer(server);
 						LogInfo(GetString("Info.ESP.ServerDelete.2", server.ServerName));
 
-						// The node is removed before its cache is cleared; CleanCacheBeforeRemove
-						// still walks its ChildNodes.
-						node.Remove();
 						CleanCacheBeforeRemove(node);
+						node.Remove();
 
 						ClearHtmlCache(((SnapinHtmlNode)node.Parent).Href);
 						node.Parent.Refresh();
@@ -530,6 +537,15 @@ namespace Quest.PinaColada.SharepointsSnapIn
 			}
 		}
 
+
+		/// <summary>
+		/// Asks the user to confirm the removal of a server.
+		/// </summary>
+		private bool RunDeleteConfirmMessageBox()
+		{
+			return MessageBox.Show(GetString("MENU_SPSNAPIN_REMOVESERVER_DESCRIPTION"), GetString("MENU_SPSNAPIN_REMOVESERVER"),
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+		}
 
 		/// <summary>
 		/// Fills the menu only when it is empty, so repeated show events do not add items twice.

@@ -7,7 +7,6 @@ using System.Web.Services;
 
 using Microsoft.Win32;
 using Quest.MMC;
-using Quest.MMC.SnapinView;
 using Quest.MMC.Menu;
 using Quest.MMC.Utils;
 
@@ -20,7 +19,6 @@ using Quest.PinaColada.ConfigurationStorage;
 using Quest.SharePoint;
 using Quest.SharePoint.Management;
 using Quest.SharePoint.SnapinsShared;
-using Quest.SharePoint.Utils;
 using Quest.SharePoint.Core;
 using Quest.SharePoint.Core.Browser;
 using Quest.SharePoint.Core.Search;

@@ -14,7 +14,6 @@ using System.Net;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using Quest.MMC;
-using Quest.MMC.SnapinView;
 using Quest.MMC.Menu;
 using Quest.MMC.Utils;
 
@@ -27,7 +26,6 @@ using Quest.PinaColada.ConfigurationStorage;
 using Quest.SharePoint;
 using Quest.SharePoint.Management;
 using Quest.SharePoint.SnapinsShared;
-using Quest.SharePoint.Utils;
 using Quest.SharePoint.Core;
 using Quest.SharePoint.Core.Browser;
 using Quest.SharePoint.Core.Search;
@@ -91,7 +89,11 @@ namespace Quest.PinaColada.SharepointsSnapIn
 					case (int) VirtualServerMenuCmd.IDC_PROPERTIES :
 						Browse = false;
 						UIManager uim = new UIManager();
-						SPServerInfo serverInfo = Configurator.GetVirtualServerProperties((SPVirtualServer)node.Tag2);
+						// A server not expanded yet has no SPVirtualServer in Tag2.
+						SPVirtualServer vsInfo = node.Tag2 as SPVirtualServer;
+						if (vsInfo == null)
+							vsInfo = BuildHierarchy((Server)node.Tag, null);
+						SPServerInfo serverInfo = Configurator.GetVirtualServerProperties(vsInfo);
 						if (uim.ShowVirtualServerPropertiesDialog(serverInfo))
 						{
 							Configurator.UpdateVirtualServerProperties(serverInfo);

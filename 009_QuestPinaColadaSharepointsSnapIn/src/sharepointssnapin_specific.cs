@@ -12,7 +12,6 @@ using System.Web.Services;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using Quest.MMC;
-using Quest.MMC.SnapinView;
 using Quest.MMC.Menu;
 using Quest.MMC.Utils;
 
@@ -25,7 +24,6 @@ using Quest.PinaColada.ConfigurationStorage;
 using Quest.SharePoint;
 using Quest.SharePoint.Management;
 using Quest.SharePoint.SnapinsShared;
-using Quest.SharePoint.Utils;
 using Quest.SharePoint.Core;
 using Quest.SharePoint.Core.Browser;
 using Quest.SharePoint.Core.Search;
@@ -114,6 +112,17 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		}
 
 		
+
+		/// <summary>
+		/// Takes the console's result-pane browser and hooks its page events.
+		/// </summary>
+		private void SharepointsSnapin_BrowserInitialized()
+		{
+			m_sie = (IWebBrowser2)Browser;
+			m_browser_initialized = true;
+			((DWebBrowserEvents2_Event)m_sie).DocumentComplete += new DWebBrowserEvents2_DocumentCompleteEventHandler(browser_event_DocumentComplete);
+			((DWebBrowserEvents2_Event)m_sie).DownloadComplete += new DWebBrowserEvents2_DownloadCompleteEventHandler(browser_event_DownloadComplete);
+		}
 
 		private void browser_event_DocumentComplete(object pDisp, ref object URL)
 		{

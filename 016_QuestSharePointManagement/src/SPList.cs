@@ -11,7 +11,13 @@ namespace Quest.SharePoint.Management
 		Discussions,
 		DocumentLibraries,
 		Surveys,
-		Issues
+		Issues,
+
+		GENERIC_LIST=GenericList,
+		DISCUSSIONS=Discussions,
+		DOCUMENT_LIBRARIES=DocumentLibraries,
+		SURVEYS=Surveys,
+		ISSUES=Issues
 	}
 
 	public class SPLists: ICollection

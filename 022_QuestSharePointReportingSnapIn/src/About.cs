@@ -14,7 +14,7 @@ namespace Quest.SharePoint.ReportingSnapIn
     /// so changing either one breaks the registration.
     /// </summary>
     [Guid("252EE68B-2CAF-4d88-9C11-E34FC5867A37")]
-    [AboutRegistration("F2368B4A-03E4-4ba3-94DB-FEABD50A0F89")]
+    [AboutRegistration("C77A46B8-57C7-425c-848C-00F75D01AD7A")]
     public class About : SnapinAbout
     {
         public About() : base()
