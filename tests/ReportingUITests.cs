@@ -252,6 +252,31 @@ namespace Quest.Tests
 		}
 
 		[Fact]
+		public void CollectorPageGoesBackToTheDefaultAccount()
+		{
+			IReportingConfigurationStore store = Store();
+			store.SetDefaultCredentialsForCollector(@"CORP\default", "default-secret");
+			GatheringJob job = new GatheringJob();
+			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, job })); }, delegate(WizardForm wizard)
+			{
+				wizard.Next();
+				wizard.Next();
+				DataCollector page = Assert.IsType<DataCollector>(Current(wizard));
+				// The collector's machine has a data account: its default account may be chosen.
+				page.SelectedCollector.Server.DataServerUserName = @"CORP\data";
+				Find<System.Windows.Forms.RadioButton>(page, "rbSpecified").Checked = true;
+				Find<System.Windows.Forms.RadioButton>(page, "rbDefault").Checked = true;
+				Assert.True(page.UseDefaultAccount);
+				wizard.Next();
+				wizard.Finish();
+			});
+
+			Assert.True(job.UseDefaultCollectorAccount);
+			Assert.Equal(@"CORP\default", job.CollectorAccountUserName);
+			Assert.Equal(@"CORP\default", TaskOf(job).Settings.UserName);
+		}
+
+		[Fact]
 		public void StatisticsDatabaseDialogSavesItsSettingsIntoTheStore()
 		{
 			IReportingConfigurationStore store = Store();
