@@ -1160,6 +1160,11 @@ namespace Quest.SharePoint.UI.Controls
         /// </summary>
         private void cmbMultiple_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono's combo box also reports the selection lost when the selected entry is removed.
+            if (cmbMultiple.SelectedIndex < 0)
+            {
+                return;
+            }
             if (m_IsLocking)
             {
                 m_IsLocking = false;
