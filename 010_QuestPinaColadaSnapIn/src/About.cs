@@ -8,10 +8,8 @@ using System.Runtime.InteropServices;
 using Quest.MMC.Utils;
 
 using Quest.MMC;
-using Quest.MMC.Nodes;
 using Quest.MMC.Menu;
 using Quest.MMC.External;
-using Quest.MMC.Wizards;
 using Quest.PinaColada.Utils;
 using mshtml;
 
@@ -53,7 +51,7 @@ namespace Quest.PinaColada.SnapIn
 		{ 
 			get
 			{
-                return new Bitmap(SnapinImagesLoader.GetImage32(ImageIndex32.Shanghai180));
+                return new Bitmap((Image)SnapinImagesLoader.GetImage32(ImageIndex32.Shanghai180));
 			}
 		}
 
@@ -61,14 +59,14 @@ namespace Quest.PinaColada.SnapIn
         { 
 			get
 			{
-                return new Bitmap(SnapinImagesLoader.GetImage16(ImageIndex16.Shanghai));
+                return new Bitmap((Image)SnapinImagesLoader.GetImage16(ImageIndex16.Shanghai));
 			}
 		}
         public override Bitmap SmallImageOpen
         {
             get
             {
-                return new Bitmap(SnapinImagesLoader.GetImage16(ImageIndex16.Shanghai));
+                return new Bitmap((Image)SnapinImagesLoader.GetImage16(ImageIndex16.Shanghai));
             }
         }
 
@@ -76,7 +74,7 @@ namespace Quest.PinaColada.SnapIn
         { 
 			get
 			{
-                return new Bitmap(SnapinImagesLoader.GetImage32(ImageIndex32.Shanghai180));
+                return new Bitmap((Image)SnapinImagesLoader.GetImage32(ImageIndex32.Shanghai180));
 			}
 		}
 

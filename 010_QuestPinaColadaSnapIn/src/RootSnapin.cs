@@ -12,10 +12,8 @@ using System.Runtime.InteropServices;
 using SHDocVw;
 
 using Quest.MMC;
-using Quest.MMC.Nodes;
 using Quest.MMC.Menu;
 using Quest.MMC.External;
-using Quest.MMC.Wizards;
 using Quest.PinaColada.Utils;
 using Quest.PinaColada.ConfigurationStorage;
 
@@ -143,7 +141,8 @@ namespace Quest.PinaColada.SnapIn
 			}
 			catch (Exception exception)
 			{
-				m_Logger.LogError(exception, SeverityEnum.CRITICAL, true);
+				// A failure before the logger is fetched still gets logged.
+				Logger.Instances("Quest.PinaColada.SnapIn").LogError(exception, SeverityEnum.CRITICAL, true);
 				ExceptionHandler.HandleException(exception);
 			}
         }
@@ -251,7 +250,7 @@ namespace Quest.PinaColada.SnapIn
         /// <returns>True if connected, false otherwise.</returns>
 		private bool Connect()
 		{
-			ConfigurationStoreFactory config_factory = ConfigurationStores.GetInstanceForMigrationActivity();
+			IMigrationConfigurationStore config_factory = ConfigurationStores.GetInstanceForMigrationActivity();
 			IMigrationConfigurationStoreForManager configStore = config_factory.GetConfigurationStoreForManager();
 			try
 			{
@@ -347,6 +346,32 @@ namespace Quest.PinaColada.SnapIn
         private void RootSnapin_OnLoad()
 		{
 			StaticNode.Tag = RequestSnapinForData(false);
+        }
+
+        /// <summary>
+        /// Takes the result-pane browser, so that pages are navigated and refreshed, and hooks the
+        /// page load in which the root page's buttons get their click handler.
+        /// </summary>
+        private void RootSnapin_BrowserInitialized()
+        {
+            m_sie = (IWebBrowser2)Browser;
+            m_browser_initialized = true;
+            ((DWebBrowserEvents2_Event)m_sie).DocumentComplete += new DWebBrowserEvents2_DocumentCompleteEventHandler(browser_DocumentComplete);
+        }
+
+        /// <summary>
+        /// The browser is shared with the extensions, so only the root page's buttons are hooked.
+        /// </summary>
+        private void browser_DocumentComplete(object pDisp, ref object URL)
+        {
+            IHTMLDocument3 document = m_sie.Document as IHTMLDocument3;
+            if (document != null && !NeedRelink(((SnapinHtmlNode)StaticNode).Href))
+            {
+                foreach (HTMLButtonElement button in document.getElementsByTagName("button"))
+                {
+                    button.onclick += new HTMLButtonElementEvents2_onclickEventHandler(btnEvent_onclick);
+                }
+            }
         }
 
         private void Clear_Cache(object sender, SnapinMenuEventArgs e)
