@@ -11,7 +11,10 @@ using Quest.MMC.Menu;
 using Quest.MMC.External;
 using Quest.MMC.Utils;
 using Quest.PinaColada.ConfigurationStorage;
+using Mono.Data.Sqlite;
 using Quest.SharePoint;
+using Quest.SharePoint.Reporting;
+using TaskSchedulerEngine;
 using Quest.PinaColada.Utils;
 using Quest.SharePoint.UI.Controls;
 using Quest.WizardProcess.Wizard.UI;
@@ -58,12 +61,17 @@ namespace Quest.Tests
 	/// The extension snap-ins' jobs, through the console host stand-in, on a store made from the
 	/// shipped schema.
 	/// </summary>
-	public class SnapinsTests
+	public class SnapinsTests : IDisposable
 	{
 		static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
 		ConsoleHost m_host;
 		ScopeItem m_root;
+		Timer m_timer = new Timer();
+		Action<Form> m_answer;
+		List<string> m_seen = new List<string>();
+		HashSet<Form> m_handled = new HashSet<Form>();
+		Exception m_failure;
 
 		/// <summary>
 		/// A fresh store holding the given servers, and a console with the extensions under the
@@ -84,6 +92,9 @@ namespace Quest.Tests
 			}
 			SnapinMenu.MenuItems = new ArrayList();
 			m_host = new ConsoleHost();
+			m_timer.Interval = 100;
+			m_timer.Tick += Watch;
+			m_timer.Start();
 			m_root = m_host.AddPrimary(new StorePrimarySnapin(info.StoreName));
 		}
 
@@ -116,42 +127,40 @@ namespace Quest.Tests
 		}
 
 		/// <summary>
-		/// Runs a job as the console would; each modal window it opens is handed to answer once
-		/// shown (a window answer leaves open is cancelled), so none is left waiting. Gives back the
-		/// windows seen, as "type: caption".
+		/// Each modal window that shows while the test runs goes to the answer the test set, once
+		/// (a window the answer leaves open, or one no answer was set for, is cancelled), so none is
+		/// left waiting; m_seen keeps them as "type: caption".
 		/// </summary>
-		static List<string> Answering(Action job, Action<Form> answer)
+		void Watch(object sender, EventArgs e)
 		{
-			List<string> seen = new List<string>();
-			Exception failure = null;
-			using (Timer timer = new Timer())
+			foreach (Form form in new ArrayList(Application.OpenForms))
 			{
-				timer.Interval = 100;
-				timer.Tick += delegate
+				if (!form.Visible || !form.Modal || m_handled.Contains(form))
+					continue;
+				m_handled.Add(form);
+				m_seen.Add(form.GetType().Name + ": " + form.Text);
+				Action<Form> answer = m_answer;
+				m_answer = null;
+				try
 				{
-					foreach (Form form in new ArrayList(Application.OpenForms))
-					{
-						if (!form.Visible || !form.Modal || seen.Contains(form.GetType().Name + ": " + form.Text))
-							continue;
-						seen.Add(form.GetType().Name + ": " + form.Text);
-						try
-						{
-							answer(form);
-						}
-						catch (Exception e)
-						{
-							failure = e;
-						}
-						if (form.DialogResult == DialogResult.None)
-							form.DialogResult = DialogResult.Cancel;
-					}
-				};
-				timer.Start();
-				job();
+					if (answer != null)
+						answer(form);
+				}
+				catch (Exception failure)
+				{
+					m_failure = failure;
+				}
+				if (form.DialogResult == DialogResult.None)
+					form.DialogResult = DialogResult.Cancel;
 			}
-			if (failure != null)
-				ExceptionDispatchInfo.Capture(failure).Throw();
-			return seen;
+		}
+
+		public void Dispose()
+		{
+			if (m_timer != null)
+				m_timer.Dispose();
+			if (m_failure != null)
+				ExceptionDispatchInfo.Capture(m_failure).Throw();
 		}
 
 		static void Press(Form form, string button)
@@ -163,7 +172,8 @@ namespace Quest.Tests
 		public void ServersListsTheStoresVirtualServersAndItsPageNamesThem()
 		{
 			Open(Server("web1", 80, "Intranet"), Server("web2", 8080, "Extranet"));
-			Assert.Contains(Language.GetString("NODE_SPSNAPIN_SERVERS_FREE"), m_host.Children(m_root).Select(i => i.Name));
+			Assert.Equal(new[] { Language.GetString("NODE_SPSNAPIN_SERVERS_FREE"), Language.GetString("RPSNAPIN_VIEWREPORTS_NODE_NAME") },
+				m_host.Children(m_root).Select(i => i.Name).OrderBy(n => n == Language.GetString("RPSNAPIN_VIEWREPORTS_NODE_NAME")).ToArray());
 			ScopeItem servers = Servers();
 			Assert.Equal(new[] { "Extranet", "Intranet" }, m_host.Children(servers).Select(i => i.Name).OrderBy(n => n).ToArray());
 			m_host.Select(servers);
@@ -177,8 +187,8 @@ namespace Quest.Tests
 		{
 			Open();
 			ScopeItem servers = m_host.Children(m_root).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.Servers);
-			List<string> seen = Answering(delegate { m_host.Expand(servers); }, delegate(Form form) { });
-			Assert.Equal(typeof(WizardForm).Name, seen.Single().Split(':')[0]);
+			m_host.Expand(servers);
+			Assert.Equal(typeof(WizardForm).Name, m_seen.Single().Split(':')[0]);
 			Assert.Empty(m_host.Children(servers));
 		}
 
@@ -192,11 +202,13 @@ namespace Quest.Tests
 			MmcHost.MenuItem remove = m_host.ContextMenu(intranet).Single(m => m.CommandID == 4001);
 
 			// Cancelled, nothing changes.
-			Answering(delegate { m_host.Command(remove); }, delegate(Form form) { Press(form, "Cancel"); });
+			m_answer = delegate(Form form) { Press(form, "Cancel"); };
+			m_host.Command(remove);
 			Assert.Equal(2, m_host.Children(servers).Count);
 
-			List<string> seen = Answering(delegate { m_host.Command(remove); }, delegate(Form form) { Press(form, "OK"); });
-			Assert.Single(seen);
+			m_answer = delegate(Form form) { Press(form, "OK"); };
+			m_host.Command(remove);
+			Assert.Equal(2, m_seen.Count);
 			Assert.Equal(new[] { "Extranet" }, m_host.Children(servers).Select(i => i.Name).ToArray());
 			Assert.Equal(1, ConfigurationStores.GetInstanceForEnterpriseSharePointActivity().GetVirtualServersCount());
 			Assert.DoesNotContain("Intranet", PageText(m_host));
@@ -209,12 +221,13 @@ namespace Quest.Tests
 			ScopeItem intranet = Child(Servers(), "Intranet");
 			m_host.Select(intranet);
 			MmcHost.MenuItem properties = m_host.ContextMenu(intranet).Single(m => m.CommandID == 2207);
-			Answering(delegate { m_host.Command(properties); }, delegate(Form form)
+			m_answer = delegate(Form form)
 			{
 				VSProperties dialog = (VSProperties)form;
 				dialog.Port = "8081";
 				((Button)dialog.AcceptButton).PerformClick();
-			});
+			};
+			m_host.Command(properties);
 			IEnterpriseSharePointConfigurationStore store = ConfigurationStores.GetInstanceForEnterpriseSharePointActivity();
 			Assert.Equal(8081, store.LoadAllServers().Cast<Server>().Single().Port);
 		}
@@ -251,6 +264,132 @@ namespace Quest.Tests
 				m_host.Expand(sites);
 				Assert.Equal("Team", m_host.Children(sites).Single().Name);
 			}
+		}
+	
+		ScopeItem Reports()
+		{
+			ScopeItem reports = m_host.Children(m_root).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.WebReports);
+			m_host.Expand(reports);
+			return reports;
+		}
+
+		/// <summary>
+		/// A copy of the shipped statistics database as the store's default, holding one virtual
+		/// server row and one site row per given VS id and name.
+		/// </summary>
+		static void Statistics(params string[] vsIdAndName)
+		{
+			IReportingConfigurationStore store = ConfigurationStores.GetInstanceForReportingActivity();
+			store.Connect(new StorageConnectionInfo { StoreName = ConfigurationStoreTests.StoreFile });
+			string statistics = ConfigurationStoreTests.StoreFile + ".statistics.mdb";
+			File.Copy(Path.Combine(Bin, "Statistics.mdb"), statistics, true);
+			StatisticDbInfo info = store.GetStatisticDbInfo();
+			info.StoreName = statistics;
+			store.SaveStatisticDBInfo(info);
+			using (SqliteConnection db = new SqliteConnection("Data Source=" + statistics + ";BinaryGUID=False"))
+			{
+				db.Open();
+				for (int i = 0; i < vsIdAndName.Length; i += 2)
+				{
+					SqliteCommand insert = new SqliteCommand("INSERT INTO VirtualServers (VSID, VSName, VsURL, Uptime) VALUES (@v, @n, @u, '99%')", db);
+					insert.Parameters.AddWithValue("@v", new Guid(vsIdAndName[i]));
+					insert.Parameters.AddWithValue("@n", vsIdAndName[i + 1]);
+					insert.Parameters.AddWithValue("@u", "http://" + vsIdAndName[i + 1]);
+					insert.ExecuteNonQuery();
+					insert = new SqliteCommand("INSERT INTO Sites (VSID, SiteID, SiteCollection, Site, Author, HitCount) VALUES (@v, @c, '/', @s, 'admin', 7)", db);
+					insert.Parameters.AddWithValue("@v", new Guid(vsIdAndName[i]));
+					insert.Parameters.AddWithValue("@c", Guid.NewGuid());
+					insert.Parameters.AddWithValue("@s", vsIdAndName[i + 1] + " home site");
+					insert.ExecuteNonQuery();
+				}
+			}
+		}
+
+		[Fact]
+		public void ReportsShowTheStatisticsFilteredByVirtualServer()
+		{
+			SPServerInfo intranet = Server("web1", 80, "Intranet"), extranet = Server("web2", 80, "Extranet");
+			Open(intranet, extranet);
+			Statistics(intranet.SPVirtualServer.ID, "Intranet", extranet.SPVirtualServer.ID, "Extranet");
+
+			// Details: the page lists the servers; the one picked in cbServers filters the report.
+			ScopeItem details = m_host.Children(Reports()).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.Report_Details);
+			m_host.Select(details);
+			HostSelect servers = (HostSelect)m_host.Browser.Page.getElementById("cbServers");
+			Assert.Contains("Extranet", servers.Options.Select(o => o.Value));
+			Assert.DoesNotContain("home site", PageText(m_host));
+			servers.value = extranet.SPVirtualServer.ID;
+			((HostElement)m_host.Browser.Page.getElementById("btnReport")).click();
+			Assert.Contains("Extranet home site", PageText(m_host));
+			Assert.DoesNotContain("Intranet home site", PageText(m_host));
+
+			// Overview through the virtual server's VS information command.
+			ScopeItem vs = Child(Servers(), "Intranet");
+			m_host.Select(vs);
+			m_host.Command(m_host.ContextMenu(vs).Single(m => m.CommandID == 2208));
+			Assert.Equal(SnapinsSharedIdentifiers.NodeGuids.Report_Summary, m_host.Selected.Node.GUID);
+			Assert.Contains("http://Intranet", PageText(m_host));
+			Assert.DoesNotContain("http://Extranet", PageText(m_host));
+			Assert.Empty(m_seen);
+		}
+
+		[Fact]
+		public void RunNowRunsTheJobsTaskInTheScheduler()
+		{
+			Open();
+			IReportingConfigurationStore store = ConfigurationStores.GetInstanceForReportingActivity();
+			store.Connect(new StorageConnectionInfo { StoreName = ConfigurationStoreTests.StoreFile });
+			GatheringJob job = new GatheringJob();
+			job.Name = "Run now " + Guid.NewGuid().ToString("N");
+			job.Description = "Collects usage";
+			job.UseDefaultCollectorAccount = false;
+			job.CollectorAccountUserName = @"CORP\collector";
+			job.CollectorAccountUserPassword = "job-secret";
+			job.DataCollector = store.GetAllCollectors()[0];
+			job.ReportingDBInfo = store.GetReportingConnectionInfos(false)[0];
+			job.GatheringTasks = new GatheringTasks();
+			store.Save(job);
+			TaskScheduler scheduler = new TaskScheduler();
+			scheduler.Connect(@"\\" + job.DataCollector.Server.ServerName);
+			Task task = scheduler.CreateTask(string.Format(Language.GetString("RPS_WIZ_SCHEDULING_TASK_NAME"), job.Name));
+			task.Settings.ApplicationName = "/bin/true";
+			scheduler.UpdateTask(task);
+			try
+			{
+				ScopeItem reports = Reports();
+				DateTime before = DateTime.Now.AddSeconds(-1);
+				m_host.Command(m_host.ContextMenu(reports).Single(m => m.CommandID == 14562));
+				Assert.Empty(m_seen);
+				TaskScheduler reader = new TaskScheduler();
+				reader.Connect(@"\\" + job.DataCollector.Server.ServerName);
+				Assert.InRange(reader.Tasks[task.Name].Settings.MostRecentRunTime, before, DateTime.Now);
+			}
+			finally
+			{
+				scheduler.DeleteTask(task.Name);
+			}
+		}
+
+		[Fact]
+		public void SaveAsWritesTheReportAndItsImagesFolder()
+		{
+			SPServerInfo intranet = Server("web1", 80, "Intranet");
+			Open(intranet);
+			Statistics(intranet.SPVirtualServer.ID, "Intranet");
+			ScopeItem overview = m_host.Children(Reports()).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.Report_Summary);
+			m_host.Select(overview);
+			((HostSelect)m_host.Browser.Page.getElementById("cbServers")).value = intranet.SPVirtualServer.ID;
+			((HostElement)m_host.Browser.Page.getElementById("btnReport")).click();
+			string file = Path.Combine(Path.GetTempPath(), "report-" + Guid.NewGuid().ToString("N"));
+			m_answer = delegate(Form form)
+			{
+				form.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = file;
+				Press(form, "Save");
+			};
+			m_host.Command(m_host.ContextMenu(overview).Single(m => m.CommandID == 14569));
+			Assert.Single(m_seen);
+			Assert.Contains("Intranet", File.ReadAllText(file + ".htm"));
+			Assert.True(File.Exists(Path.Combine(file + ".files", "Reports-37x37.gif")));
 		}
 	}
 }

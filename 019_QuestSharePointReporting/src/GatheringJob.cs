@@ -13,7 +13,12 @@ namespace Quest.SharePoint.Reporting
 		UserActivity		= 0x01,
 		ServerPerformance	= 0x02,
 		ContentStorage		= 0x04,
-		ConfigSetApplication= 0x08
+		ConfigSetApplication= 0x08,
+
+		User				= UserActivity,
+		Server				= ServerPerformance,
+		Storage				= ContentStorage,
+		Security			= ConfigSetApplication
 	}
 
 	/// <summary>
@@ -24,7 +29,10 @@ namespace Quest.SharePoint.Reporting
 	{
 		Unknown = 0,
 		Success = 1,
-		Error = 2
+		Error = 2,
+
+		Idle = Success,
+		Errored = Error
 	}
 
 	/// <summary>

@@ -13,7 +13,9 @@ namespace Quest.SharePoint.Reporting
 	{
 		Unknown = 0,
 		Success = 1,
-		Error = 2
+		Error = 2,
+
+		Errored = Error
 	}
 
 	/// <summary>

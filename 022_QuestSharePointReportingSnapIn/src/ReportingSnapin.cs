@@ -9,9 +9,6 @@ using System.Runtime.InteropServices;
 
 using Quest.PinaColada;
 using Quest.PinaColada.ConfigurationStorage;
-using Quest.PinaColada.SPObjects;
-using Quest.SharePoint.ObjectModel;
-using Quest.SharePoint.ObjectModel.Objects;
 using Quest.PinaColada.Utils;
 using Quest.SharePoint.Reporting;
 using Quest.SharePoint.Reporting.UI;
@@ -107,7 +104,14 @@ namespace Quest.SharePoint.ReportingSnapIn
         private void RunJob(SnapinNode node)
         {
             this.LogInfo(GetString("INFO_JOB_RUN"));
-            GatheringJob job = (GatheringJob)node.Tag;
+            // With no stored job the node's Tag holds none.
+            GatheringJob job = node.Tag as GatheringJob;
+            if (job == null)
+            {
+                MessageBox.Show(GetString("MESSAGE_CANNOT_FIND_JOB"), node.DisplayName,
+                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                return;
+            }
             string systaskName = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
             // The scheduler task name is built from a resource format string with the job name as
             // {0}; RunJob, GetNextRunTime and GetTaskStatusCode must build it the same way to find
@@ -244,7 +248,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     string htmlToSave = "";
-                    string imagesFolder = dlg.FileName.Substring(0, dlg.FileName.LastIndexOf(".")) + REPORTS_IMAGESFOLDER_SUFFIX;
+                    string imagesFolder = Path.ChangeExtension(dlg.FileName, null) + REPORTS_IMAGESFOLDER_SUFFIX;
 
                     XsltArgumentList XslArg = new XsltArgumentList();
                     string vsid = "";
@@ -343,6 +347,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                 if (m_uimanager.RunStatsDBDialog(ref dbi, out closeArg))
                 {
                     Configurator.SaveStatisticDBInfo(dbi);
+                    m_dbName = "";
                 }
             }
         }
@@ -419,7 +424,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                 {//ROOT
                     m_godNode = primaryNode;
                     ((Quest.MMC.PrimarySnapinView)m_godNode.SnapIn).OnCommand += new Quest.MMC.CommandEventHandler(ReportingSnapin_OnCommand);
-                    m_Configurator = ConfigurationStores.GetInstanceForReportingActivity();
+                    m_Configurator = (ConfigurationStoreBase)ConfigurationStores.GetInstanceForReportingActivity();
                     if (!m_subscribedEvents.Contains(primaryNode.GUID))
                     {
                         primaryNode.ShowEvent += new SnapinNode.ShowHandler(shanghai_ShowEvent);
@@ -434,6 +439,8 @@ namespace Quest.SharePoint.ReportingSnapIn
                     node.ContextHelp += new SnapinNode.ContextHelpHandler(reporting_ContextHelp);
                     node.ShowEvent += new SnapinNode.ShowHandler(simple_ShowEvent);
                     node.RefreshEvent += new SnapinNode.RefreshHandler(containerNodes_RefreshEvent);
+                    // Its children are made on the first expand: the console must offer one.
+                    node.IsPlus = true;
                     SetImages(node, ImageIndex16.ReportingServices);
                 }
                 return;
@@ -885,6 +892,39 @@ namespace Quest.SharePoint.ReportingSnapIn
         #endregion
 
         #region Events on html
+
+        /// <summary>
+        /// Takes the console's result-pane browser; the buttons of this snap-in's pages (known by
+        /// their ids) are hooked each time a page loads.
+        /// </summary>
+        private void ReportingSnapin_BrowserInitialized()
+        {
+            m_sie = (SHDocVw.IWebBrowser2)Browser;
+            m_browser_initialized = true;
+            ((SHDocVw.DWebBrowserEvents2_Event)m_sie).DocumentComplete += new SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler(browser_DocumentComplete);
+        }
+
+        private void browser_DocumentComplete(object pDisp, ref object URL)
+        {
+            IHTMLDocument3 document = m_sie.Document as IHTMLDocument3;
+            if (document == null)
+                return;
+            foreach (HTMLButtonElement button in document.getElementsByTagName("button"))
+            {
+                switch ((string)((IHTMLElement)button).getAttribute("id", 0))
+                {
+                    case "btnReport":
+                        button.onclick += new HTMLButtonElementEvents2_onclickEventHandler(ReportingSnapin_ReportOnclick);
+                        break;
+                    case "btnRefresh":
+                        button.onclick += new HTMLButtonElementEvents2_onclickEventHandler(ReportingSnapin_RefreshOnclick);
+                        break;
+                    case "14561":
+                        button.onclick += new HTMLButtonElementEvents2_onclickEventHandler(ReportingSnapin_ModifyOnclick);
+                        break;
+                }
+            }
+        }
 
         private bool ReportingSnapin_RefreshOnclick(mshtml.IHTMLEventObj pEvtObj)
         {
