@@ -119,8 +119,6 @@ namespace AUTILSLib
         aeBase64ToBin = 7,
         aeStringSDToSD = 8,
         aeSDToStringSD = 9,
-        aeDC_HEX_TO_ASCII_WIDE = aeHexToBin,
-        aeDC_ASCII_TO_HEX_WIDE = aeBinToHex,
     }
     
     /// <summary>

@@ -101,8 +101,6 @@ namespace Quest.PinaColada.SnapIn
                 // Loggers must be initialised before m_Logger is fetched and used below.
                 InitializeLoggers();
 
-                // Any exception thrown before this line reaches the catch block with m_Logger
-                // still null.
                 m_Logger = Logger.Instances("Quest.PinaColada.SnapIn");
 				m_Logger.LogInfo(GetString("INFO_ROOT_CONSTRUCTOR"), SeverityEnum.VERBOSE);
 

@@ -14,28 +14,17 @@ namespace Quest.PinaColada.Utils
 	{
 		public enum LogonType : int
 		{
-			Interactive = 2,
-			Network = 3,
-			Batch = 4,
-			Service = 5,
-			NetworkCleartext = 8,
 			NewCredentials = 9
 		}
 
 		public enum LogonProvider : int
 		{
-			Default = 0,
-			WinNT35 = 1,
-			WinNT40 = 2,
 			WinNT50 = 3
 		}
 
 		public enum ImpersonationLevel : int
 		{
-			SecurityAnonymous = 0,
-			SecurityIdentification = 1,
-			SecurityImpersonation = 2,
-			SecurityDelegation = 3
+			SecurityImpersonation = 2
 		}
 
 		private WindowsImpersonationContext m_Context = null;

@@ -16,10 +16,6 @@ namespace Quest.SharePoint.Deployment
 		private string m_PathToExecutable = null;
 		private string m_RunServiceAs = null;
 
-		public ServiceInfo()
-		{
-		}
-
 		public ServiceInfo(string name)
 		{
 			m_Name = name;
