@@ -11,50 +11,23 @@ namespace AUTILSLib
 	{
 		aeBinToHex = 1,
 		aeHexToBin = 2,
-		aeLdapStrToBin = 3,
-		aeBinToLdapStr = 4,
-		aeBinToLdapFilter = 5,
-		aeBinToBase64 = 6,
-		aeBase64ToBin = 7,
-		aeStringSDToSD = 8,
-		aeSDToStringSD = 9,
 		aeDC_HEX_TO_ASCII_WIDE = aeHexToBin,
 		aeDC_ASCII_TO_HEX_WIDE = aeBinToHex,
 	}
 
 	/// <summary>
-	/// Keeps the last error logged and raises OnError for it.
+	/// Raises OnError for each error logged.
 	/// </summary>
 	public class aeLogClass
 	{
-		private string m_System = "";
-		private string m_Source = "";
-		private int m_Severity;
-		private int m_Error;
-		private string m_Description = "";
-
 		public event _IALogEvents_OnErrorEventHandler OnError;
 
 		public virtual void LogError(string System, string Source, int Severity, int Error, string Description)
 		{
-			m_System = System;
-			m_Source = Source;
-			m_Severity = Severity;
-			m_Error = Error;
-			m_Description = Description;
 			if (OnError != null)
 			{
 				OnError(System, Source, Severity, Error, Description);
 			}
-		}
-
-		public virtual void GetLastError(out string System, out string Source, out int Severity, out int Error, out string Description)
-		{
-			System = m_System;
-			Source = m_Source;
-			Severity = m_Severity;
-			Error = m_Error;
-			Description = m_Description;
 		}
 	}
 

@@ -133,11 +133,6 @@ namespace MmcHost
 			m_node = node;
 		}
 
-		public HtmlNode Node
-		{
-			get { return m_node; }
-		}
-
 		public object getAttribute(string strAttributeName, int lFlags)
 		{
 			HtmlAttribute attribute = m_node.Attributes[strAttributeName];
@@ -149,21 +144,9 @@ namespace MmcHost
 			m_node.SetAttributeValue(strAttributeName, Convert.ToString(AttributeValue));
 		}
 
-		public string id
-		{
-			get { return (string)getAttribute("id", 0); }
-			set { setAttribute("id", value, 0); }
-		}
-
-		public string tagName
-		{
-			get { return m_node.Name.ToUpperInvariant(); }
-		}
-
 		public string innerText
 		{
 			get { return HtmlEntity.DeEntitize(m_node.InnerText).Trim(); }
-			set { m_node.InnerHtml = System.Web.HttpUtility.HtmlEncode(value); }
 		}
 
 		/// <summary>
