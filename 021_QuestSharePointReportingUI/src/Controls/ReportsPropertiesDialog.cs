@@ -47,24 +47,9 @@ namespace Quest.SharePoint.Reporting.UI.Controls
 
 		public static Button AddButtons(Form form, int rows)
 		{
-			Button ok = new Button();
-			ok.Text = Language.GetString("BTN_OK");
+			form.ClientSize = new Size(360, form.ClientSize.Height);
+			Button ok = Quest.SharePoint.UI.Controls.DialogButtons.Add(form, 20 + rows * 44, null);
 			ok.DialogResult = DialogResult.OK;
-			ok.SetBounds(192, 20 + rows * 44, 75, 23);
-			Button cancel = new Button();
-			cancel.Text = Language.GetString("BTN_CANCEL");
-			cancel.DialogResult = DialogResult.Cancel;
-			cancel.SetBounds(273, 20 + rows * 44, 75, 23);
-			form.Controls.Add(ok);
-			form.Controls.Add(cancel);
-			form.AcceptButton = ok;
-			form.CancelButton = cancel;
-			form.ClientSize = new Size(360, 54 + rows * 44);
-			form.FormBorderStyle = FormBorderStyle.FixedDialog;
-			form.MaximizeBox = false;
-			form.MinimizeBox = false;
-			form.ShowInTaskbar = false;
-			form.StartPosition = FormStartPosition.CenterParent;
 			return ok;
 		}
 	}

@@ -196,7 +196,6 @@ namespace Quest.SharePoint.Reporting.UI.Pages
 					// The default account is the data account of the collector's server, as in
 					// UseDefaultAccount.
 					this.m_usr = SelectedCollector.Server.DataServerUserName;
-					this.m_pwd = SelectedCollector.Server.DataServerUserPsw;
 				}
 				if (SelectedCollector == null)
 				{

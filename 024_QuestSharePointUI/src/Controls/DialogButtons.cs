@@ -9,7 +9,7 @@ namespace Quest.SharePoint.UI.Controls
 	/// Lays out the OK and Cancel buttons under a dialog's fields. OK runs the dialog's check
 	/// and closes it with OK only when the check passes; Cancel closes it.
 	/// </summary>
-	internal class DialogButtons
+	public class DialogButtons
 	{
 		private DialogButtons()
 		{

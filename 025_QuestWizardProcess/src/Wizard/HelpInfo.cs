@@ -43,22 +43,6 @@ namespace Quest.WizardProcess.Wizard
 		}
 
 		/// <summary>
-		/// The keyword to look up
-		/// </summary>
-		public string Keyword
-		{
-			get { return m_Keyword; }
-		}
-
-		/// <summary>
-		/// The topic page in the help file
-		/// </summary>
-		public string Topic
-		{
-			get { return m_Topic; }
-		}
-
-		/// <summary>
 		/// Shows the help: the topic if there is one, else the keyword, else the file
 		/// </summary>
 		/// <param name="owner">The control that owns the help window</param>
