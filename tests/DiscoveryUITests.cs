@@ -39,24 +39,6 @@ namespace Quest.Tests
 			return (T)parent.Controls.Find(name, true).Single();
 		}
 
-		/// <summary>
-		/// Presses a button of a dialog that UIManager opens modally, once it shows
-		/// </summary>
-		private static void PressWhenShown<T>(Action<T> edit) where T : Form
-		{
-			EventHandler idle = null;
-			idle = delegate
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
-				if (dialog != null && dialog.Visible)
-				{
-					Application.Idle -= idle;
-					edit(dialog);
-				}
-			};
-			Application.Idle += idle;
-		}
-
 		[Fact]
 		public void WizardHasAllItsPagesAndKeepsAnEmptyScopeOnTheOptionsPage()
 		{
@@ -153,7 +135,7 @@ namespace Quest.Tests
 			server.Alias = "web1.Intranet";
 			server.Port = 80;
 			server.DataServerUseCurrentCredentials = true;
-			PressWhenShown<VSProperties>(delegate(VSProperties dialog)
+			Assert.True(ReportingUITests.Drive<VSProperties>(delegate { return new UIManager().ShowVirtualServerPropertiesDialog(server); }, delegate(VSProperties dialog)
 			{
 				Assert.Equal("80", dialog.Port);
 				dialog.Port = "8443";
@@ -162,8 +144,7 @@ namespace Quest.Tests
 				dialog.UserName = @"CORP\admin";
 				dialog.Password = "secret";
 				((Button)dialog.AcceptButton).PerformClick();
-			});
-			Assert.True(new UIManager().ShowVirtualServerPropertiesDialog(server));
+			}));
 			Assert.Equal(8443, server.Port);
 			Assert.True(server.NeedEncryption);
 			Assert.False(server.DataServerUseCurrentCredentials);

@@ -38,7 +38,7 @@ namespace Quest.Tests
 		/// other window that opens meanwhile (a message box), failing the test: no window is left
 		/// waiting.
 		/// </summary>
-		static bool Drive<T>(Func<bool> open, Action<T> work, Action<Form> nested = null) where T : Form
+		internal static bool Drive<T>(Func<bool> open, Action<T> work, Action<Form> nested = null) where T : Form
 		{
 			Exception failure = null;
 			string stray = null;
