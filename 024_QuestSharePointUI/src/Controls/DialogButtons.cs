@@ -7,7 +7,8 @@ namespace Quest.SharePoint.UI.Controls
 {
 	/// <summary>
 	/// Lays out the OK and Cancel buttons under a dialog's fields. OK runs the dialog's check
-	/// and closes it with OK only when the check passes; Cancel closes it.
+	/// and closes it with OK only when the check passes (with no check, the caller sets the
+	/// button's DialogResult); Cancel closes it.
 	/// </summary>
 	public class DialogButtons
 	{
