@@ -123,10 +123,7 @@ namespace Quest.PinaColada
 	// @ The table an additional parameter belongs to (the store's TABLE_*_ID numbers)
 	public enum OwnerType
 	{
-		Job = 1,
 		Server = 2,
-		Agent = 3,
-		Task = 4,
 	}
 	#endregion
 

@@ -29,9 +29,6 @@ namespace Quest.MMC.External
 	{
 		public const uint STR = Constants.RDI_STR;
 		public const uint IMAGE = Constants.RDI_IMAGE;
-		public const uint STATE = Constants.RDI_STATE;
 		public const uint PARAM = Constants.RDI_PARAM;
-		public const uint INDEX = Constants.RDI_INDEX;
-		public const uint INDENT = Constants.RDI_INDENT;
 	}
 }
