@@ -104,7 +104,14 @@ namespace Quest.SharePoint.ReportingSnapIn
         private void RunJob(SnapinNode node)
         {
             this.LogInfo(GetString("INFO_JOB_RUN"));
-            GatheringJob job = (GatheringJob)node.Tag;
+            // With no stored job the node's Tag holds none.
+            GatheringJob job = node.Tag as GatheringJob;
+            if (job == null)
+            {
+                MessageBox.Show(GetString("MESSAGE_CANNOT_FIND_JOB"), node.DisplayName,
+                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                return;
+            }
             string systaskName = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
             // The scheduler task name is built from a resource format string with the job name as
             // {0}; RunJob, GetNextRunTime and GetTaskStatusCode must build it the same way to find
