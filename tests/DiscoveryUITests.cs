@@ -26,7 +26,8 @@ namespace Quest.Tests
 		private static WizardForm StartWizard(Servers servers)
 		{
 			// 009 runs the wizard on the connected store.
-			Quest.PinaColada.ConfigurationStorage.ConfigurationStores.GetInstanceForEnterpriseSharePointActivity().Connect(ConfigurationStoreTests.UseEmptyStore());
+			StorageConnectionInfo info = ConfigurationStoreTests.UseEmptyStore();
+			Quest.PinaColada.ConfigurationStorage.ConfigurationStores.GetInstanceForEnterpriseSharePointActivity().Connect(info);
 			WizardApplication wizard = new WizardApplication();
 			wizard.ConstructWizard(new WizardFactory(), servers);
 			Assert.True(wizard.Mediator.UploadDataToEditors());
