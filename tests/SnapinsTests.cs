@@ -174,12 +174,13 @@ namespace Quest.Tests
 			Open(Server("web1", 80, "Intranet"), Server("web2", 8080, "Extranet"));
 			Assert.Equal(new[] { Language.GetString("NODE_SPSNAPIN_SERVERS_FREE"), Language.GetString("RPSNAPIN_VIEWREPORTS_NODE_NAME") },
 				m_host.Children(m_root).Select(i => i.Name).OrderBy(n => n == Language.GetString("RPSNAPIN_VIEWREPORTS_NODE_NAME")).ToArray());
-			ScopeItem servers = Servers();
-			Assert.Equal(new[] { "Extranet", "Intranet" }, m_host.Children(servers).Select(i => i.Name).OrderBy(n => n).ToArray());
+			// Selected before it was ever expanded: the console expands it first.
+			ScopeItem servers = m_host.Children(m_root).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.Servers);
 			m_host.Select(servers);
 			Assert.True(m_host.IsWebView);
 			Assert.Contains("Intranet", PageText(m_host));
 			Assert.Contains("http://web2:8080", PageText(m_host));
+			Assert.Equal(new[] { "Extranet", "Intranet" }, m_host.Children(servers).Select(i => i.Name).OrderBy(n => n).ToArray());
 		}
 
 		[Fact]
@@ -199,6 +200,8 @@ namespace Quest.Tests
 			ScopeItem servers = Servers();
 			ScopeItem intranet = Child(servers, "Intranet");
 			m_host.Select(intranet);
+			// Selecting it expands it first: web1 can't be reached, which the snap-in reports.
+			Assert.Single(m_seen);
 			MmcHost.MenuItem remove = m_host.ContextMenu(intranet).Single(m => m.CommandID == 4001);
 
 			// Cancelled, nothing changes.
@@ -208,7 +211,7 @@ namespace Quest.Tests
 
 			m_answer = delegate(Form form) { Press(form, "OK"); };
 			m_host.Command(remove);
-			Assert.Equal(2, m_seen.Count);
+			Assert.Equal(3, m_seen.Count);
 			Assert.Equal(new[] { "Extranet" }, m_host.Children(servers).Select(i => i.Name).ToArray());
 			Assert.Equal(1, ConfigurationStores.GetInstanceForEnterpriseSharePointActivity().GetVirtualServersCount());
 			Assert.DoesNotContain("Intranet", PageText(m_host));
@@ -308,9 +311,22 @@ namespace Quest.Tests
 		[Fact]
 		public void ReportsShowTheStatisticsFilteredByVirtualServer()
 		{
-			SPServerInfo intranet = Server("web1", 80, "Intranet"), extranet = Server("web2", 80, "Extranet");
-			Open(intranet, extranet);
-			Statistics(intranet.SPVirtualServer.ID, "Intranet", extranet.SPVirtualServer.ID, "Extranet");
+			using (SharePointSiteFixture site = SharePointSiteFixture.Start(@"<Farm lcid='1033'>
+  <VirtualServer url='http://127.0.0.1:{PORT}/' description='Intranet'><Site url='/' title='Home' /></VirtualServer>
+</Farm>"))
+			{
+				SPServerInfo intranet = Server("127.0.0.1", site.Port, "Intranet"), extranet = Server("web2", 80, "Extranet");
+				Open(intranet, extranet);
+				Statistics(intranet.SPVirtualServer.ID, "Intranet", extranet.SPVirtualServer.ID, "Extranet");
+
+				// Overview through the virtual server's VS information command, Reports never opened.
+				ScopeItem vs = Child(Servers(), "Intranet");
+				m_host.Select(vs);
+				m_host.Command(m_host.ContextMenu(vs).Single(m => m.CommandID == 2208));
+				Assert.Equal(SnapinsSharedIdentifiers.NodeGuids.Report_Summary, m_host.Selected.Node.GUID);
+				Assert.Contains("http://Intranet", PageText(m_host));
+				Assert.DoesNotContain("http://Extranet", PageText(m_host));
+			}
 
 			// Details: the page lists the servers; the one picked in cbServers filters the report.
 			ScopeItem details = m_host.Children(Reports()).Single(i => i.Node.GUID == SnapinsSharedIdentifiers.NodeGuids.Report_Details);
@@ -318,18 +334,10 @@ namespace Quest.Tests
 			HostSelect servers = (HostSelect)m_host.Browser.Page.getElementById("cbServers");
 			Assert.Contains("Extranet", servers.Options.Select(o => o.Value));
 			Assert.DoesNotContain("home site", PageText(m_host));
-			servers.value = extranet.SPVirtualServer.ID;
+			servers.value = servers.Options.Single(o => o.Value == "Extranet").Key;
 			((HostElement)m_host.Browser.Page.getElementById("btnReport")).click();
 			Assert.Contains("Extranet home site", PageText(m_host));
 			Assert.DoesNotContain("Intranet home site", PageText(m_host));
-
-			// Overview through the virtual server's VS information command.
-			ScopeItem vs = Child(Servers(), "Intranet");
-			m_host.Select(vs);
-			m_host.Command(m_host.ContextMenu(vs).Single(m => m.CommandID == 2208));
-			Assert.Equal(SnapinsSharedIdentifiers.NodeGuids.Report_Summary, m_host.Selected.Node.GUID);
-			Assert.Contains("http://Intranet", PageText(m_host));
-			Assert.DoesNotContain("http://Extranet", PageText(m_host));
 			Assert.Empty(m_seen);
 		}
 

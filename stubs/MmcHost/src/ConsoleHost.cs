@@ -238,11 +238,13 @@ namespace MmcHost
 		}
 
 		/// <summary>
-		/// Shows an item in the result pane: hides the one shown before, asks for the view type,
-		/// points the browser at a page, then MMCN_SHOW and MMCN_SELECT to the owner's component.
+		/// Shows an item in the result pane: expands it if it never was, as the console does before
+		/// it shows an item, hides the one shown before, asks for the view type, points the browser
+		/// at a page, then MMCN_SHOW and MMCN_SELECT to the owner's component.
 		/// </summary>
 		public void Select(ScopeItem item)
 		{
+			Expand(item);
 			if (m_selected != null && m_items.ContainsKey(m_selected.Handle))
 				Notify(m_selected.Component, m_selected, MMC_NOTIFY_TYPE.MMCN_SHOW, 0, m_selected.Handle);
 			m_selected = item;
@@ -265,10 +267,7 @@ namespace MmcHost
 		public void Open(ScopeItem item)
 		{
 			if (Notify(item.Component, item, MMC_NOTIFY_TYPE.MMCN_DBLCLICK, 0, 0) != 0)
-			{
-				Expand(item);
 				Select(item);
-			}
 		}
 
 		/// <summary>
