@@ -28,7 +28,7 @@
       <body style="overflow:{$overflow}">
         <img src="{$images}/Reports-37x37.gif" alt="" />
         <h1><xsl:value-of select="$Title" /></h1>
-        <p><xsl:value-of select="localization/company" /> <xsl:value-of select="localization/date" /></p>
+        <p><xsl:value-of select="localization/company" />, <xsl:value-of select="localization/date" /></p>
         <xsl:if test="$TaskRunning = 1">
           <p>The gathering job is running: the report is shown when it has finished.</p>
           <xsl:if test="$GTaskInvalid = 1"><p>A gathering task of the job failed.</p></xsl:if>

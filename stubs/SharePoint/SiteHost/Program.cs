@@ -1,8 +1,9 @@
 // Stand-in for the web site of a SharePoint server (IIS with SharePoint's ISAPI extension), which
 // these machines lack and Debian's xsp4 cannot replace (it does not start under this Mono). It
 // hosts ASP.NET itself: an application at "/" on a site folder, fed by an HttpListener on
-// 127.0.0.1:<port>. GET /_vti_bin/owssvr.dll (the ISAPI extension the console probes) answers
-// with the MicrosoftSharePointTeamServices header; every other request, such as the web service
+// 127.0.0.1:<port> (requests addressed to 127.0.0.1 or to localhost). GET /_vti_bin/owssvr.dll
+// (the ISAPI extension the console probes) answers with the MicrosoftSharePointTeamServices
+// header; every other request, such as the web service
 // deployed as /_vti_bin/QsSPProvider.asmx with its assembly in the site's bin, goes to ASP.NET.
 // The object model (Microsoft.SharePoint) reads the farm from the site-tree file.
 // Usage: mono SharePointSite.exe <port> <site-tree file> <site folder>; prints "ready" once it
@@ -42,6 +43,7 @@ namespace Quest.Stubs.SharePoint
 
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", int.Parse(args[0])));
+			listener.Prefixes.Add(string.Format("http://localhost:{0}/", int.Parse(args[0])));
 			listener.Start();
 			Console.WriteLine("ready");
 			while (true)
