@@ -220,8 +220,9 @@ namespace Quest.Tests
 			store.Save(job);
 
 			GatheringJobs jobs = store.LoadAllJobs();
-			Assert.Single(jobs);
-			IGatheringJob back = jobs[0];
+			// The shipped job, which has no name, comes first.
+			Assert.Equal(2, jobs.Count);
+			IGatheringJob back = jobs[1];
 			Assert.Equal(job.ID, back.ID);
 			Assert.Equal("Collects usage", back.Description);
 			Assert.Equal(job.WhatToCollectMask, back.WhatToCollectMask);

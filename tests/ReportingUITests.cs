@@ -22,8 +22,21 @@ namespace Quest.Tests
 	/// as 009 and 022 open them, on a fresh configuration store; the collector's scheduled tasks
 	/// are those of the task scheduler stand-in on "localhost", the seeded collector's machine.
 	/// </summary>
-	public class ReportingUITests
+	public class ReportingUITests : IDisposable
 	{
+		/// <summary>
+		/// A new job has no name: its task stands where the shipped job's task is, in the install
+		/// folder. Each test removes it (the console host's install writes the shipped one again).
+		/// </summary>
+		public void Dispose()
+		{
+			TaskScheduler scheduler = new TaskScheduler();
+			scheduler.Connect(@"\\localhost");
+			string name = string.Format(Language.GetString("RPS_WIZ_SCHEDULING_TASK_NAME"), "");
+			if (scheduler.Tasks[name] != null)
+				scheduler.DeleteTask(name);
+		}
+
 		static IReportingConfigurationStore Store()
 		{
 			StorageConnectionInfo info = ConfigurationStoreTests.UseEmptyStore();
@@ -196,7 +209,7 @@ namespace Quest.Tests
 			store.Save(job);
 
 			// As 022's EditJob: the job reloaded from the store, in edit mode.
-			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, store.LoadAllJobs()[0]);
+			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, job);
 			ArrayList loaded = null;
 			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, saved, true })); }, delegate(WizardForm wizard)
 			{
@@ -234,7 +247,7 @@ namespace Quest.Tests
 			IReportingConfigurationStore store = Store();
 			GatheringJob job = NewJob(store, null);
 			store.Save(job);
-			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, store.LoadAllJobs()[0]);
+			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, job);
 
 			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, saved, true })); }, delegate(WizardForm wizard)
 			{
@@ -255,15 +268,15 @@ namespace Quest.Tests
 		public void CollectorPageGoesBackToTheDefaultAccount()
 		{
 			IReportingConfigurationStore store = Store();
-			store.SetDefaultCredentialsForCollector(@"CORP\default", "default-secret");
+			// The install's default account: the account the program runs under.
+			MmcHost.ConsoleHost.Install(ConfigurationStoreTests.Bin);
+			string account = Environment.UserDomainName + "\\" + Environment.UserName;
 			GatheringJob job = new GatheringJob();
 			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, job })); }, delegate(WizardForm wizard)
 			{
 				wizard.Next();
 				wizard.Next();
 				DataCollector page = Assert.IsType<DataCollector>(Current(wizard));
-				// The collector's machine has a data account: its default account may be chosen.
-				page.SelectedCollector.Server.DataServerUserName = @"CORP\data";
 				Find<System.Windows.Forms.RadioButton>(page, "rbSpecified").Checked = true;
 				Find<System.Windows.Forms.RadioButton>(page, "rbDefault").Checked = true;
 				Assert.True(page.UseDefaultAccount);
@@ -272,8 +285,8 @@ namespace Quest.Tests
 			});
 
 			Assert.True(job.UseDefaultCollectorAccount);
-			Assert.Equal(@"CORP\default", job.CollectorAccountUserName);
-			Assert.Equal(@"CORP\default", TaskOf(job).Settings.UserName);
+			Assert.Equal(account, job.CollectorAccountUserName);
+			Assert.Equal(account, TaskOf(job).Settings.UserName);
 		}
 
 		[Fact]

@@ -342,40 +342,16 @@ namespace Quest.Tests
 		}
 
 		[Fact]
-		public void RunNowRunsTheJobsTaskInTheScheduler()
+		public void RunNowStartsTheShippedJobsTask()
 		{
 			Open();
-			IReportingConfigurationStore store = ConfigurationStores.GetInstanceForReportingActivity();
-			store.Connect(new StorageConnectionInfo { StoreName = ConfigurationStoreTests.StoreFile });
-			GatheringJob job = new GatheringJob();
-			job.Name = "Run now " + Guid.NewGuid().ToString("N");
-			job.Description = "Collects usage";
-			job.UseDefaultCollectorAccount = false;
-			job.CollectorAccountUserName = @"CORP\collector";
-			job.CollectorAccountUserPassword = "job-secret";
-			job.DataCollector = store.GetAllCollectors()[0];
-			job.ReportingDBInfo = store.GetReportingConnectionInfos(false)[0];
-			job.GatheringTasks = new GatheringTasks();
-			store.Save(job);
-			TaskScheduler scheduler = new TaskScheduler();
-			scheduler.Connect(@"\\" + job.DataCollector.Server.ServerName);
-			Task task = scheduler.CreateTask(string.Format(Language.GetString("RPS_WIZ_SCHEDULING_TASK_NAME"), job.Name));
-			task.Settings.ApplicationName = "/bin/true";
-			scheduler.UpdateTask(task);
-			try
-			{
-				ScopeItem reports = Reports();
-				DateTime before = DateTime.Now.AddSeconds(-1);
-				m_host.Command(m_host.ContextMenu(reports).Single(m => m.CommandID == 14562));
-				Assert.Empty(m_seen);
-				TaskScheduler reader = new TaskScheduler();
-				reader.Connect(@"\\" + job.DataCollector.Server.ServerName);
-				Assert.InRange(reader.Tasks[task.Name].Settings.MostRecentRunTime, before, DateTime.Now);
-			}
-			finally
-			{
-				scheduler.DeleteTask(task.Name);
-			}
+			string log = Path.Combine(Bin, "Collector.log");
+			File.Delete(log);
+			m_host.Command(m_host.ContextMenu(Reports()).Single(m => m.CommandID == 14562));
+			Assert.Empty(m_seen);
+			for (int wait = 0; wait < 100 && !File.Exists(log); wait++)
+				System.Threading.Thread.Sleep(100);
+			Assert.EndsWith(" /jobid 4e7ff859-1b2a-4a8f-b322-baa108b0fe4e", File.ReadAllText(log).Trim());
 		}
 
 		[Fact]

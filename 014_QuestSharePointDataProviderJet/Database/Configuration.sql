@@ -92,11 +92,14 @@ CREATE TABLE GatheringTasks (
 	IsHiddenFromUser BOOLEAN NOT NULL DEFAULT 0);
 
 -- What the install ships: the reporting component, the collector on this machine and its
--- statistics database (a file name alone is found in the console's install folder).
+-- statistics database (a file name alone is found in the console's install folder), and the one
+-- gathering job, as the gathering-job wizard makes a new one (no name, nothing picked on the pages
+-- it skips), collecting from all servers with the collectors' default account.
 INSERT INTO Components VALUES (1, '98eb0c84-4118-4f74-8e62-d1ca1667cf4e', 'Reporting');
 INSERT INTO Servers (Id, Name, TypeId) VALUES (1, 'localhost', 3);
 INSERT INTO Collectors VALUES (1, '77553c5a-91c9-4b66-bb5f-487861b07941', 'Local collector', 1, 'Collector.exe');
 INSERT INTO ReportDBs (Id, Guid, ServerName, DBName) VALUES (1, '0ac374fb-4b32-4285-b221-fe4a6369e34d', '(local)', 'Statistics.mdb');
+INSERT INTO GatheringJobs (Guid, Name, CollectFromAllServers, CollectorId, ReportDBId) VALUES ('4e7ff859-1b2a-4a8f-b322-baa108b0fe4e', '', 1, 1, 1);
 
 CREATE TABLE SavedQueries (Name VARCHAR(64) PRIMARY KEY, Sql TEXT NOT NULL);
 INSERT INTO SavedQueries VALUES

@@ -1,6 +1,7 @@
 // Stand-in for the Windows Task Scheduler 1.0 service (mstask.dll): the coclass CTask, the work item
 // that CTaskScheduler.NewWorkItem and Activate hand out, and its triggers. Changes stay on the work
-// item until IPersistFile.Save writes its job file. Run starts the task's program.
+// item until IPersistFile.Save writes its job file. Run starts the task's program; one named without
+// a folder is looked for in the folder the service runs from (bin/), as Windows looks in its own.
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -94,7 +95,7 @@ namespace TaskSchedulerEngine.Internal
 
 				try
 				{
-					ProcessStartInfo info = new ProcessStartInfo( m_data.ApplicationName, m_data.Parameters );
+					ProcessStartInfo info = new ProcessStartInfo( Path.Combine( Path.GetDirectoryName( CTaskScheduler.s_sRoot ), m_data.ApplicationName ), m_data.Parameters );
 					info.UseShellExecute = false;
 					info.WorkingDirectory = m_data.WorkingDirectory;
 

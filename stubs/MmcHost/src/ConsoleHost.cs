@@ -1,12 +1,14 @@
 // Stand-in for the management console host (mmc.exe), which Mono lacks. It plays the installer
 // and regasm where they have not run (the product's registry values, each snap-in's
-// [ComRegisterFunction]) and then the console: it reads the snap-in keys, creates the primary
-// snap-ins, expands nodes (loading the namespace extensions registered for a node's type), shows
-// result views, builds context menus and sends commands, in the order of calls that the console
-// uses. The window (MainForm) and the tests drive the snap-ins through this class.
+// [ComRegisterFunction], the collectors' default account and the shipped job's task) and then the
+// console: it reads the snap-in keys, creates the primary snap-ins, expands nodes (loading the
+// namespace extensions registered for a node's type), shows result views, builds context menus and
+// sends commands, in the order of calls that the console uses. The window (MainForm) and the tests drive the snap-ins through this class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -14,6 +16,12 @@ using Microsoft.Win32;
 
 using Quest.MMC;
 using Quest.MMC.External;
+using Quest.PinaColada.ConfigurationStorage;
+using Quest.PinaColada.Utils;
+using Quest.SharePoint;
+using Quest.SharePoint.Reporting;
+using Quest.SharePoint.Reporting.UI;
+using TaskSchedulerEngine;
 
 namespace MmcHost
 {
@@ -106,6 +114,63 @@ namespace MmcHost
 				if (File.Exists(path))
 					Register(Assembly.LoadFrom(path));
 			}
+			InstallGatheringJob();
+		}
+
+		/// <summary>
+		/// Where the store has none, the collectors' default account: the account the program runs
+		/// under, kept in the store and as the data account of the collector's machine; then the
+		/// task of the store's first gathering job, where it is missing, on the collector's machine,
+		/// as the gathering-job wizard writes it on Finish with its default schedule.
+		/// </summary>
+		private static void InstallGatheringJob()
+		{
+			StorageConnectionInfo info = new StorageConnectionInfo();
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ProductKey))
+				info.StoreName = (string)key.GetValue("StorageName");
+			IReportingConfigurationStore store = ConfigurationStores.GetInstanceForReportingActivity();
+			store.Connect(info);
+			string user, password;
+			store.GetDefaultCredentialsForCollectors(out user, out password);
+			if (user == null)
+			{
+				user = Environment.UserDomainName + "\\" + Environment.UserName;
+				password = "";
+				store.SetDefaultCredentialsForCollector(user, password);
+				foreach (ICollector collector in store.GetAllCollectors())
+				{
+					OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + info.StoreName);
+					connection.Open();
+					OleDbCommand command = new OleDbCommand("ShgUpdatePhisicalServer", connection);
+					command.CommandType = CommandType.StoredProcedure;
+					command.Parameters.Add("@Name", collector.Server.ServerName);
+					command.Parameters.Add("@TypeId", 3);
+					command.Parameters.Add("@Domain", collector.Server.Domain);
+					command.Parameters.Add("@DataServerUserName", user);
+					command.Parameters.Add("@DataServerUserPsw", DBNull.Value);
+					command.Parameters.Add("@DataServerUseCurrentCredentials", true);
+					command.ExecuteNonQuery();
+					connection.Close();
+				}
+			}
+			GatheringJobs jobs = store.LoadAllJobs();
+			if (jobs.Count == 0)
+				return;
+			IGatheringJob job = jobs[0];
+			string name = string.Format(Language.GetString("RPS_WIZ_SCHEDULING_TASK_NAME"), job.Name);
+			SchedulingTaskHelper scheduler = new SchedulingTaskHelper(@"\\" + job.DataCollector.Server.ServerName, user, password);
+			if (scheduler.TaskExists(name))
+				return;
+			Task task = scheduler.CreateTask(name);
+			task.Settings.ApplicationName = job.DataCollector.CollectorPath;
+			task.Settings.Parameters = @"/jobid " + job.ID;
+			TaskSchedule schedule = task.CreateSchedule();
+			schedule.Settings.BeginDate = DateTime.Today;
+			schedule.Settings.Type = TaskSchedule.ScheduleType.Daily;
+			TaskSchedule.Daily daily = new TaskSchedule.Daily();
+			daily.DaysInterval = 1;
+			schedule.Settings.ScheduleUnion = daily;
+			scheduler.UpdateTask(ref task);
 		}
 
 		/// <summary>
