@@ -3,7 +3,8 @@
 // [ComRegisterFunction], the collectors' default account and the shipped job's task) and then the
 // console: it reads the snap-in keys, creates the primary snap-ins, expands nodes (loading the
 // namespace extensions registered for a node's type), shows result views, builds context menus and
-// sends commands, in the order of calls that the console uses. The window (MainForm) and the tests drive the snap-ins through this class.
+// sends commands, in the order of calls that the console uses. The window (MainForm) and the tests
+// drive the snap-ins through this class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -137,6 +138,7 @@ namespace MmcHost
 				user = Environment.UserDomainName + "\\" + Environment.UserName;
 				password = "";
 				store.SetDefaultCredentialsForCollector(user, password);
+				// The collector's machine is a server of type 3 in the store, which no store call writes.
 				foreach (ICollector collector in store.GetAllCollectors())
 				{
 					OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + info.StoreName);
