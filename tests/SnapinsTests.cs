@@ -311,11 +311,12 @@ namespace Quest.Tests
 		[Fact]
 		public void ReportsShowTheStatisticsFilteredByVirtualServer()
 		{
+			SPServerInfo extranet = Server("web2", 80, "Extranet");
 			using (SharePointSiteFixture site = SharePointSiteFixture.Start(@"<Farm lcid='1033'>
   <VirtualServer url='http://127.0.0.1:{PORT}/' description='Intranet'><Site url='/' title='Home' /></VirtualServer>
 </Farm>"))
 			{
-				SPServerInfo intranet = Server("127.0.0.1", site.Port, "Intranet"), extranet = Server("web2", 80, "Extranet");
+				SPServerInfo intranet = Server("127.0.0.1", site.Port, "Intranet");
 				Open(intranet, extranet);
 				Statistics(intranet.SPVirtualServer.ID, "Intranet", extranet.SPVirtualServer.ID, "Extranet");
 
@@ -334,7 +335,7 @@ namespace Quest.Tests
 			HostSelect servers = (HostSelect)m_host.Browser.Page.getElementById("cbServers");
 			Assert.Contains("Extranet", servers.Options.Select(o => o.Value));
 			Assert.DoesNotContain("home site", PageText(m_host));
-			servers.value = servers.Options.Single(o => o.Value == "Extranet").Key;
+			servers.value = extranet.SPVirtualServer.ID;
 			((HostElement)m_host.Browser.Page.getElementById("btnReport")).click();
 			Assert.Contains("Extranet home site", PageText(m_host));
 			Assert.DoesNotContain("Intranet home site", PageText(m_host));

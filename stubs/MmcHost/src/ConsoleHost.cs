@@ -139,10 +139,10 @@ namespace MmcHost
 				password = "";
 				store.SetDefaultCredentialsForCollector(user, password);
 				// The collector's machine is a server of type 3 in the store, which no store call writes.
+				OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + info.StoreName);
+				connection.Open();
 				foreach (ICollector collector in store.GetAllCollectors())
 				{
-					OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + info.StoreName);
-					connection.Open();
 					OleDbCommand command = new OleDbCommand("ShgUpdatePhisicalServer", connection);
 					command.CommandType = CommandType.StoredProcedure;
 					command.Parameters.Add("@Name", collector.Server.ServerName);
@@ -152,8 +152,8 @@ namespace MmcHost
 					command.Parameters.Add("@DataServerUserPsw", DBNull.Value);
 					command.Parameters.Add("@DataServerUseCurrentCredentials", true);
 					command.ExecuteNonQuery();
-					connection.Close();
 				}
+				connection.Close();
 			}
 			GatheringJobs jobs = store.LoadAllJobs();
 			if (jobs.Count == 0)
