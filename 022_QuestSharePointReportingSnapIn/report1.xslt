@@ -52,7 +52,7 @@
           <p><xsl:value-of select="localization/server" />: <xsl:value-of select="$selectedServer" /></p>
         </xsl:if>
         <xsl:for-each select="virtualservers/virtualserver-details">
-          <h2><img src="{$images}/server.gif" alt="" /> <xsl:value-of select="initial/value" /> (<xsl:value-of select="initial/url" />)</h2>
+          <h2><img src="{$images}/server.gif" alt="" /><xsl:text> </xsl:text><xsl:value-of select="initial/value" /> (<xsl:value-of select="initial/url" />)</h2>
           <table>
             <xsl:for-each select="pares/pare">
               <tr><td><xsl:value-of select="name" /></td><td><xsl:value-of select="value" /></td></tr>
@@ -60,9 +60,9 @@
           </table>
         </xsl:for-each>
         <xsl:for-each select="virtualserver">
-          <h2><img src="{$images}/server.gif" alt="" /> <xsl:value-of select="name" /> (<xsl:value-of select="url" />) <xsl:value-of select="size" /></h2>
+          <h2><img src="{$images}/server.gif" alt="" /><xsl:text> </xsl:text><xsl:value-of select="name" /> (<xsl:value-of select="url" />) <xsl:value-of select="size" /></h2>
           <xsl:for-each select="sites">
-            <h3><xsl:value-of select="localization/name" />: <xsl:value-of select="name" /> <xsl:value-of select="size" /></h3>
+            <h3><xsl:value-of select="localization/name" />: <xsl:value-of select="name" /><xsl:text> </xsl:text><xsl:value-of select="size" /></h3>
             <table>
               <tr>
                 <xsl:for-each select="site[1]/localization/*"><th><xsl:value-of select="." /></th></xsl:for-each>

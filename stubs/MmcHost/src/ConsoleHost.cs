@@ -1,10 +1,10 @@
 // Stand-in for the management console host (mmc.exe), which Mono lacks. It plays the installer
-// and regasm where they have not run (the product's registry values, each snap-in's
-// [ComRegisterFunction], the collectors' default account and the shipped job's task) and then the
-// console: it reads the snap-in keys, creates the primary snap-ins, expands nodes (loading the
-// namespace extensions registered for a node's type), shows result views, builds context menus and
-// sends commands, in the order of calls that the console uses. The window (MainForm) and the tests
-// drive the snap-ins through this class.
+// and regasm where they have not run (the product's registry values, the browser stand-in's folder
+// on the path, each snap-in's [ComRegisterFunction], the collectors' default account and the
+// shipped job's task) and then the console: it reads the snap-in keys, creates the primary
+// snap-ins, expands nodes (loading the namespace extensions registered for a node's type), shows
+// result views, builds context menus and sends commands, in the order of calls that the console
+// uses. The window (MainForm) and the tests drive the snap-ins through this class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -109,6 +109,10 @@ namespace MmcHost
 					key.SetValue("StorageName", Path.Combine(installPath, StoreFile));
 				}
 			}
+			// The browser's install puts its folder on the path; here bin/ holds its stand-in.
+			string programPath = Environment.GetEnvironmentVariable("PATH") ?? "";
+			if (!programPath.StartsWith(installPath + Path.PathSeparator))
+				Environment.SetEnvironmentVariable("PATH", installPath + Path.PathSeparator + programPath);
 			foreach (string file in SnapinAssemblies)
 			{
 				string path = Path.Combine(installPath, file);

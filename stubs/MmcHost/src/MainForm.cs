@@ -1,26 +1,19 @@
 // Stand-in for the console window of mmc.exe: the scope tree, the result pane (the list of the
-// selected item's children, or its page as the browser stand-in loaded it: text, links, buttons,
-// inputs and lists), the context menu of a scope item with the Refresh verb. Everything goes
-// through ConsoleHost.
+// selected item's children, or its page as the browser stand-in loaded it, in a PageView), the
+// context menu of a scope item with the Refresh verb. Everything goes through ConsoleHost.
 using System;
 using System.Drawing;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
-
-using HtmlAgilityPack;
 
 namespace MmcHost
 {
 	public class MainForm : Form
 	{
-		private static readonly string[] Blocks = { "p", "div", "br", "tr", "li", "ul", "table", "h1", "h2", "h3", "h4", "hr", "form" };
-
 		private ConsoleHost m_host;
 		private TreeView m_tree = new TreeView();
 		private ListView m_list = new ListView();
-		private FlowLayoutPanel m_page = new FlowLayoutPanel();
+		private PageView m_page = new PageView();
 		private ToolStripStatusLabel m_status = new ToolStripStatusLabel();
 		private bool m_updating;
 		private bool m_scheduled;
@@ -38,9 +31,6 @@ namespace MmcHost
 			m_tree.HideSelection = false;
 			m_list.Dock = DockStyle.Fill;
 			m_list.View = View.List;
-			m_page.Dock = DockStyle.Fill;
-			m_page.AutoScroll = true;
-			m_page.BackColor = Color.White;
 			split.Panel1.Controls.Add(m_tree);
 			split.Panel2.Controls.Add(m_list);
 			split.Panel2.Controls.Add(m_page);
@@ -116,17 +106,11 @@ namespace MmcHost
 			m_updating = false;
 
 			m_list.Items.Clear();
-			m_page.Controls.Clear();
 			m_page.Visible = m_host.IsWebView;
 			m_list.Visible = !m_host.IsWebView;
 			m_status.Text = m_host.IsWebView ? m_host.Browser.LocationURL : "";
-			if (m_host.IsWebView && m_host.Browser.Page != null)
-			{
-				StringBuilder text = new StringBuilder();
-				Show(m_host.Browser.Page, m_host.Browser.Page.Root.SelectSingleNode("//body") ?? m_host.Browser.Page.Root, text);
-				Flush(text, false);
-			}
-			else if (m_host.Selected != null)
+			m_page.Show(m_host.IsWebView ? m_host.Browser.Page : null);
+			if (!m_host.IsWebView && m_host.Selected != null)
 			{
 				foreach (ScopeItem child in m_host.Children(m_host.Selected))
 					m_list.Items.Add(new ListViewItem(Label(child))).Tag = child;
@@ -190,92 +174,6 @@ namespace MmcHost
 			if (item.Verbs.Contains(Quest.MMC.External.MMC_CONSOLE_VERB.MMC_VERB_REFRESH))
 				menu.Items.Add("Refresh", null, delegate { m_host.Refresh(); });
 			return menu;
-		}
-
-		/// <summary>
-		/// Shows a page's text, links, buttons, inputs and lists in document order; a click or an
-		/// entry goes to the page's element.
-		/// </summary>
-		private void Show(HostDocument page, HtmlNode node, StringBuilder text)
-		{
-			foreach (HtmlNode child in node.ChildNodes)
-			{
-				if (child.NodeType == HtmlNodeType.Text)
-					text.Append(HtmlEntity.DeEntitize(child.InnerText));
-				if (child.NodeType != HtmlNodeType.Element || child.Name == "script" || child.Name == "style" || child.Name == "head")
-					continue;
-				HostElement element = page.Element(child);
-				Control control = null;
-				if (child.Name == "a" && child.Attributes["href"] != null)
-				{
-					LinkLabel link = new LinkLabel();
-					link.UseMnemonic = false;
-					link.Text = element.innerText;
-					link.LinkClicked += delegate { element.click(); };
-					control = link;
-				}
-				else if (child.Name == "button" || element is HostInput && Regex.IsMatch(((HostInput)element).type, "^(button|submit|reset)$"))
-				{
-					Button button = new Button();
-					button.UseMnemonic = false;
-					button.Text = element is HostInput ? ((HostInput)element).value : element.innerText;
-					button.Click += delegate { element.click(); };
-					control = button;
-				}
-				else if (element is HostInput && Regex.IsMatch(((HostInput)element).type, "^(text|password)$"))
-				{
-					TextBox box = new TextBox();
-					box.Text = ((HostInput)element).value;
-					box.TextChanged += delegate { ((HostInput)element).value = box.Text; };
-					control = box;
-				}
-				else if (element is HostSelect)
-				{
-					HostSelect select = (HostSelect)element;
-					ComboBox list = new ComboBox();
-					list.DropDownStyle = ComboBoxStyle.DropDownList;
-					foreach (System.Collections.Generic.KeyValuePair<string, string> option in select.Options)
-					{
-						list.Items.Add(option.Value);
-						if (option.Key == select.value)
-							list.SelectedIndex = list.Items.Count - 1;
-					}
-					list.SelectedIndexChanged += delegate { select.value = select.Options[list.SelectedIndex].Key; };
-					control = list;
-				}
-				if (control != null)
-				{
-					Flush(text, false);
-					control.AutoSize = !(control is TextBox || control is ComboBox);
-					m_page.Controls.Add(control);
-				}
-				else if (child.Name != "input" && child.Name != "img")
-				{
-					bool block = Array.IndexOf(Blocks, child.Name) >= 0;
-					if (block)
-						Flush(text, true);
-					Show(page, child, text);
-					if (block)
-						Flush(text, true);
-				}
-			}
-		}
-
-		private void Flush(StringBuilder text, bool lineBreak)
-		{
-			string line = Regex.Replace(text.ToString(), @"\s+", " ").Trim();
-			text.Length = 0;
-			if (line.Length > 0)
-			{
-				Label label = new Label();
-				label.UseMnemonic = false;
-				label.Text = line;
-				label.AutoSize = true;
-				label.MaximumSize = new Size(Math.Max(200, m_page.ClientSize.Width - 30), 0);
-				m_page.Controls.Add(label);
-			}
-			if (lineBreak && m_page.Controls.Count > 0)
-				m_page.SetFlowBreak(m_page.Controls[m_page.Controls.Count - 1], true);
 		}
 	}
 }
