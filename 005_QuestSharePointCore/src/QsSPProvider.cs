@@ -249,6 +249,7 @@ namespace Quest.SharePoint.Core
                     if (vServer.Sites.Count > 0)
                     {
                         foreach (SPSite site in vServer.Sites)
+                        using (site)
                         {
                             // Root webs built from the SPSMSITE or SPSPERS templates are left out;
                             // the comparison ignores case.
@@ -349,6 +350,7 @@ namespace Quest.SharePoint.Core
                         using (SPWeb mainWeb = site.OpenWeb())
                         {
                             foreach (Microsoft.SharePoint.SPWeb web in mainWeb.Webs)
+                            using (web)
                             {
                                 if (web.WebTemplate.ToUpper() == "SPSMSITE" || web.WebTemplate.ToUpper() == "SPSPERS")
                                 {
@@ -757,6 +759,7 @@ namespace Quest.SharePoint.Core
             {
                 sBuilder.Append("<TopLevelSites>");
                 foreach (SPSite site in vServer.Sites)
+                using (site)
                 {
                     // Sites whose root web cannot be read are trimmed back out so the output stays
                     // well-formed.
