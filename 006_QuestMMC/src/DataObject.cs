@@ -87,13 +87,17 @@ namespace Quest.MMC
 			}
 			else if ( cfFormat == s_cfSZNodeType )
 			{
-				// Braced form, e.g. "{xxxxxxxx-xxxx-...}"; BinaryWriter prefixes the string with
-				// its byte length.
-				bw.Write( Node.GUID.ToString("B") );
+				// Braced form, e.g. "{xxxxxxxx-xxxx-...}"; written as UTF-16 characters with a
+				// terminating null.
+				bw.Write( (Node.GUID.ToString("B") + "\0").ToCharArray() );
 			}
 			else if ( cfFormat == s_cfSnapinClsid )
 			{
 				bw.Write( Node.SnapIn.GUID.ToByteArray() );
+			}
+			else
+			{
+				return hResult;
 			}
 			bw.Flush();
             // GetBuffer can be longer than the data, so only Length bytes are written.
