@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace Quest.MMC.External
 {
 	public struct CLSID
@@ -8,6 +10,7 @@ namespace Quest.MMC.External
 		public uint Data1;
 		public ushort Data2;
 		public ushort Data3;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
 		public byte[] Data4;
 	}
 }
