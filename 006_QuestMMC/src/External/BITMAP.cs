@@ -6,7 +6,7 @@ namespace Quest.MMC.External
 	/// <summary>
 	/// GDI bitmap header.
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Auto)]
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 	internal struct BITMAP
 	{
 		/// <summary>

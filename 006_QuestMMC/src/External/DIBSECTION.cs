@@ -6,7 +6,7 @@ namespace Quest.MMC.External
 	/// <summary>
 	/// Device independent bitmap section.
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Auto)]
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 	internal struct DIBSECTION
 	{
 		/// <summary>
