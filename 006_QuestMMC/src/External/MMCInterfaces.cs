@@ -119,6 +119,7 @@ namespace Quest.MMC.External
     /// <summary>
     /// Marshaled as an interface pointer; null means the receiver frees the medium itself.
     /// </summary>
+    [ MarshalAs( UnmanagedType.IUnknown )]
     public object pUnkForRelease;
   }
   #endregion TYPEDEFS ENUMERATIONS etc.
