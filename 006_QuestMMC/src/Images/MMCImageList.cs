@@ -46,15 +46,15 @@ namespace Quest.MMC.Images
 		/// <param name="index">The index at which the image will be stored.</param>
 		protected void LoadImage(Quest.MMC.External.IImageList imageList, object obj, int index)
 		{
-			// The icon handle is destroyed after it is set, so this relies on the image list
+			// A handle created from a Bitmap is destroyed after it is set, so this relies on the image list
 			// keeping its own copy of the image.
 			try
 			{
-				// For an Icon this is the handle owned by that Icon, so destroying it below also
-				// invalidates the managed Icon.
+				// For an Icon this is the handle owned by that Icon, so it is not destroyed here.
 				System.IntPtr hIcon = GetGraphicObjectHandle(obj);
 				imageList.ImageListSetIcon(hIcon, index);
-			  External.GlobalFunctions.DestroyIcon(hIcon);
+			  if (obj is Bitmap)
+			    External.GlobalFunctions.DestroyIcon(hIcon);
 			}
 			catch {} //eat it -- icon not found
 		}
@@ -268,9 +268,8 @@ namespace Quest.MMC.Images
 
     private void innerLoadResultImage(SnapinImageList images, int index)
     {
-      // images[index] throws for an index outside the list; LoadImage's catch does not cover this,
-      // so the exception reaches the caller.
-      if ((images != null) && (images[index] != null))
+      // An index outside the list has no image, so it is skipped.
+      if ((images != null) && (index >= 0) && (index < images.Count) && (images[index] != null))
         LoadImage(MMCImageList, images[index], index);
     } 
 
