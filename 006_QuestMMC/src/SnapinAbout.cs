@@ -109,8 +109,8 @@ namespace Quest.MMC
 			hSmallImageOpen = ImageLoader.GetCompatibleBitmap(this.SmallImageOpen);
 			hLargeImage = ImageLoader.GetCompatibleBitmap(this.LargeImage);
 
-			// ToArgb keeps alpha, so the default Color.Black gives cMask 0xFF000000.
-			cMask = (uint)Mask.ToArgb();
+			// ToWin32 gives the COLORREF layout, so the default Color.Black gives cMask 0x00000000.
+			cMask = (uint)ColorTranslator.ToWin32(Mask);
 		}
 	}
 }
