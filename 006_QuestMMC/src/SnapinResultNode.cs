@@ -110,6 +110,11 @@ namespace Quest.MMC
 			m_console = console;
 			m_headerCtrl = (IHeaderCtrl2)ResultConsole;
 			m_resultData = (IResultData)ResultConsole;
+			if (!bShow)
+			{
+				base.OnShow(console, bShow, scopeitem);
+				return;
+			}
 			for (int i = 0; i < DataSource.Columns.Count; i++)
 			{
 				ResultColumn column = (ResultColumn) DataSource.Columns[i];
