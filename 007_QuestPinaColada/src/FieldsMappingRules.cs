@@ -200,8 +200,8 @@ namespace Quest.PinaColada
     #endregion
     #region ICloneable Methods
     /// <summary>
-    /// Copies only selected members into new objects. The container keeps ID, Name and Path but
-    /// starts with fresh default Type, ACL, children and items; fields lose DefaultValue and
+    /// Copies only selected members into new objects. The container keeps ID, Name, Path and Type
+    /// but starts with fresh default ACL, children and items; fields lose DefaultValue and
     /// IsCustomField. Min and Max values are object references and stay shared. Null
     /// SourceItemType, TargetContainer, FieldPairs or a null field in any pair throws
     /// NullReferenceException.
@@ -216,7 +216,7 @@ namespace Quest.PinaColada
       clone.m_TargetContainer.ID = this.m_TargetContainer.ID;
       clone.m_TargetContainer.Name = this.m_TargetContainer.Name;
       clone.m_TargetContainer.Path = this.m_TargetContainer.Path;
-      clone.m_TargetContainer.Name = this.m_TargetContainer.Name;
+      clone.m_TargetContainer.Type = this.m_TargetContainer.Type;
       clone.m_FieldPairs = new FieldPairs();
       // Field pairs are rebuilt in the same order, so lookups by index on the clone line up with
       // the original.
