@@ -221,12 +221,12 @@ namespace Quest.PinaColada
     }
 
     /// <summary>
-    /// Hashes by identity while Equals compares ID, so equal containers can land in different
-    /// Hashtable buckets; lookups by a different instance with the same ID may miss.
+    /// Hashes by ID, as Equals compares ID, so equal containers land in the same Hashtable
+    /// bucket.
     /// </summary>
     public override int GetHashCode()
     {
-      return base.GetHashCode ();
+      return m_ID == null ? 0 : m_ID.GetHashCode ();
     }
     
     public Permissions ACL
