@@ -52,9 +52,8 @@ namespace Quest.PinaColada
 
 		public override int GetHashCode()
 		{
-			// Hash is per reference, so equal items can hash differently; do not use ItemType as a
-			// hashtable key.
-			return base.GetHashCode();
+			// Hash is by ID, matching Equals.
+			return (m_ID == null) ? 0 : m_ID.GetHashCode();
 		}
 	}
 }
