@@ -67,10 +67,10 @@ namespace Quest.PinaColada.ConfigurationStorage
             {
                 if (s_instanceAgents == null)
                 {
-                    s_CfgStoreAssembly = Assembly.LoadFile(Path.Combine(SystemHelper.ConsoleInstallPath, string.Format(s_AssemblyName, SystemHelper.CurrentDataStorageProvider)));
-                    s_CfgStoreType = s_CfgStoreAssembly.GetType(String.Format(s_TypeNameForAgent, SystemHelper.CurrentDataStorageProvider), true, true);
+                    Assembly cfgStoreAssembly = Assembly.LoadFile(Path.Combine(SystemHelper.ConsoleInstallPath, string.Format(s_AssemblyName, SystemHelper.CurrentDataStorageProvider)));
+                    Type cfgStoreType = cfgStoreAssembly.GetType(String.Format(s_TypeNameForAgent, SystemHelper.CurrentDataStorageProvider), true, true);
 
-                    s_instanceAgents = (IMigrationConfigurationStoreForAgents)Activator.CreateInstance(s_CfgStoreType);
+                    s_instanceAgents = (IMigrationConfigurationStoreForAgents)Activator.CreateInstance(cfgStoreType);
                 }
             }
             return s_instanceAgents;
@@ -174,7 +174,11 @@ namespace Quest.PinaColada.ConfigurationStorage
             var assemblyPath = firstPart[0] + ".dll";
             var thisFileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
             var thisDirectory = thisFileInfo.Directory.FullName;
-            var loadingAssembly = Assembly.LoadFile(Path.Combine(thisDirectory, assemblyPath));
+            // Returns null if the file is missing, so that other resolution can proceed.
+            var fullPath = Path.Combine(thisDirectory, assemblyPath);
+            if (!File.Exists(fullPath))
+                return null;
+            var loadingAssembly = Assembly.LoadFile(fullPath);
             return loadingAssembly;
         }
 
