@@ -188,9 +188,11 @@ namespace Quest.PinaColada.ConfigurationStorage
             var assemblyName = args.Name;
             var firstPart = assemblyName.Split(',');
             var assemblyPath = firstPart[0] + ".dll";
-            // Throws FileNotFoundException if the file is missing, and the exception leaves the
-            // handler instead of returning null.
-            var loadingAssembly = Assembly.LoadFile(Path.Combine(thisDirectory, assemblyPath));
+            // Returns null if the file is missing, so that other resolution can proceed.
+            var fullPath = Path.Combine(thisDirectory, assemblyPath);
+            if (!File.Exists(fullPath))
+                return null;
+            var loadingAssembly = Assembly.LoadFile(fullPath);
             return loadingAssembly;
         }
     }
