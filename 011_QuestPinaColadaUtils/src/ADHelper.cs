@@ -117,11 +117,19 @@ namespace Quest.PinaColada.Utils
 			{
 				DirectorySearcher serverSearcher = new DirectorySearcher(directoryEntry,String.Format("(&(objectCategory=server)(name={0}))",EscapeLdapFilterValue(server)));
 				SearchResult serverResult = serverSearcher.FindOne();
+				if (serverResult == null)
+				{
+					return null;
+				}
 
 				// The matching rule OID is a bitwise AND, so this matches any options value that
 				// has bit 1 set.
 				DirectorySearcher ntdsSearcher = new DirectorySearcher(serverResult.GetDirectoryEntry().Parent, String.Format("(&(objectCategory=ntdsDSA)(options:1.2.840.113556.1.4.803:=1))"));
 				SearchResult ntdsResult = ntdsSearcher.FindOne();
+				if (ntdsResult == null)
+				{
+					return null;
+				}
 
 				server_Name = ntdsResult.GetDirectoryEntry().Parent.Properties["name"].Value.ToString();
 			}
@@ -152,6 +160,10 @@ namespace Quest.PinaColada.Utils
 			}
 
 			string _dcName = GetDcWithGC(dcName,userName,password);
+			if (_dcName == null)
+			{
+				return null;
+			}
 
 			DirectoryEntry directoryEntry = null ;
 
@@ -171,7 +183,7 @@ namespace Quest.PinaColada.Utils
 				string filterInfo = @"(&(objectcategory=person)(distinguishedName=<GUID={0}>))";
             
 				// Braces are stripped because the <GUID=...> form takes the bare GUID text.
-				filterInfo = String.Format(filterInfo, objectGuid.Replace("{", String.Empty).Replace("}", String.Empty));
+				filterInfo = String.Format(filterInfo, EscapeLdapFilterValue(objectGuid.Replace("{", String.Empty).Replace("}", String.Empty)));
 
 				DirectorySearcher directorySearcher = new DirectorySearcher(directoryEntry, filterInfo);
             
