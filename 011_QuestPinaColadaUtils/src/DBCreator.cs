@@ -83,9 +83,9 @@ namespace Quest.PinaColada.Utils
 						Regex regexDboSchema = new Regex(@"(\[)?dbo(\])?\.", 
 							RegexOptions.IgnoreCase);
 						curString = regexDboSchema.Replace(curString, String.Empty);
-						// N' is reduced to ' before the quotes are doubled, e.g. N'a' becomes
-						// ''a''.
-						curString = curString.Replace(@"N'", @"'").Replace(@"'", @"''");
+						// Quotes are doubled and N prefixes are kept, e.g. N'a' becomes
+						// N''a''.
+						curString = curString.Replace(@"'", @"''");
 						builder.AppendFormat("{0}\r\n", curString);
 					}
 					else
