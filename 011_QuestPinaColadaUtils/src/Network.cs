@@ -138,7 +138,7 @@ namespace Quest.PinaColada.Utils
 				useInfo.ui2_password = Marshal.StringToHGlobalAuto(password); 
 				useInfo.ui2_username = user;
 				useInfo.ui2_domainname = domain;
-				Marshal.StructureToPtr(useInfo, infoPtr, true);
+				Marshal.StructureToPtr(useInfo, infoPtr, false);
 
 				// A null server name adds the connection on the local computer.
 				int result = NetUseAdd(null, level,
@@ -194,7 +194,7 @@ namespace Quest.PinaColada.Utils
 				nr.lpLocalName = null;	//we're not a local device
 				nr.lpRemoteName = resource;
 				nr.lpProvider = null;	//let the os decide what to connect to
-				Marshal.StructureToPtr(nr, nrPtr, true);
+				Marshal.StructureToPtr(nr, nrPtr, false);
 
 				//make the connection
 				result = WNetAddConnection3(hwndOwner, nrPtr, password, username, 0);
@@ -233,7 +233,7 @@ namespace Quest.PinaColada.Utils
 				nr.lpLocalName = null;	//we're not a local device
 				nr.lpRemoteName = resource;
 				nr.lpProvider = null;	//let the os decide what to connect to
-				Marshal.StructureToPtr(nr, nrPtr, true);
+				Marshal.StructureToPtr(nr, nrPtr, false);
 
 				//make the connection
 				result = WNetAddConnection2(nrPtr, password, username, 0);
