@@ -262,7 +262,7 @@ namespace Quest.SharePoint.Core.Search
             else
             {
             // For root parent there is no child ( "." for example ).
-                for (int i = parent.Length - 1 ; i > 0 ; i--)
+                for (int i = parent.Length - 1 ; i >= 0 ; i--)
                 {
                     if (String.Compare(parent[i], child[child.Length - (parent.Length - i)], true) != 0)
                     {
