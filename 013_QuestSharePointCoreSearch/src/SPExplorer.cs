@@ -127,13 +127,26 @@ namespace Quest.SharePoint.Core.Search
 					lists.Proxy      = WebProxy.GetDefaultProxy();
 					lists.Credentials = m_Cred;
 						
-					//Get the TopSites list id
+					//Get the TopSites list
 					XmlNode listCollection = lists.GetListCollection();
-					// The first list returned by the collection is taken as the top-sites list.
-					string  topSitesListID = listCollection.ChildNodes[0].Attributes["ID"].Value;
-
-					//Find out which sites are top-level
-					XmlNode node = lists.GetListItems( topSitesListID, null, null, null, null, null );
+					// The first list in the collection whose items carry a site URL is taken as the
+					// top-sites list.
+					XmlNode node = null;
+					foreach( XmlNode listNode in listCollection.ChildNodes )
+					{
+						//Find out which sites are top-level
+						XmlNode items = lists.GetListItems( listNode.Attributes["ID"].Value, null, null, null, null, null );
+						if( items.SelectSingleNode( ".//*[@ows_SiteURL]" ) != null )
+						{
+							node = items;
+							break;
+						}
+					}
+					if( node == null )
+					{
+						LogInfo( GetString( "INFO_SPEXPLORER_GETTOPSITES_END" ) );
+						return new string[0];
+					}
 					XmlNamespaceManager ns = new XmlNamespaceManager( node.OwnerDocument.NameTable );
 					ns.AddNamespace( "rs",	 "urn:schemas-microsoft-com:rowset" );
 					ns.AddNamespace( "z",	 "#RowsetSchema" );
