@@ -41,7 +41,8 @@ namespace Quest.SharePoint.DataProvider.Jet
                         FillServerObjectFromDataReader(server, reader);
                         server.Port = reader.GetInt32(reader.GetOrdinal(SERVER_I_PORT));
                         server.Url = string.Format("{0}{1}:{2}", (server.Port != 443 ? "http://" : "https://"), server.ServerName, server.Port);
-                        server.Alias = reader.GetString(reader.GetOrdinal(E_SP_VS_ALIAS));
+                        if (!reader.IsDBNull(reader.GetOrdinal(E_SP_VS_ALIAS)))
+                            server.Alias = reader.GetString(reader.GetOrdinal(E_SP_VS_ALIAS));
                         servers.Add(server);
                     }
                 }
