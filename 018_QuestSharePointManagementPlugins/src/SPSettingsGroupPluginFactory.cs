@@ -154,9 +154,12 @@ namespace Quest.SharePoint.Management.Plugins
             string dllPath = PinaColada.Utils.SystemHelper.ConsoleInstallPath;
             if (dllPath == null)
                 dllPath = (string)PinaColada.Utils.SystemHelper.ConfigSetAgentSettings["InstallPath"];
-            // LoadFile throws if the file is absent, so every dependency must sit beside the
-            // plugin library.
-            Assembly assembly = Assembly.LoadFile(Path.Combine(dllPath, dllNeed));
+            // Only dependencies that sit beside the plugin library are loaded here; any other
+            // name is left to the default resolution.
+            string dllFile = Path.Combine(dllPath, dllNeed);
+            if (!File.Exists(dllFile))
+                return null;
+            Assembly assembly = Assembly.LoadFile(dllFile);
             return assembly;
         }
     }
