@@ -166,11 +166,11 @@ namespace Quest.SharePoint.Reporting.UI
 
         private void jd_ValidateEvent(string name, ref bool isValid)
         {
-            // The name is checked with a new ID, so the job that is being renamed is not left out
-            // of the check. Keeping the current name may therefore be reported as taken.
+            // The name is checked with the current job's ID, so the job that is being renamed is
+            // left out of the check.
             IGatheringJob job = new GatheringJob();
             job.Name = name;
-            job.ID = Guid.NewGuid().ToString();
+            job.ID = m_job.ID;
 
             // isValid is only ever set to true here and never reset, so the caller has to pass in
             // false.
