@@ -919,6 +919,11 @@ namespace Quest.SharePoint.Reporting.UI.Controls
 		/// <param name="ar">AsyncResult</param>
 		private void CreatingDBStoped(IAsyncResult ar)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new AsyncCallback(CreatingDBStoped), new object[] { ar });
+				return;
+			}
 			if (this.m_Exception != null)
 			{
 				Quest.PinaColada.Utils.ExceptionHandler.HandleException(new Quest.PinaColada.UIException(Quest.PinaColada.Utils.Language.GetString("ERR_CREATE_DB", null), this.m_Exception));
