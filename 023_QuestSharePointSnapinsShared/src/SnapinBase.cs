@@ -112,7 +112,14 @@ namespace Quest.SharePoint.SnapinsShared
                     break;
                 }
                 else
-                    Node = GetNodeByGUID(node, guid);
+                {
+                    SnapinNode found = GetNodeByGUID(node, guid);
+                    if (found != node)
+                    {
+                        Node = found;
+                        break;
+                    }
+                }
             }
             
             return Node;
