@@ -506,8 +506,9 @@ namespace Quest.SharePoint.UI.Controls
                 }
                 catch (Exception exc)
                 {
-                    // The dialog result is not changed here, so after the error is reported the
-                    // dialog still closes with OK.
+                    // As with the other failed checks, the dialog closes with No after the error
+                    // is reported.
+                    DialogResult = DialogResult.No;
                     Quest.PinaColada.UIException e1 = new
                                                           Quest.PinaColada.UIException(
                                                           String.Format(Language.GetString("ERR_VALIDATE_SERVER"),
