@@ -211,12 +211,16 @@ namespace Quest.Tests
 			// As 022's EditJob: the job reloaded from the store, in edit mode.
 			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, job);
 			ArrayList loaded = null;
+			ArrayList summaries = null;
 			Drive<WizardForm>(delegate { return new UIManager().RunGatheringJobWizard(0, new ArrayList(new object[] { store, saved, true })); }, delegate(WizardForm wizard)
 			{
 				foreach (DataEditorBase page in wizard.Pages)
 				{
 					if (page is IScheduling)
+					{
 						loaded = new ArrayList(((IScheduling)page).Scheduler.Schedules);
+						summaries = new ArrayList(((IScheduling)page).Scheduler.SchedulesStrings);
+					}
 				}
 				wizard.Cancel();
 			});
@@ -234,6 +238,8 @@ namespace Quest.Tests
 			Assert.True(monthlyBack.IsDate);
 			Assert.Equal(15, monthlyBack.DayNumber);
 			Assert.Equal(monthly.Months, monthlyBack.Months);
+			// The summary names the loaded months.
+			Assert.Contains(" of Jan, Jul,", (string)summaries[1]);
 			Assert.True(back.Advanced.IsRepeatTask);
 			Assert.Equal(2, back.Advanced.RepeatTime);
 			Assert.False(back.Advanced.RepeatTimeIsMinutes);

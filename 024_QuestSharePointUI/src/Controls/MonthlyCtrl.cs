@@ -84,6 +84,8 @@ namespace Quest.SharePoint.UI.Controls
 				// The array reference is kept, not copied, so this control and the schedule value
 				// share one array.
 				m_selectedMonths = monthly.Months;
+				if (m_selectedMonths != null && m_selectedMonths.Length > 0)
+					m_MonthsSelectionDialog.SelectedMonths = m_selectedMonths;
                 m_IsInit = false;
 			}
 		}
