@@ -1186,12 +1186,12 @@ namespace Quest.SharePoint.UI.Controls
         private void btnAdvanced_Click(object sender, EventArgs e)
         {
             // The dialog always opens with the stored settings of the current entry. In single
-            // mode this is entry 0, which must exist.
+            // mode this is entry 0, when one exists.
             if (IsMultiply)
             {
                 m_dlgAdvanced.Settings = ((SchedulerTime)m_schedules[cmbMultiple.SelectedIndex]).Advanced;
             }
-            else
+            else if (m_schedules.Count > 0)
             {
                 m_dlgAdvanced.Settings = ((SchedulerTime)m_schedules[0]).Advanced;
             }
@@ -1199,13 +1199,14 @@ namespace Quest.SharePoint.UI.Controls
             if (DialogResult.OK == m_dlgAdvanced.ShowDialog(FindForm()))
             {
                 m_SetAdvanced = m_dlgAdvanced.Settings;
-                // In single mode the new settings are kept only in m_SetAdvanced. SchedulerTime is
+                // In single mode the new settings go to entry 0 when one exists. SchedulerTime is
                 // a value type, so it is copied, changed and stored back.
-                if (IsMultiply)
+                if (IsMultiply || m_schedules.Count > 0)
                 {
-                    SchedulerTime buff = ((SchedulerTime)m_schedules[cmbMultiple.SelectedIndex]);
+                    int idx = IsMultiply ? cmbMultiple.SelectedIndex : 0;
+                    SchedulerTime buff = ((SchedulerTime)m_schedules[idx]);
                     buff.Advanced = m_SetAdvanced;
-                    m_schedules[cmbMultiple.SelectedIndex] = buff;
+                    m_schedules[idx] = buff;
                 }
             }
             else
