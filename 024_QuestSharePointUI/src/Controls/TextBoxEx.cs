@@ -27,7 +27,7 @@ namespace Quest.SharePoint.UI.Controls
             {
                 case WM_PASTE:
                     // A rejected paste is swallowed silently; the text is left unchanged.
-                    if (CanPaste())
+                    if (!m_bNumbersOnly || CanPaste())
                     {
                         base.WndProc(ref m);
                     }
