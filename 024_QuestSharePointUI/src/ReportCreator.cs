@@ -155,7 +155,7 @@ namespace Quest.SharePoint.UI
 					{
 						writer.WriteStartElement("VirtualServer");
 						writer.WriteElementString("Name", XSLTHelper.HtmlEncode(result.SPServerInfo.SPVirtualServer.Name));
-						writer.WriteElementString("Url", result.SPServerInfo.Url);
+						writer.WriteElementString("Url", XSLTHelper.HtmlEncode(result.SPServerInfo.Url));
 						writer.WriteEndElement();
 					}
 					writer.WriteEndElement();
@@ -176,7 +176,7 @@ namespace Quest.SharePoint.UI
 					writer.WriteStartElement("FailedServer");
 					writer.WriteAttributeString("Name", XSLTHelper.HtmlEncode(((Server)result.SPServerInfo).ServerName));
 					writer.WriteStartElement("FailureReason");
-					writer.WriteString(result.ResultDescription);
+					writer.WriteString(XSLTHelper.HtmlEncode(result.ResultDescription));
 					writer.WriteEndElement();
 
 					writer.WriteEndElement();
