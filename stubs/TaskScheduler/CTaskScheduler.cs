@@ -65,7 +65,7 @@ namespace TaskSchedulerEngine.Internal
 		}
 
 		public void GetTargetComputer( out string ppwszComputer ) { throw new NotImplementedException(); }
-		public void AddWorkItem( string pwszTaskName, out IScheduledWorkItem pWorkItem ) { throw new NotImplementedException(); }
+		public void AddWorkItem( string pwszTaskName, IScheduledWorkItem pWorkItem ) { throw new NotImplementedException(); }
 		public void IsOfType( string pwszName, Guid riid ) { throw new NotImplementedException(); }
 
 		private string Folder

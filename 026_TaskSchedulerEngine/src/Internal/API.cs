@@ -97,7 +97,7 @@ namespace TaskSchedulerEngine.Internal
         // and must be set to 0.
         void GetMostRecentRunTime([MarshalAs(UnmanagedType.LPStruct), Out]
             out SYSTEMTIME pstLastRun);
-        void GetStatus(out UInt16 phrStatus);
+        void GetStatus(out UInt32 phrStatus);
         void GetExitCode(out UInt32 pdwExitCode);
         void SetComment(
             [MarshalAs(UnmanagedType.LPWStr), In] string pwszComment);
@@ -240,7 +240,7 @@ namespace TaskSchedulerEngine.Internal
             [MarshalAs(UnmanagedType.LPStruct), In] Guid riid,
             [Out, MarshalAs(UnmanagedType.IUnknown)] out object ppUnk);
         void AddWorkItem([MarshalAs(UnmanagedType.LPWStr), In] string pwszTaskName,
-            [Out, MarshalAs(UnmanagedType.Interface)] out IScheduledWorkItem pWorkItem);
+            [In, MarshalAs(UnmanagedType.Interface)] IScheduledWorkItem pWorkItem);
         void IsOfType([MarshalAs(UnmanagedType.LPWStr), In] string pwszName,
             [MarshalAs(UnmanagedType.LPStruct), In] Guid riid);
     }
