@@ -160,10 +160,10 @@ namespace Quest.MMC
                     node.OnRename(ResultConsole, Marshal.PtrToStringAuto(param));
 					break;
 				case MMC_NOTIFY_TYPE.MMCN_SELECT:
-                    // Scope flag comes from the low word of the high word and the select flag from
-                    // the low word; for example, arg 0x00010001 gives scope true and select true.
-                    bool fScope = (Common.LOWORD(Common.HIWORD((int)arg)) != 0);
-                    node.OnSelect(ResultConsole, (Common.LOWORD((int)arg) != 0), fScope);
+                    // Scope flag comes from the low word and the select flag from the low word of
+                    // the high word; for example, arg 0x00010001 gives scope true and select true.
+                    bool bSelect = (Common.LOWORD(Common.HIWORD((int)arg)) != 0);
+                    node.OnSelect(ResultConsole, (Common.LOWORD((int)arg) != 0), bSelect);
 					break;
 
 				default:
@@ -437,7 +437,7 @@ namespace Quest.MMC
 							return (int)Common.S_FALSE;
 						}
 						// Here the scope flag is the low word and the select flag the low word of
-						// the high word, the opposite of the layout used in Notify's MMCN_SELECT.
+						// the high word, as in Notify's MMCN_SELECT.
 						bool fScope = (Common.LOWORD(arg.ToInt32()) != 0);
 						bool fSelect = (Common.LOWORD(Common.HIWORD(arg.ToInt32())) != 0);
 						node1.OnSetToolbar( ResultConsole, ControlBar, ToolBar, fScope, fSelect )  ;
