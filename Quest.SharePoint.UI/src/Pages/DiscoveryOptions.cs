@@ -167,7 +167,7 @@ namespace Quest.SharePoint.UI.Pages
             this.btnSelectComputer.Text = resources.GetString("btnSelectComputer.Text");
             this.btnSelectComputer.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("btnSelectComputer.TextAlign")));
             this.btnSelectComputer.Visible = ((bool)(resources.GetObject("btnSelectComputer.Visible")));
-            this.btnSelectComputer.Click += new System.EventHandler(this.button1_Click);
+            this.btnSelectComputer.Click += new System.EventHandler(this.btnSelectComputer_Click);
             // 
             // btnSelectContainer
             // 
@@ -191,7 +191,7 @@ namespace Quest.SharePoint.UI.Pages
             this.btnSelectContainer.Text = resources.GetString("btnSelectContainer.Text");
             this.btnSelectContainer.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("btnSelectContainer.TextAlign")));
             this.btnSelectContainer.Visible = ((bool)(resources.GetObject("btnSelectContainer.Visible")));
-            this.btnSelectContainer.Click += new System.EventHandler(this.button2_Click);
+            this.btnSelectContainer.Click += new System.EventHandler(this.btnSelectContainer_Click);
             // 
             // rbScanADC
             // 
@@ -385,7 +385,7 @@ namespace Quest.SharePoint.UI.Pages
                     string defaultNamingContext = deRoot.Properties["distinguishedName"].Value.ToString();
 
                     // The scope is stored as "<dns name>/<distinguished name>", the same shape
-                    // button2_Click produces.
+                    // btnSelectContainer_Click produces.
                     this.txtDiscoveryScopeADC.Text = string.Format("{0}/{1}", GetFQDN(defaultNamingContext), defaultNamingContext);
                 }
             }
@@ -438,7 +438,7 @@ namespace Quest.SharePoint.UI.Pages
             SetButtonsState();
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnSelectComputer_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -471,7 +471,7 @@ namespace Quest.SharePoint.UI.Pages
 		}
 
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void btnSelectContainer_Click(object sender, System.EventArgs e)
 		{
             DsBrowseForContainer opPicker = new DsBrowseForContainer();
             opPicker.Caption = GetString("CAP_CONTAINER_PICKER");
