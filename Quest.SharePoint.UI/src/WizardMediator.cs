@@ -45,21 +45,21 @@ namespace Quest.SharePoint.UI
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<discovering caption=\"{0}\">", GetString("INFO_SEARCHING_RESULTS"));
 			m_Logger.LogInfo(this.GetString("INFO_WIZARD_COLLECTING_DATA"), SeverityEnum.Debug);
-			string val1 = string.Empty;
+			string caption = string.Empty;
 			// ExternalData is cast to Servers with no null check, so this throws when no external
 			// data was supplied; EditorSelected catches that for the finish page.
 			if (((Servers)this.m_Data.ExternalData).Count != 0)
 			{
-				val1 = this.GetString("INFO_DISC_SERVERS_FOUND");
+				caption = this.GetString("INFO_DISC_SERVERS_FOUND");
 			}
 			else
 			{
-				val1 = this.GetString("INFO_DISC_SERVERS_NOT_FOUND");
+				caption = this.GetString("INFO_DISC_SERVERS_NOT_FOUND");
 			}
-			sb.AppendFormat("<spinfos caption=\"{0}\">", val1);
-			foreach (IServer val2 in ((Servers)this.m_Data.ExternalData))
+			sb.AppendFormat("<spinfos caption=\"{0}\">", caption);
+			foreach (IServer server in ((Servers)this.m_Data.ExternalData))
 			{
-                SPServerInfo spsi = (SPServerInfo)val2;
+                SPServerInfo spsi = (SPServerInfo)server;
                 // Servers marked IsBrother are left out of the summary list, but they still count
                 // toward the found or not-found caption above.
                 if (!spsi.IsBrother)
@@ -479,16 +479,16 @@ namespace Quest.SharePoint.UI
         internal void WizardMediator_ShowReportClicked(object sender, EventArgs e)
         {
 			string pstr = string.Empty;
-			string list = string.Empty;
+			string separator = string.Empty;
 
             // Joins the ports with a comma, for example {80, 443} gives "80, 443". The separator
             // is empty only before the first port.
             foreach (int port in m_Ports)
 			{
-				pstr += string.Format("{0}{1}", list, port);
-				if (list == string.Empty)  
+				pstr += string.Format("{0}{1}", separator, port);
+				if (separator == string.Empty)  
 				{
-					list = ", ";
+					separator = ", ";
 				}
 			}
 
