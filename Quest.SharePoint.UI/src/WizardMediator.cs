@@ -135,7 +135,7 @@ namespace Quest.SharePoint.UI
 			}
 			catch (Exception exception)
 			{
-				UIException uiException = new UIException($"{string.Format(Quest.PinaColada.Utils.Language.GetString("ERR_MOVE_PREV", null), ((DataEditorBase)sender).BannerCaption)}", exception);
+				UIException uiException = new UIException(string.Format(Quest.PinaColada.Utils.Language.GetString("ERR_MOVE_PREV", null), ((DataEditorBase)sender).BannerCaption), exception);
 				this.m_Logger.LogError(uiException, SeverityEnum.Error);
 				Quest.PinaColada.Utils.ExceptionHandler.HandleException(uiException);
 			}
@@ -291,7 +291,7 @@ namespace Quest.SharePoint.UI
 				// Cancelling keeps the wizard on the current page. The unlock is needed because
 				// the lock may have been taken before the failure.
 				e.Cancel = true;
-                UIException uiException = new UIException($"{string.Format(Quest.PinaColada.Utils.Language.GetString("ERR_MOVE_NEXT", null), ((DataEditorBase)sender).BannerCaption)}", exception);
+                UIException uiException = new UIException(string.Format(Quest.PinaColada.Utils.Language.GetString("ERR_MOVE_NEXT", null), ((DataEditorBase)sender).BannerCaption), exception);
 				this.m_Logger.LogError(uiException, SeverityEnum.Error);
                 base.WizardForm.UnlockSelectedControl();
                 Quest.PinaColada.Utils.ExceptionHandler.HandleException(uiException);
