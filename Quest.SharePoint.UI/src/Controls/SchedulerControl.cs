@@ -40,7 +40,7 @@ namespace Quest.SharePoint.UI.Controls
             m_Advanced.StartDate = m_Advanced.EndDate;
             m_Advanced.StopIfStillRunning = false;
             Advanced = m_Advanced;
-            // This runs after StartDate is set at line 39 because the setter takes its date from
+            // This runs after StartDate is set above because the setter takes its date from
             // StartDate.
             StartTime = m_StartTime;
         }
