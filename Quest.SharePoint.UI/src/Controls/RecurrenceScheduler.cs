@@ -379,15 +379,13 @@ namespace Quest.SharePoint.UI.Controls
                 {
                     chkMultiple.Enabled = false;
                 }
-                int SelIndex;
                 foreach (ValueType i in value)
                 {
                     // Set on each pass so the cmbTask change below does not overwrite an existing
                     // list entry; AddItem appends the entry instead.
                     m_IsLocking = true;
                     SchedulerTime schTime = (SchedulerTime)i;
-                    SelIndex = GetCtrlNumber(schTime.TimePeriod);
-                    cmbTask.SelectedIndex = SelIndex;
+                    cmbTask.SelectedIndex = GetCtrlNumber(schTime.TimePeriod);
                     ((IScheduleCtrl)(pnlControl.Controls[0])).Schedule = ((SchedulerTime)i).TimePeriod;
                     ((IScheduleCtrl)(pnlControl.Controls[0])).StartTime = dtpStartTime.Value = ((SchedulerTime)i).StartTime;
                     m_dlgAdvanced.Settings = m_SetAdvanced = ((SchedulerTime)i).Advanced;
