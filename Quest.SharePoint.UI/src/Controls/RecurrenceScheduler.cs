@@ -1225,7 +1225,7 @@ namespace Quest.SharePoint.UI.Controls
         {
             IScheduleCtrl schCtrl;
             string ret = string.Empty;
-            string csc = string.Empty;
+            string ctrlBanner = string.Empty;
             schCtrl = (IScheduleCtrl)(pnlControl.Controls[0]);
             // The editor's summary includes the start time, so the time is pushed in before it is
             // read.
@@ -1234,12 +1234,12 @@ namespace Quest.SharePoint.UI.Controls
             {
                 ret = m_dlgAdvanced.BeginBanner;
             }
-            csc = schCtrl.Banner;
-            if (string.Empty == csc)
+            ctrlBanner = schCtrl.Banner;
+            if (string.Empty == ctrlBanner)
             {
                 return string.Empty;
             }
-            ret += csc;
+            ret += ctrlBanner;
             if (btnAdvanced.Enabled && string.Empty != ret)
             {
                 ret += m_dlgAdvanced.EndBanner;
