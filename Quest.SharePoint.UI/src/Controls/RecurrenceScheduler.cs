@@ -493,7 +493,7 @@ namespace Quest.SharePoint.UI.Controls
         /// Runs once per type load. The once date, default start time and advanced start and end
         /// dates all share the same DateTime.Now taken at that moment.
         /// </summary>
-        private static void sDefStatic()
+        private static void InitDefaults()
         {
         	sDefOnceSettings.Date = sDefStartTime = sDefAdvancedSettings.StartDate
         		= sDefAdvancedSettings.EndDate = DateTime.Now;
@@ -520,7 +520,7 @@ namespace Quest.SharePoint.UI.Controls
 
         static RecurrenceScheduler()
         {
-            sDefStatic();
+            InitDefaults();
         }
         #endregion Callbacks
         #region InitializeComponents()
