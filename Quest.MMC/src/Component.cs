@@ -133,7 +133,7 @@ namespace Quest.MMC
 
 				case MMC_NOTIFY_TYPE.MMCN_SNAPINHELP:
 					// S_FALSE tells the console the snap-in shows no help of its own here.
-					hresult = (int)Common.S_FALSE;
+					hresult = Common.S_FALSE;
 					break;
 
 				case MMC_NOTIFY_TYPE.MMCN_CONTEXTHELP:
@@ -148,7 +148,7 @@ namespace Quest.MMC
                     node.OnExpand((int)(param));
 					break;
 				case MMC_NOTIFY_TYPE.MMCN_QUERY_PASTE:
-					hresult = (int)Common.S_FALSE;
+					hresult = Common.S_FALSE;
 					break;
 				case MMC_NOTIFY_TYPE.MMCN_REFRESH:
 					node.OnRefresh(ResultConsole);
@@ -168,7 +168,7 @@ namespace Quest.MMC
 
 				default:
 					// Unhandled events return S_FALSE so the console applies its default behavior.
-					hresult = (int)Common.S_FALSE;
+					hresult = Common.S_FALSE;
 					break;
 			}
 			return hresult;
@@ -245,9 +245,9 @@ namespace Quest.MMC
 			// S_OK means both data objects refer to the same node; S_FALSE means different nodes.
 			if (dataObjA.Node.Cookie != dataObjB.Node.Cookie) 
 			{
-				return (int)Common.S_FALSE;
+				return Common.S_FALSE;
 			}
-			return (int)Common.S_OK;
+			return Common.S_OK;
 		}
 		
 		public void AddMenuItems( IntPtr piDataObject, IContextMenuCallback piCallback, ref int pInsertionAllowed)
@@ -314,7 +314,7 @@ namespace Quest.MMC
 				}
 			}
 			// S_FALSE is returned even when pages were created.
-			return (int)Common.S_FALSE;
+			return Common.S_FALSE;
 		}
         
 		public int QueryPagesFor(IntPtr lpDataObject)
@@ -328,7 +328,7 @@ namespace Quest.MMC
 					return node.HasPropertySheets;
 				}
 			}
-			return (int)Common.S_FALSE;
+			return Common.S_FALSE;
 		}
 		//
 		// IExtendControlbar
@@ -401,12 +401,12 @@ namespace Quest.MMC
 
 						if (dataObj == null)
 						{
-							return (int)Common.S_FALSE;
+							return Common.S_FALSE;
 						}
 						SnapinNode node1 = dataObj.Node;
 						if (node1 == null)
 						{
-							return (int)Common.S_FALSE;
+							return Common.S_FALSE;
 						}
 						// param carries the command ID of the clicked button, cast here to a
 						// console verb.
@@ -429,12 +429,12 @@ namespace Quest.MMC
                         }
 						if (dataObj == null)
 						{
-							return (int)Common.S_FALSE;
+							return Common.S_FALSE;
 						}
 						SnapinNode node1 = dataObj.Node;
 						if (node1 == null)
 						{
-							return (int)Common.S_FALSE;
+							return Common.S_FALSE;
 						}
 						// Here the scope flag is the low word and the select flag the low word of
 						// the high word, as in Notify's MMCN_SELECT.
@@ -445,9 +445,9 @@ namespace Quest.MMC
 					break;
 
 				default:
-					return (int)Common.S_FALSE;
+					return Common.S_FALSE;
 			}
-			return (int)Common.S_OK;
+			return Common.S_OK;
 		}
 	}
 }

@@ -73,7 +73,7 @@ namespace Quest.MMC
 			{
 				return hr;
 			}
-			int hResult = (int)Common.DV_E_FORMATETC;
+			int hResult = Common.DV_E_FORMATETC;
 
 
 			if( cfFormat == s_cfDisplayName )
@@ -102,7 +102,7 @@ namespace Quest.MMC
 			bw.Flush();
             // GetBuffer can be longer than the data, so only Length bytes are written.
             istm.Write(mstm.GetBuffer(), (int)(mstm.Length), IntPtr.Zero);
-			hResult = (int)Common.S_OK;
+			hResult = Common.S_OK;
 
 			return hResult;
 		}
