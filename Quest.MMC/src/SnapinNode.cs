@@ -649,8 +649,8 @@ namespace Quest.MMC
                 }
 				else if (menu.Count > 0)
 				{
-					menuItem.fFlags = menuItem.fFlags | 0x10;
-					menuItem.fSpecialFlags = 2;
+					menuItem.fFlags = menuItem.fFlags | Constants.MF_POPUP;
+					menuItem.fSpecialFlags = (int)CONTEXTMENUTYPE_SPECIAL.CCM_SPECIAL_SUBMENU;
 					type = smi.CommandID;
 				}
 				piCallback.AddItem(ref menuItem);	
@@ -803,7 +803,7 @@ namespace Quest.MMC
             if (m_dblClickEvent != null)
             {
                 m_dblClickEvent(this);
-                return 0;
+                return S_OK;
             }
             return S_FALSE;
 		}
