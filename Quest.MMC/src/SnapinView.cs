@@ -365,10 +365,10 @@ namespace Quest.MMC
 			RESULTDATAITEM item = new RESULTDATAITEM();
 			// RDI_STATE with LVIS_SELECTED asks GetNextItem for the next selected row after
 			// nIndex. The console writes the answer back into item.
-			item.mask = 8;		// RDI_STATE
+			item.mask = Constants.RDI_STATE;
 			item.nCol = 0;
 			item.nIndex = nIndex;
-			item.nState = 2;	// LVIS_SELECTED
+			item.nState = Constants.LVIS_SELECTED;
 			IResultData resultData = (IResultData)resConsole;
 			resultData.GetNextItem(ref item);
 			return item;
@@ -693,10 +693,10 @@ namespace Quest.MMC
 
 			// The name is allocated with CoTaskMemAlloc. Only the closed image index is reported,
 			// whatever the item's state.
-			if ((sdi.mask & 2) > 0)		// SDI_STR
+			if ((sdi.mask & Constants.SDI_STR) > 0)
 				sdi.displayname = Marshal.StringToCoTaskMemUni(node.DisplayName);
 
-			if ((sdi.mask & 4) > 0)		// SDI_IMAGE
+			if ((sdi.mask & Constants.SDI_IMAGE) > 0)
 				sdi.nImage = node.CloseImageIndex;
 		}
 
