@@ -75,9 +75,9 @@ namespace Quest.MMC
 
 		public int Notify(IntPtr lpDataObject, MMC_NOTIFY_TYPE aevent, IntPtr arg, IntPtr param)
 		{
-			// Starts as 1 (S_FALSE) so a data object or node that cannot be resolved reports "not
-			// handled"; it becomes 0 only once a node is known.
-			int hresult = 1;
+			// Starts as S_FALSE so a data object or node that cannot be resolved reports "not
+			// handled"; it becomes S_OK only once a node is known.
+			int hresult = Common.S_FALSE;
 
 			DataObject dataObj = DataObject.GetDataObject(lpDataObject);
 			if (dataObj == null)
@@ -89,7 +89,7 @@ namespace Quest.MMC
 			{
 				return hresult;
 			}
-			hresult = 0;
+			hresult = Common.S_OK;
 			//first time we may be able to find IWebBrowser2
 			if( ! SnapIn.IsBrowserInitialized )
 			{
@@ -206,10 +206,10 @@ namespace Quest.MMC
 				// The console frees this string, so it must come from CoTaskMem.
 				ppViewType = Marshal.StringToCoTaskMemUni(node.ViewType);
 				pViewOptions = node.ViewOptions;
-				return 0;
+				return Common.S_OK;
 			}
-			// Returns 1 (S_FALSE) when the cookie matches no node.
-			return 1;
+			// Returns S_FALSE when the cookie matches no node.
+			return Common.S_FALSE;
 		}
         
 		public void GetDisplayInfo(ref RESULTDATAITEM rdi)

@@ -601,9 +601,9 @@ namespace Quest.MMC
 		/// </summary>
 		public int Notify(IntPtr lpDataObject, MMC_NOTIFY_TYPE aevent, IntPtr arg, IntPtr param)
 		{
-            // 1 is S_FALSE, returned for an unknown data object, a missing node or an unhandled
-            // event. 0 is S_OK.
-            int retval = 1;
+            // S_FALSE is returned for an unknown data object, a missing node or an unhandled
+            // event.
+            int retval = Common.S_FALSE;
 
 		    var dataObject = DataObject.GetDataObject(lpDataObject);
 
@@ -614,7 +614,7 @@ namespace Quest.MMC
 			if (viewNode == null)
 				return retval;
 
-			retval = 0;
+			retval = Common.S_OK;
 
 			switch (aevent)
 			{
@@ -640,7 +640,7 @@ namespace Quest.MMC
 
 				case MMC_NOTIFY_TYPE.MMCN_DESELECT_ALL:
 					// not implemented
-					retval = 1;
+					retval = Common.S_FALSE;
 					break;
 
 				case MMC_NOTIFY_TYPE.MMCN_BTN_CLICK:
@@ -650,7 +650,7 @@ namespace Quest.MMC
 					break;
 
 				default:
-					retval = 1;
+					retval = Common.S_FALSE;
 					break;
 			}
 
@@ -708,11 +708,11 @@ namespace Quest.MMC
 			DataObject dataA = DataObject.GetDataObject(lpDataObjectA);
 			DataObject dataB = DataObject.GetDataObject(lpDataObjectB);
 
-			// Only cookies are compared: 0 (S_OK) for the same node, 1 (S_FALSE) otherwise.
+			// Only cookies are compared: S_OK for the same node, S_FALSE otherwise.
 			if (dataA.Node.Cookie != dataB.Node.Cookie)
-				return 1;
+				return Common.S_FALSE;
 			else
-				return 0;
+				return Common.S_OK;
 		}
 
 		#endregion
@@ -773,7 +773,7 @@ namespace Quest.MMC
                 if (node != null)
                     node.CreatePropertyPages(lpProvider, handle);
             }
-			return 1;
+			return Common.S_FALSE;
 		}
 
 		/// <summary>
@@ -793,7 +793,7 @@ namespace Quest.MMC
                 if (node != null)
                     return node.HasPropertySheets;
             }
-			return 1;
+			return Common.S_FALSE;
 		}
 
 		#endregion
@@ -853,7 +853,7 @@ namespace Quest.MMC
 		public int GetHelpTopic(out IntPtr lpCompiledHelpFile)
 		{
 			// assume we don't have help
-			int hr = 1;	// S_FALSE
+			int hr = Common.S_FALSE;
 			lpCompiledHelpFile = IntPtr.Zero;
 
 			// A null or empty HelpFile both mean no help.
@@ -861,7 +861,7 @@ namespace Quest.MMC
 			{
 				// copy over the file name and set the return value
 				lpCompiledHelpFile = Marshal.StringToCoTaskMemUni(this.HelpFile);
-				hr = 0;	// S_OK
+				hr = Common.S_OK;
 			}
 
 			return hr;
@@ -870,7 +870,7 @@ namespace Quest.MMC
 		public int GetLinkedTopics(out IntPtr lpCompiledHelpFiles)
 		{
 			// Always S_FALSE with a null pointer, so there are never linked help files.
-			int hr = 1;
+			int hr = Common.S_FALSE;
 			lpCompiledHelpFiles = IntPtr.Zero;
 			return hr;
 		}
