@@ -61,14 +61,14 @@ namespace Quest.MMC.Menu
       if (menuItem is SnapinMenuItem && !(menuItem is SnapinSeparatorMenuItem))
       {
         //build list of unique menu items
-        bool unique = false;
+        bool alreadyListed = false;
         foreach (SnapinMenuItem item in SnapinMenu.MenuItems)
           if (item.CommandID == (menuItem as SnapinMenuItem).CommandID)
           {
-            unique = true;
+            alreadyListed = true;
             break;
           }
-        if (!unique)
+        if (!alreadyListed)
           SnapinMenu.MenuItems.Add(menuItem);
       }
       // The item is always added to this menu, even when its ID is already in the registry.
