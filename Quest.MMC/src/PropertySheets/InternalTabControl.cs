@@ -17,7 +17,6 @@ namespace Quest.MMC.PropertySheets
 		/// </summary>
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
-			int msg = m.Msg;
 			base.WndProc(ref m);
 		}
 	}
