@@ -192,9 +192,9 @@ namespace Quest.SharePoint.SnapinsShared
 
             // comparing only file name without path
             string relink = m_sie.LocationURL;
-            string teralink = m_sie.LocationURL;
+            string locationUrl = m_sie.LocationURL;
 
-            relink = relink.Substring(teralink.LastIndexOfAny(new char[]{'/', '\\'}) + 1);
+            relink = relink.Substring(locationUrl.LastIndexOfAny(new char[]{'/', '\\'}) + 1);
             
             // An empty tail, such as for a location ending in a slash, always forces a relink.
             return relink.Length == 0 || !url.EndsWith(relink);
