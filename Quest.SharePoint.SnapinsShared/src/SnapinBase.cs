@@ -236,17 +236,17 @@ namespace Quest.SharePoint.SnapinsShared
 
                 try
                 {
-                    object j = url;
+                    object objUrl = url;
 
                     b = true;
                     // A missing local file shows the blank page instead, and reports false so
                     // callers know the content is absent.
                     if (IsLocalLink(url) == true && File.Exists(url) == false)
                     {
-                        j = BLANK_PAGE;
+                        objUrl = BLANK_PAGE;
                         b = false;
                     }
-                    m_sie.Navigate2(ref j, ref emptyNull, ref emptyNull, ref emptyNull, ref emptyNull);
+                    m_sie.Navigate2(ref objUrl, ref emptyNull, ref emptyNull, ref emptyNull, ref emptyNull);
                 }
                 catch
                 {
