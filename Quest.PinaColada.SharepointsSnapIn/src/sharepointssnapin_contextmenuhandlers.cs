@@ -707,11 +707,11 @@ namespace Quest.PinaColada.SharepointsSnapIn
 								}
 								NetworkCredential netCredentials = new NetworkCredential(configUser, server.DataServerUserPsw, server.Domain);
 								
-								((WebClientProtocol)listService).Credentials = netCredentials;
+								listService.Credentials = netCredentials;
 							}
 							else
 							{
-								((WebClientProtocol)listService).Credentials = CredentialCache.DefaultCredentials;
+								listService.Credentials = CredentialCache.DefaultCredentials;
 							}
 							listService.DeleteList(list.Name);
 							SnapinNode parent = node.Parent;

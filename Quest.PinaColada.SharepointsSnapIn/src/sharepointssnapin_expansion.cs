@@ -82,7 +82,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 			}
 			catch(Exception ex)
 			{
-				((CollectionBase) node.TopMenu).Clear();
+				node.TopMenu.Clear();
 				SnapinMenuItem vsProperties = new SnapinMenuItem(GetString("MENU_SPSNAPIN_REMOVESERVER"), 
 					GetString("MENU_SPSNAPIN_REMOVESERVER_DESCRIPTION"),
 					IDC_SERVERREMOVE,
@@ -241,7 +241,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 						
 						
 						
-						sb.AppendFormat("<tab id=\"{0}\"><content>", (int) 0);
+						sb.AppendFormat("<tab id=\"{0}\"><content>", 0);
 						sb.Append("<columns>");
 						sb.Append("<icon/>");
 					
@@ -333,7 +333,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 				if (show)
 				{
                     //cleaning menu
-					((CollectionBase) node.TopMenu).Clear();
+					node.TopMenu.Clear();
 					m_menuVirtualServers.Clear();
 					//creating menu
 					CreateVirtualServerMenu();					
@@ -507,7 +507,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 						sb.Append("</tabs>");
 						sb.Append("</root>");
 						XsltArgumentList xslArgs = new XsltArgumentList();
-						xslArgs.AddParam("selectedTabId", "", (int)m_currentSPTabId);
+						xslArgs.AddParam("selectedTabId", "", m_currentSPTabId);
 
 						base.Transform(sb.ToString(), xslArgs, "links.xslt", cNode.Href);
 					}

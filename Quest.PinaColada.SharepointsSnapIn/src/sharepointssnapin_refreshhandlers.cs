@@ -98,7 +98,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 					// removed.
 					base.Navigate("about:blank");
                     
-					((CollectionBase) node.TopMenu).Clear();
+					node.TopMenu.Clear();
 					DoCleanupForRefresh(node);
 					EnterpriseSharePoint root = new EnterpriseSharePoint();
 					root.Name = string.Empty;
