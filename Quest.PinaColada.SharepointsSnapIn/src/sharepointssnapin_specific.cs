@@ -96,9 +96,8 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		}
 
 		
-		private void OnDocumentCompleteAction(string sUrl)
+		private void OnDocumentCompleteAction(string url)
 		{
-			string url = sUrl;
 		
 			// Keeps the last path segment, e.g. "c:\\x\\page.htm#t" gives "page.htm#t", then
 			// CutTail drops the "#t" before the Href is compared.
@@ -186,9 +185,7 @@ namespace Quest.PinaColada.SharepointsSnapIn
 		#region containers-ContextHelp
 		private string containers_ContextHelp(SnapinNode node, string helpFile)
 		{
-			string Str = helpFile + @"::/main.htm";
-
-			return(Str);
+			return helpFile + @"::/main.htm";
 		}
 		#endregion
 
