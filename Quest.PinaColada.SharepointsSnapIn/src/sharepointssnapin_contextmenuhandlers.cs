@@ -101,16 +101,16 @@ namespace Quest.PinaColada.SharepointsSnapIn
 						break;
 					case (int) VirtualServerMenuCmd.IDC_VSINFORMATION :
 						Browse = false;
-						PrimarySnapinView itv = (PrimarySnapinView)m_godNode.SnapIn;
-						System.Collections.Hashtable h1 = new System.Collections.Hashtable(4);
-						h1.Add("target", new Guid(SnapinsSharedIdentifiers.SnapinGuid.ReportingSnapin)); 
-						h1.Add("value", SnapinsSharedIdentifiers.NodeGuids.Report_Summary);
-						h1.Add("command", "vs-report");
+						PrimarySnapinView primarySnapin = (PrimarySnapinView)m_godNode.SnapIn;
+						System.Collections.Hashtable properties = new System.Collections.Hashtable(4);
+						properties.Add("target", new Guid(SnapinsSharedIdentifiers.SnapinGuid.ReportingSnapin)); 
+						properties.Add("value", SnapinsSharedIdentifiers.NodeGuids.Report_Summary);
+						properties.Add("command", "vs-report");
 						// The server ID is wrapped in braces, as the reporting snap-in expects for
 						// its vsid.
-						h1.Add("vsid", '{'+((Server)node.Tag).ID+'}');
+						properties.Add("vsid", '{'+((Server)node.Tag).ID+'}');
 					
-						itv.DoCommand("vsreport", h1);
+						primarySnapin.DoCommand("vsreport", properties);
 						break;
 					// CAMenuCmd entries have no menu item here; they arrive through "mmc-command"
 					// in SharepointsSnapin_OnCommand.
