@@ -559,7 +559,7 @@ namespace Quest.SharePoint.ReportingSnapIn
             byte userFlag = Convert.ToByte(GatheringJobCollectMaskFlags.User);
             byte serverFlag = Convert.ToByte(GatheringJobCollectMaskFlags.Server);
             byte storageFlag = Convert.ToByte(GatheringJobCollectMaskFlags.Storage);
-            byte demoFlag = Convert.ToByte(GatheringJobCollectMaskFlags.Security);
+            byte securityFlag = Convert.ToByte(GatheringJobCollectMaskFlags.Security);
 
             StringBuilder sb = new StringBuilder();
             if ((mask & userFlag) == userFlag)
@@ -579,7 +579,7 @@ namespace Quest.SharePoint.ReportingSnapIn
             }
             // The Security flag shows the same text as Storage and, with no ", " after it, still
             // ends the list correctly because of the trim below.
-            if ((mask & demoFlag) == demoFlag)
+            if ((mask & securityFlag) == securityFlag)
             {
                 sb.Append(GetString("RPS_WIZ_WHAT_TO_COLLECT_STORAGE"));
             }
