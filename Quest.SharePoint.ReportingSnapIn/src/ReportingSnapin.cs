@@ -384,11 +384,11 @@ namespace Quest.SharePoint.ReportingSnapIn
                 //Root | Gathering Data | View Reports
                 if (primaryNode.GUID == SnapinsSharedIdentifiers.NodeGuids.WebReports)
                 {
-                    SnapinMenuItem stits = new SnapinMenuItem(GetString("ReportSnap.Run_now.Free"), GetString("ReportSnap.Run_now.Free.Description"), (int)Commands.job_Run, new SnapinMenuHandler(menu_Click));
-                    primaryNode.TopMenu.Add(stits);
+                    SnapinMenuItem runNow = new SnapinMenuItem(GetString("ReportSnap.Run_now.Free"), GetString("ReportSnap.Run_now.Free.Description"), (int)Commands.job_Run, new SnapinMenuHandler(menu_Click));
+                    primaryNode.TopMenu.Add(runNow);
 
-                    SnapinMenuItem combo = new SnapinMenuItem(GetString("RPS_WIZ_STATS_DB"), GetString("RPS_WIZ_STATS_DB_DESCRIPTION"), (int)Commands.StatisticsDatabase, new SnapinMenuHandler(menu_Click));
-                    primaryNode.TopMenu.Add(combo);
+                    SnapinMenuItem statisticsDatabase = new SnapinMenuItem(GetString("RPS_WIZ_STATS_DB"), GetString("RPS_WIZ_STATS_DB_DESCRIPTION"), (int)Commands.StatisticsDatabase, new SnapinMenuHandler(menu_Click));
+                    primaryNode.TopMenu.Add(statisticsDatabase);
 
                     // Puts the first stored job in this node's Tag; the report child nodes read
                     // the job from their parent's Tag for the run command and the task status.
@@ -403,7 +403,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                     spDetails.RefreshEvent += new SnapinNode.RefreshHandler(report_RefreshEvent);
                     // The run-now item and the save-as item are single objects shared by this node
                     // and both report nodes.
-                    spDetails.TopMenu.Add(stits);
+                    spDetails.TopMenu.Add(runNow);
 
                     SnapinMenuItem saveAs = new SnapinMenuItem(GetString("ReportSnap.SaveAs"), GetString("ReportSnap.SaveAs.Description"), (int)Commands.free_SaveAs, new SnapinMenuHandler(menu_Click));
                     spDetails.TopMenu.Add(saveAs);
@@ -415,7 +415,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                     spOverview.Refreshable = true;
                     spOverview.RefreshEvent += new SnapinNode.RefreshHandler(report_RefreshEvent);
                     spOverview.ContextHelp += new SnapinNode.ContextHelpHandler(reporting_ContextHelp);
-                    spOverview.TopMenu.Add(stits);
+                    spOverview.TopMenu.Add(runNow);
                     spOverview.TopMenu.Add(saveAs);
 
                     m_Logger.LogInfo(GetString("INFO_NODE_EXPANDED", SnapinsSharedIdentifiers.NodeGuids.WebReports), SeverityEnum.Information);
