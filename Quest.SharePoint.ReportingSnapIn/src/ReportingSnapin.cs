@@ -112,11 +112,11 @@ namespace Quest.SharePoint.ReportingSnapIn
                     MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;
             }
-            string systaskName = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
+            string taskNameFormat = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
             // The scheduler task name is built from a resource format string with the job name as
             // {0}; RunJob, GetNextRunTime and GetTaskStatusCode must build it the same way to find
             // the same task.
-            string sysTaskName = string.Format(systaskName, job.Name);
+            string sysTaskName = string.Format(taskNameFormat, job.Name);
 
             // The collector server is addressed in UNC form, "\\" plus its name, with the job's
             // own collector credentials.
@@ -1080,8 +1080,8 @@ namespace Quest.SharePoint.ReportingSnapIn
                     SchedulingTaskHelper("\\\\" + job.DataCollector.Server.ServerName,
                                          job.CollectorAccountUserName, job.CollectorAccountUserPassword);
 
-                string systaskName = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
-                string sysTaskName = string.Format(systaskName, job.Name);
+                string taskNameFormat = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
+                string sysTaskName = string.Format(taskNameFormat, job.Name);
 
                 var taskInfo = taskHandler.GetTaskInfo(sysTaskName);
                 if (null != taskInfo) result = taskInfo.NextRunTime;
@@ -1129,8 +1129,8 @@ namespace Quest.SharePoint.ReportingSnapIn
                     // account, so the same task can be visible in one path and not the other.
                     Configurator.GetDefaultCredentialsForCollectors(out accountName, out accountPassword);
 
-                    string systaskName = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
-                    string sysTaskName = string.Format(systaskName, job.Name);
+                    string taskNameFormat = GetString("RPS_WIZ_SCHEDULING_TASK_NAME");
+                    string sysTaskName = string.Format(taskNameFormat, job.Name);
 
                     SchedulingTaskHelper taskHandler = new
                         SchedulingTaskHelper(string.Format("\\\\{0}", job.DataCollector.Server.ServerName),
