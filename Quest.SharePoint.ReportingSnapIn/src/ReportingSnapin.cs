@@ -174,7 +174,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                 job = (IGatheringJob)node.Tag;
                 try
                 {
-                    job = Configurator.GetGatheringJobForUI(job.DataCollector, (IGatheringJob)(GatheringJob)job);
+                    job = Configurator.GetGatheringJobForUI(job.DataCollector, (GatheringJob)job);
                     node.Tag = job;
                 }
                 catch (Exception ex)
@@ -937,7 +937,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                 IGatheringJob job = (IGatheringJob)htmlNode.Tag;
                 // The job is reloaded from storage, then its last-run state and next run time are
                 // worked out again from the task results and the scheduler.
-                job = Configurator.GetGatheringJobForUI(job.DataCollector, (IGatheringJob)(GatheringJob)job);
+                job = Configurator.GetGatheringJobForUI(job.DataCollector, (GatheringJob)job);
                 job.LastRunState = GetLastRunState(job);
                 job.NextRunTime = GetNextRunTime(job);
                 htmlNode.Tag = job;
@@ -957,7 +957,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                     this.ClearHtmlCache(htmlNode.Href);
                     IGatheringJob job = (IGatheringJob)htmlNode.Tag;
 
-                    job = Configurator.GetGatheringJobForUI(job.DataCollector, (IGatheringJob)(GatheringJob)job);
+                    job = Configurator.GetGatheringJobForUI(job.DataCollector, (GatheringJob)job);
                     htmlNode.Tag = job;
 
                     SnapinMenuEventArgs sme = new SnapinMenuEventArgs(htmlNode);
@@ -1007,7 +1007,7 @@ namespace Quest.SharePoint.ReportingSnapIn
                     {
                         this.CleanCacheBeforeRemove(node);
                         IGatheringJob job = (IGatheringJob)node.Tag;
-                        job = Configurator.GetGatheringJobForUI(job.DataCollector, (IGatheringJob)(GatheringJob)job);
+                        job = Configurator.GetGatheringJobForUI(job.DataCollector, (GatheringJob)job);
                         job.LastRunState = GetLastRunState(job);
                         job.NextRunTime = GetNextRunTime(job);
                         node.Tag = job;
