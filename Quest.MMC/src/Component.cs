@@ -368,7 +368,7 @@ namespace Quest.MMC
 						ImageLoader.GetCompatibleBitmap(SnapIn.ToolBar.Image), // access to underlying HBITMAP
 						16,         // width of buttons
 						16,         // height of buttons
-						(int)SnapIn.ToolBar.Mask.ToArgb());  // mask color to not show (ignored for 32-bit bmp!)
+						SnapIn.ToolBar.Mask.ToArgb());  // mask color to not show (ignored for 32-bit bmp!)
 					for( int i = 0; i < SnapIn.ToolBar.Buttons.Count; i++ )
 					{
 						ToolbarButton tButton = (ToolbarButton)SnapIn.ToolBar.Buttons[i];
