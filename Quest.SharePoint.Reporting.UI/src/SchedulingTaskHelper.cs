@@ -358,38 +358,31 @@ namespace Quest.SharePoint.Reporting.UI
 			{
 				if (day == DayOfWeek.Monday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Monday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Monday;
 				}
 				else if (day == DayOfWeek.Tuesday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Tuesday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Tuesday;
 				}
 				else if (day == DayOfWeek.Wednesday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Wednesday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Wednesday;
 				}
 				else if (day == DayOfWeek.Thursday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Thursday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Thursday;
 				}
 				else if (day == DayOfWeek.Friday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Friday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Friday;
 				}
 				else if (day == DayOfWeek.Saturday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Saturday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Saturday;
 				}
 				else if (day == DayOfWeek.Sunday)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.DaysOfWeek)
-						TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Sunday;
+					result |= TaskSchedulerEngine.TaskSchedule.DaysOfWeek.Sunday;
 				}
 			}
 			return (ushort)result;
@@ -488,63 +481,51 @@ namespace Quest.SharePoint.Reporting.UI
 			{
 				if (m == Quest.SharePoint.UI.Controls.Months.January)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.January;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.January;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.February)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.February;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.February;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.March)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.March;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.March;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.April)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.April;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.April;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.May)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.May;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.May;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.June)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.June;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.June;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.July)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.July;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.July;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.August)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.August;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.August;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.September)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.September;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.September;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.October)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.October;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.October;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.November)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.November;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.November;
 				}
 				else if (m == Quest.SharePoint.UI.Controls.Months.December)
 				{
-					result |= (TaskSchedulerEngine.TaskSchedule.Months)
-						TaskSchedulerEngine.TaskSchedule.Months.December;
+					result |= TaskSchedulerEngine.TaskSchedule.Months.December;
 				}
 			}
 			return (ushort)result;
