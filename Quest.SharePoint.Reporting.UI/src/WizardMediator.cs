@@ -434,8 +434,7 @@ namespace Quest.SharePoint.Reporting.UI
                 }
                 catch (Exception exc)
                 {
-                    string msgTyped = "Wizard.GJ.AbstractError";
-                    ExceptionHandler.HandleException(new PinaColada.UIException(GetString(msgTyped, System.Environment.NewLine), exc));
+                    ExceptionHandler.HandleException(new PinaColada.UIException(GetString("Wizard.GJ.AbstractError", System.Environment.NewLine), exc));
                     e.Cancel = true;
                     return;
                 }
