@@ -194,8 +194,7 @@ namespace Quest.PinaColada.Utils
 			if (searchResult != null)
 			{
 				byte [] arrSID = (byte[])searchResult.Properties["objectSid"][0];
-				string SIDStringInner = GetSIDStringFromArrBytes(arrSID);
-				SIDString = SIDStringInner;
+				SIDString = GetSIDStringFromArrBytes(arrSID);
 			}
 
 			return SIDString ;
