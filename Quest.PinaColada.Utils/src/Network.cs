@@ -275,7 +275,6 @@ namespace Quest.PinaColada.Utils
 		private static void st_log_OnError(string System, string Source, int Severity, int Error, string Description)
 		{
 			st_logger = Logger.Instances("Quest.PinaColada.Utils");
-			ILogger logger = st_logger;
 			string format = "System:{0}, Source:{1}, Severity:{2}, Error:{3}\r\n{4}";
 			object[] args = new object[5];
 			args[0] = System;
@@ -283,7 +282,7 @@ namespace Quest.PinaColada.Utils
 			args[2] = Severity;
 			args[3] = Error;
 			args[4] = Description;
-			logger.LogError(new Exception(string.Format(format, args)), SeverityEnum.Medium);
+			st_logger.LogError(new Exception(string.Format(format, args)), SeverityEnum.Medium);
 		}
 	}
 
