@@ -158,7 +158,7 @@ namespace Quest.PinaColada.Utils
 		/// </summary>
 		private static IntPtr Sid(string account)
 		{
-			IntPtr TokenHandle = IntPtr.Zero;
+			IntPtr pDomainName = IntPtr.Zero;
 			int nDomainSize = 0;
 			IntPtr pSID = IntPtr.Zero;
 			int cbSID = 0;
@@ -178,7 +178,7 @@ namespace Quest.PinaColada.Utils
 
 				// Sizing call: the lookup is expected to fail with ERROR_INSUFFICIENT_BUFFER and
 				// return the required sizes; any other error aborts.
-				res = AdvApi32.LookupAccountName(null, account, pSID, ref cbSID, TokenHandle, ref nDomainSize, ref snu);
+				res = AdvApi32.LookupAccountName(null, account, pSID, ref cbSID, pDomainName, ref nDomainSize, ref snu);
 
 				if (!res)
 				{
@@ -195,13 +195,13 @@ namespace Quest.PinaColada.Utils
 					throw new Exception();
 				}
 
-				TokenHandle = System.Runtime.InteropServices.Marshal.AllocHGlobal(nDomainSize);
-				if (TokenHandle == IntPtr.Zero)
+				pDomainName = System.Runtime.InteropServices.Marshal.AllocHGlobal(nDomainSize);
+				if (pDomainName == IntPtr.Zero)
 				{
 					throw new Exception();
 				}
 
-				res = AdvApi32.LookupAccountName(null, account, pSID, ref cbSID, TokenHandle, ref nDomainSize, ref snu);
+				res = AdvApi32.LookupAccountName(null, account, pSID, ref cbSID, pDomainName, ref nDomainSize, ref snu);
 
 				bool found = false;
 				if (GetAccountFromSid(pSID) != String.Empty)
@@ -232,9 +232,9 @@ namespace Quest.PinaColada.Utils
 			}
 			finally
 			{
-				if (TokenHandle != IntPtr.Zero)
+				if (pDomainName != IntPtr.Zero)
 				{
-					System.Runtime.InteropServices.Marshal.FreeHGlobal(TokenHandle);
+					System.Runtime.InteropServices.Marshal.FreeHGlobal(pDomainName);
 				}
 			}
 
