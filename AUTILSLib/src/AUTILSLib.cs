@@ -20,7 +20,7 @@ internal sealed partial class _IALogEvents_EventProvider : _IALogEvents_Event, I
         UCOMIConnectionPoint ptr = null;
         Guid riid = new Guid(new byte[] { 0x15, 0x25, 100, 0x7a, 0x86, 0xf3, 0xd6, 0x45, 180, 0xcd, 0x21, 0x6a, 0x77, 0x8a, 0x41, 60 });
         this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out ptr);
-        this.m_ConnectionPoint = (UCOMIConnectionPoint) ptr;
+        this.m_ConnectionPoint = ptr;
         this.m_aEventSinkHelpers = new ArrayList();
     }
 
@@ -136,7 +136,7 @@ internal sealed partial class _IaeEventCollectionEvents_EventProvider : _IaeEven
         UCOMIConnectionPoint ptr = null;
         Guid riid = new Guid(new byte[] { 0x3a, 0x31, 0x86, 0x1d, 0x25, 0x98, 0xe9, 0x47, 0x97, 0x71, 0xcc, 0x88, 0xe0, 9, 0x43, 0x6f });
         this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out ptr);
-        this.m_ConnectionPoint = (UCOMIConnectionPoint) ptr;
+        this.m_ConnectionPoint = ptr;
         this.m_aEventSinkHelpers = new ArrayList();
     }
 
