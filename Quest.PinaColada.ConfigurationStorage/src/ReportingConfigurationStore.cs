@@ -192,8 +192,7 @@ namespace Quest.PinaColada.ConfigurationStorage
             var fullPath = Path.Combine(thisDirectory, assemblyPath);
             if (!File.Exists(fullPath))
                 return null;
-            var loadingAssembly = Assembly.LoadFile(fullPath);
-            return loadingAssembly;
+            return Assembly.LoadFile(fullPath);
         }
     }
     #endregion
