@@ -74,8 +74,7 @@ namespace Quest.PinaColada.Utils
 
 			// objectSid holds the binary SID and is turned into S-1-... form.
 			byte [] arrSID = (byte[])searchResult.Properties["objectSid"][0];
-			string SIDString = GetSIDStringFromArrBytes( arrSID ) ;
-			return SIDString ;
+			return GetSIDStringFromArrBytes( arrSID ) ;
 		}
 
 		/// <summary>
