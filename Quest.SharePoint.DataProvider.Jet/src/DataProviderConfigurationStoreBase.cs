@@ -1064,7 +1064,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 				command.CommandType = CommandType.StoredProcedure;
 				command.Parameters.Clear();
 				command.Parameters.Add("@Name", server.ServerName);
-				command.Parameters.Add("@TypeId", Convert.ToInt32((int)typeId));
+				command.Parameters.Add("@TypeId", Convert.ToInt32(typeId));
 
 				if (server.Domain == null)
 				{
@@ -1112,7 +1112,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 				}
 				command.Parameters.Add(
 					"@DataServerUseCurrentCredentials",
-					(bool)server.DataServerUseCurrentCredentials);
+					server.DataServerUseCurrentCredentials);
 
 				command.ExecuteNonQuery();
 
@@ -1133,7 +1133,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 				command.CommandType = CommandType.StoredProcedure;
 				command.Parameters.Clear();
 				command.Parameters.Add("@Name", server.ServerName);
-				command.Parameters.Add("@TypeId", Convert.ToInt32((int)typeId));
+				command.Parameters.Add("@TypeId", Convert.ToInt32(typeId));
 				if (server.Domain == null)
 				{
 					command.Parameters.Add("@Domain", DBNull.Value);
@@ -1171,7 +1171,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 				}
 				command.Parameters.Add(
 					"@DataServerUseCurrentCredentials",
-					(bool)server.DataServerUseCurrentCredentials);
+					server.DataServerUseCurrentCredentials);
 
 				command.ExecuteNonQuery();
 			}
@@ -1312,7 +1312,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 					command.CommandText = serverInstanceCommandText;
 					command.CommandType = CommandType.StoredProcedure;
 					command.Parameters.Clear();
-					command.Parameters.Add("@ServerId", Convert.ToInt32((int)serverId));
+					command.Parameters.Add("@ServerId", Convert.ToInt32(serverId));
 					command.Parameters.Add(
 						PARAMETER_NAME_PORT, OleDbType.Integer);
 					command.Parameters[PARAMETER_NAME_PORT].Value =
@@ -1415,7 +1415,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							command.CommandType = CommandType.StoredProcedure;
 							command.Parameters.Clear();
 							command.Parameters.Add("@ServerId",
-								Convert.ToInt32((int)serverId));
+								Convert.ToInt32(serverId));
 							command.Parameters.Add(
 								PARAMETER_NAME_PORT, OleDbType.Integer);
 							command.Parameters[PARAMETER_NAME_PORT].Value =
@@ -1468,7 +1468,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 								(int)OwnerType.Server));
 							command.Parameters.Add("@ParameterName", "NetUserName");
 							command.Parameters.Add("@ParameterValue", Convert.ToString(server.NetUserName));
-							command.Parameters.Add("@IsSecureValue", (bool)false);
+							command.Parameters.Add("@IsSecureValue", false);
 							command.ExecuteNonQuery();
 							#endregion
 						}
@@ -1478,12 +1478,12 @@ namespace Quest.SharePoint.DataProvider.Jet
 							DeleteAdditionalParameter(command, serverId, (int)OwnerType.Server, "NetUserPsw");
 							command.CommandText = paraParameterName;
 							command.Parameters.Clear();
-							command.Parameters.Add("@ReferenceId", Convert.ToInt32((int)serverId));
+							command.Parameters.Add("@ReferenceId", Convert.ToInt32(serverId));
 							command.Parameters.Add("@OwnerTypeId", Convert.ToInt32((int)OwnerType.Server));
 							command.Parameters.Add("@ParameterName", "NetUserPsw");
 							// The net password is always stored encrypted and flagged as secure.
 							command.Parameters.Add("@ParameterValue", crypto.EncryptString(server.NetUserPsw));
-							command.Parameters.Add("@IsSecureValue", (bool)true);
+							command.Parameters.Add("@IsSecureValue", true);
 							command.ExecuteNonQuery();
 							#endregion
 						}
@@ -1505,7 +1505,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 									(int)OwnerType.Server));
 								command.Parameters.Add("@ParameterName", enumerator.Key);
 								command.Parameters.Add("@ParameterValue", PrepareParameterToDB(crypto, enumerator.Value, out isSecureValue));
-								command.Parameters.Add("@IsSecureValue", (bool)isSecureValue);
+								command.Parameters.Add("@IsSecureValue", isSecureValue);
 								command.ExecuteNonQuery();
 								#endregion
 							}
