@@ -558,8 +558,8 @@ namespace Quest.SharePoint.Core.Search
             {
                 // Example: host SRV1 and virtual server Default give SRV1.Default.
                 // MakeSearchResult later copies this name into Alias again.
-                serverInfo.Alias = string.Format("{0}.{1}", host, ((SPVirtualServerInfo)serverInfo.SPVirtualServer).Name);
-                serverInfo.SPVirtualServer.Name = string.Format("{0}.{1}", host, ((SPVirtualServerInfo)serverInfo.SPVirtualServer).Name);
+                serverInfo.Alias = string.Format("{0}.{1}", host, serverInfo.SPVirtualServer.Name);
+                serverInfo.SPVirtualServer.Name = string.Format("{0}.{1}", host, serverInfo.SPVirtualServer.Name);
                 serverInfo.Domain = qsSPProvider.GetDomain();
                 serverInfo.ServerName = host;
                 // A stop request after the first site leaves the rest of this host's sites
