@@ -1083,7 +1083,7 @@ namespace Quest.SharePoint.DataProvider.Jet
                 command.CommandType = CommandType.StoredProcedure;
 
                 int reportDBId = 0;
-                Int32 dbInfoId = 0;
+                Int32 gatheringJobId = 0;
                 Int32 collector_Id = 0;
 
                 //dbInfo
@@ -1126,13 +1126,13 @@ namespace Quest.SharePoint.DataProvider.Jet
 
                 if (recordset.HasRows && recordset.Read())
                 {
-                    dbInfoId = recordset.GetInt32(recordset.GetOrdinal("Id"));
+                    gatheringJobId = recordset.GetInt32(recordset.GetOrdinal("Id"));
                 }
                 recordset.Close();
 
                 // Zero means the lookup found no job row, so an append runs. After the append, the
                 // job is queried again to get its new Id, which the task rows need.
-                if (dbInfoId == 0)
+                if (gatheringJobId == 0)
                 {
                     command.CommandText = "ShgAppendGatheringJob";
                 }
@@ -1177,9 +1177,9 @@ namespace Quest.SharePoint.DataProvider.Jet
                 command.Parameters.Add("@PreConfigureSPServers", Convert.ToBoolean(gatheringJob.PreConfigureSPServers));
 
                 command.ExecuteNonQuery();
-                // A newly appended job has no Id yet in dbInfoId, so it is re-read here. Without
-                // it, the tasks would be deleted and appended under Id 0.
-                if (dbInfoId == 0)
+                // A newly appended job has no Id yet in gatheringJobId, so it is re-read here.
+                // Without it, the tasks would be deleted and appended under Id 0.
+                if (gatheringJobId == 0)
                 {
                     command.CommandText = "ShgGetGatheringJob";
                     command.Parameters.Clear();
@@ -1190,7 +1190,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 
                     if (recordset.HasRows && recordset.Read())
                     {
-                        dbInfoId = recordset.GetInt32(recordset.GetOrdinal("Id"));
+                        gatheringJobId = recordset.GetInt32(recordset.GetOrdinal("Id"));
                     }
                     recordset.Close();
                 }
@@ -1203,7 +1203,7 @@ namespace Quest.SharePoint.DataProvider.Jet
                 }
                 command.CommandText = "ShgDeleteGatheringJobTasks";
                 command.Parameters.Clear();
-                command.Parameters.Add("@GatheringJobId", Convert.ToInt32(dbInfoId));
+                command.Parameters.Add("@GatheringJobId", Convert.ToInt32(gatheringJobId));
                 command.ExecuteNonQuery();
 
                 // These names must match the procedure's parameter names built from the same
@@ -1216,7 +1216,7 @@ namespace Quest.SharePoint.DataProvider.Jet
                 String accessHostNameParameter = String.Format("@{0}", SERVER_HOST_NAME);
                 command.CommandText = "ShgAppendGatheringJobTask";
                 command.Parameters.Clear();
-                command.Parameters.Add("@GatheringJobId", Convert.ToInt32(dbInfoId));
+                command.Parameters.Add("@GatheringJobId", Convert.ToInt32(gatheringJobId));
                 command.Parameters.Add("@TypeId", Convert.ToInt32(GetServerType(String.Empty, false)));
                 command.Parameters.Add(guidParameter, OleDbType.Guid);
                 command.Parameters.Add(nameParameter, OleDbType.VarChar);
