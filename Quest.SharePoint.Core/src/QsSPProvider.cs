@@ -408,8 +408,8 @@ namespace Quest.SharePoint.Core
                     {
                         using (SPWeb web = site.OpenWeb())
                         {
-                            SPListCollection surveys = web.Lists;
-                            foreach (SPList list in surveys)
+                            SPListCollection lists = web.Lists;
+                            foreach (SPList list in lists)
                             {
                                 // Hidden lists are left out here and in the sibling list methods
                                 // below.
@@ -458,8 +458,8 @@ namespace Quest.SharePoint.Core
                     {
                         using (SPWeb web = site.OpenWeb())
                         {
-                            SPListCollection surveys = web.Lists;
-                            foreach (SPList list in surveys)
+                            SPListCollection lists = web.Lists;
+                            foreach (SPList list in lists)
                             {
                                 if (list.BaseType == SPBaseType.Issue && list.Hidden == false)
                                 {
@@ -506,8 +506,8 @@ namespace Quest.SharePoint.Core
                     {
                         using (SPWeb web = site.OpenWeb())
                         {
-                            SPListCollection surveys = web.Lists;
-                            foreach (SPList list in surveys)
+                            SPListCollection lists = web.Lists;
+                            foreach (SPList list in lists)
                             {
                                 if (list.BaseType == SPBaseType.DocumentLibrary && list.Hidden == false)
                                 {
@@ -554,8 +554,8 @@ namespace Quest.SharePoint.Core
                     {
                         using (SPWeb web = site.OpenWeb())
                         {
-                            SPListCollection surveys = web.Lists;
-                            foreach (SPList list in surveys)
+                            SPListCollection lists = web.Lists;
+                            foreach (SPList list in lists)
                             {
                                 if (list.BaseType == SPBaseType.DiscussionBoard && list.Hidden == false)
                                 {
@@ -602,8 +602,8 @@ namespace Quest.SharePoint.Core
                     {
                         using (SPWeb web = site.OpenWeb())
                         {
-                            SPListCollection surveys = web.Lists;
-                            foreach (SPList list in surveys)
+                            SPListCollection lists = web.Lists;
+                            foreach (SPList list in lists)
                             {
                                 if (list.BaseType == SPBaseType.GenericList && list.Hidden == false)
                                 {
