@@ -199,9 +199,7 @@ namespace Quest.SharePoint.Deployment
 				m_Service.PathToExecutable = m_ServiceInfo.PathToExecutable;
 				
 				// Create the new service
-                bool result = m_Service.Install(false);
-                
-				return (result);
+				return m_Service.Install(false);
 			}
 			catch (System.Exception ex)
 			{
@@ -229,8 +227,7 @@ namespace Quest.SharePoint.Deployment
 				((IaeServiceRights)m_Service).SCmanagerRights = Convert.ToInt32(aeSC_MANAGER_ACCESS_TYPE.SC_MANAGER_ALL_ACCESS);
 				((IaeServiceRights)m_Service).ServiceRights = Convert.ToInt32(aeSERVICE_ACCESS_TYPE.SERVICE_ALL_ACCESS);
                 
-                bool result = m_Service.Remove();
-                return result;
+                return m_Service.Remove();
 			}
 			catch (System.Exception ex)
 			{
