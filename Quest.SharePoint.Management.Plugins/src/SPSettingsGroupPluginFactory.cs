@@ -58,8 +58,7 @@ namespace Quest.SharePoint.Management.Plugins
                     }
                     catch (Exception ex)
                     {
-                        Exception exception = new Exception(string.Format(PinaColada.Utils.Language.GetString("ERR_SPSETTINGSGROUPPLUGINFACTORY_LOAD_ASSEMBLY"), fileName, ex));
-                        throw exception;
+                        throw new Exception(string.Format(PinaColada.Utils.Language.GetString("ERR_SPSETTINGSGROUPPLUGINFACTORY_LOAD_ASSEMBLY"), fileName, ex));
                     }
                     try
                     {
@@ -87,8 +86,7 @@ namespace Quest.SharePoint.Management.Plugins
                     }
                     catch (Exception ex)
                     {
-                        Exception exception = new Exception(string.Format(PinaColada.Utils.Language.GetString("INFO_SPSETTINGSGROUPPLUGINFACTORY_ENUMTYPE"), fileName, groupID), ex);
-                        throw exception;
+                        throw new Exception(string.Format(PinaColada.Utils.Language.GetString("INFO_SPSETTINGSGROUPPLUGINFACTORY_ENUMTYPE"), fileName, groupID), ex);
                     }
                     break;
                 case PluginType.ForAgent:
@@ -112,8 +110,7 @@ namespace Quest.SharePoint.Management.Plugins
                     }
                     catch (Exception ex)
                     {
-                        Exception exception = new Exception(string.Format(PinaColada.Utils.Language.GetString("ERR_SPSETTINGSGROUPPLUGINFACTORY_LOAD_ASSEMBLY"), fileName, ex));
-                        throw exception;
+                        throw new Exception(string.Format(PinaColada.Utils.Language.GetString("ERR_SPSETTINGSGROUPPLUGINFACTORY_LOAD_ASSEMBLY"), fileName, ex));
                     }
                     try
                     {
@@ -133,8 +130,7 @@ namespace Quest.SharePoint.Management.Plugins
                     }
                     catch (Exception ex)
                     {
-                        Exception exception = new Exception(string.Format(PinaColada.Utils.Language.GetString("INFO_SPSETTINGSGROUPPLUGINFACTORY_ENUMTYPE"), fileName, groupID), ex);
-                        throw exception;
+                        throw new Exception(string.Format(PinaColada.Utils.Language.GetString("INFO_SPSETTINGSGROUPPLUGINFACTORY_ENUMTYPE"), fileName, groupID), ex);
                     }
                     break;
 
@@ -159,8 +155,7 @@ namespace Quest.SharePoint.Management.Plugins
             string dllFile = Path.Combine(dllPath, dllNeed);
             if (!File.Exists(dllFile))
                 return null;
-            Assembly assembly = Assembly.LoadFile(dllFile);
-            return assembly;
+            return Assembly.LoadFile(dllFile);
         }
     }
 }
