@@ -165,10 +165,9 @@ namespace Quest.SharePoint.Core.Search
             // This count includes computers from every child domain reached, not only m_Scope.
             LogInfo(string.Format(GetString("INFO_SPSEARCHER_GET_COMPUTERS_IN_DOMAIN"), m_Scope, returnArray.Count));
 
-            int localCount = returnArray.Count;
             // Fired once per completed scan. A stopped scan reports 0 because the list comes back
             // empty.
-            this.OnHostCount(localCount);
+            this.OnHostCount(returnArray.Count);
 
             LogInfo(GetString("INFO_COMPSEARCHER_SEARCH_FINISH"));
 
