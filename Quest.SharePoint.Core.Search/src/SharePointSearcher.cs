@@ -256,9 +256,7 @@ namespace Quest.SharePoint.Core.Search
                     // keyed by host.
                     string strHost = (hostname == string.Empty || hostname == null) ? host : hostname;
 
-                    bool oPingResult = PingSharePoint(strHost, port, m_Cred, out mustUseSSL);
-
-                    if (oPingResult)
+                    if (PingSharePoint(strHost, port, m_Cred, out mustUseSSL))
                     {
                         if (CheckForStop())
                             return  ;
