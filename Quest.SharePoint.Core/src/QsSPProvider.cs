@@ -160,10 +160,9 @@ namespace Quest.SharePoint.Core
                     }
                 }
                 sBuilder.Append("</SharePoints>");
-                string retXML = sBuilder.ToString();
                 // Parsing the assembled text fails if an unescaped value such as a host name
                 // breaks the markup.
-                xmlDoc.LoadXml(retXML);
+                xmlDoc.LoadXml(sBuilder.ToString());
             }
             return xmlDoc;
         }
