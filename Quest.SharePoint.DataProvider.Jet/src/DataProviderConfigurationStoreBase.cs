@@ -978,11 +978,10 @@ namespace Quest.SharePoint.DataProvider.Jet
 		{
 			if (data.GetBoolean(data.GetOrdinal(AP_IS_SECURE_VALUE)))
 			{
-				SecureObject so = new SecureObject(
+				return new SecureObject(
 					crypto.DecryptString(
 					data.GetString(data.GetOrdinal(
 					AP_PARAMETER_VALUE))));
-				return so;
 			}
 			else
 			{
