@@ -1443,7 +1443,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 			}
 			else
 			{
-				const string paraParameterName = "ShgAppendAdditionalParameter";
+				const string appendParameterCommandText = "ShgAppendAdditionalParameter";
 				command.CommandType = CommandType.StoredProcedure;
 
 				try
@@ -1460,7 +1460,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							// Each parameter is deleted before it is inserted, so a save replaces
 							// the value instead of adding a duplicate row.
 							DeleteAdditionalParameter(command, serverId, (int)OwnerType.Server, "NetUserName");
-							command.CommandText = paraParameterName;
+							command.CommandText = appendParameterCommandText;
 							command.Parameters.Clear();
 							command.Parameters.Add("@ReferenceId", Convert.ToInt32(serverId));
 							command.Parameters.Add("@OwnerTypeId", Convert.ToInt32(
@@ -1475,7 +1475,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 						{
 							#region NetUserPsw Parameter
 							DeleteAdditionalParameter(command, serverId, (int)OwnerType.Server, "NetUserPsw");
-							command.CommandText = paraParameterName;
+							command.CommandText = appendParameterCommandText;
 							command.Parameters.Clear();
 							command.Parameters.Add("@ReferenceId", Convert.ToInt32(serverId));
 							command.Parameters.Add("@OwnerTypeId", Convert.ToInt32((int)OwnerType.Server));
@@ -1497,7 +1497,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 								// back this server.
 								DeleteAdditionalParameter(command, serverId, (int)OwnerType.Server, (string)enumerator.Key);
 
-								command.CommandText = paraParameterName;
+								command.CommandText = appendParameterCommandText;
 								command.Parameters.Clear();
 								command.Parameters.Add("@ReferenceId", Convert.ToInt32(serverId));
 								command.Parameters.Add("@OwnerTypeId", Convert.ToInt32(
