@@ -738,10 +738,10 @@ namespace Quest.SharePoint.DataProvider.Jet
 								instance.DataServerUserPsw = server.DataServerUserPsw;
 								// Unlike LoadAvailableSPServers, the instance gets no ID here and
 								// has no access host name when the column is null.
-								int ordPath = dataReaderServerInstance.GetOrdinal(SERVER_HOST_NAME);
-								if (!dataReaderServerInstance.IsDBNull(ordPath))
+								int hostNameOrdinal = dataReaderServerInstance.GetOrdinal(SERVER_HOST_NAME);
+								if (!dataReaderServerInstance.IsDBNull(hostNameOrdinal))
 								{
-									instance.AccessHostName = dataReaderServerInstance.GetString(ordPath);
+									instance.AccessHostName = dataReaderServerInstance.GetString(hostNameOrdinal);
 								}
 
 								instance.Port = dataReaderServerInstance.GetInt32(
