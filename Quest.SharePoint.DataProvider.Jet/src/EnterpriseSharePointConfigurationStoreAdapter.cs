@@ -81,7 +81,7 @@ namespace Quest.SharePoint.DataProvider.Jet
         /// </summary>
         public int GetVirtualServersCount()
         {
-            int tmp = 0;
+            int count = 0;
             try
             {
                 m_Connection.Open();
@@ -91,7 +91,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 
                 // The direct cast assumes the procedure returns an Int32; a null or differently
                 // typed scalar throws here.
-                tmp = (int)command.ExecuteScalar();
+                count = (int)command.ExecuteScalar();
             }
             catch (Exception ex)
             {
@@ -102,7 +102,7 @@ namespace Quest.SharePoint.DataProvider.Jet
             {
                 m_Connection.Close();
             }
-            return tmp;
+            return count;
         }
 
         /// <summary>
