@@ -1,9 +1,9 @@
 <?xml version="1.0" encoding="UTF-8"?>
 <!-- The details and overview report pages, and a saved report (ReportingSnapin builds the input
-     through 020's ReportManager). The virtual server list cbServers and its button pick the server
-     the report is filtered for; a saved report (ForSave 1) names it instead and takes its pictures
-     from ImagesFolder beside the file. While the gathering task runs (TaskRunning 1) there is no
-     data. -->
+     through the statistics reports' ReportManager). The virtual server list cbServers and its
+     button pick the server the report is filtered for; a saved report (ForSave 1) names it instead
+     and takes its pictures from ImagesFolder beside the file. While the gathering task runs
+     (TaskRunning 1) there is no data. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="html" encoding="UTF-8" />
   <xsl:param name="Title" />
