@@ -1,5 +1,5 @@
 // Stand-in for the service-control part of the AEADMINLib COM library (a remote Windows service
-// control manager), which is not available here. Only the members 015 ServiceManager calls.
+// control manager), which is not available here. Only the members ServiceManager calls.
 // Each machine's services are kept in a plain file, <temp>/AEADMINLib/<MACHINE>.services, one
 // service a line (tab-separated fields), so that install, start, stop, update and remove change
 // what the next call, from any object or process, sees. Failures are reported as the COM class

@@ -1,6 +1,6 @@
 // Stand-in for the AERCMD2Lib COM library (runs a command line on another Windows machine), which
 // is not available here; a server that commands other machines is not rebuilt. Only the members
-// 015 GeneralAgentManager calls: Execute appends the command line to
+// GeneralAgentManager calls: Execute appends the command line to
 // <temp>/AERCMD2Lib/<MACHINE>.commands and reports exit code 0, so the deployment code runs on.
 using System;
 using System.IO;

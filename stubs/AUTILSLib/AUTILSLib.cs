@@ -1,5 +1,5 @@
 // Stand-in for the AUTILSLib COM library (aeLogClass, aeDataConvertorClass): managed classes with
-// the names and signatures of the interop assembly (002), for the members that the code calls.
+// the names and signatures of the interop assembly, for the members that the code calls.
 using System;
 using System.Text;
 

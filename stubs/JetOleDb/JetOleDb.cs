@@ -1,11 +1,11 @@
 // Stand-in for System.Data.OleDb with the Jet 4.0 provider (Mono's OleDb classes throw "not
-// implemented"). Only the members that 014 and 020 call. Compiled as source into each part that
-// uses OleDb, so the compiler prefers these types over System.Data's (warning CS0436). The work
-// is handed on to SQLite (Mono.Data.Sqlite): the "Data Source" of the connection string is a
-// SQLite file made from the schema scripts shipped with 014. As Jet does, a StoredProcedure
-// command runs the saved query of that name (table SavedQueries; a view or table of that name
-// when there is none), its parameters bound by position; integers come back as Int32, and every
-// database error is an OleDbException with E_FAIL.
+// implemented"). Only the members that the Jet data provider and the statistics reports call.
+// Compiled as source into each part that uses OleDb, so the compiler prefers these types over
+// System.Data's (warning CS0436). The work is handed on to SQLite (Mono.Data.Sqlite): the "Data
+// Source" of the connection string is a SQLite file made from the schema scripts shipped with the
+// Jet data provider. As Jet does, a StoredProcedure command runs the saved query of that name
+// (table SavedQueries; a view or table of that name when there is none), its parameters bound by
+// position; integers come back as Int32, and every database error is an OleDbException with E_FAIL.
 using System.Collections;
 using System.IO;
 using System.Text.RegularExpressions;

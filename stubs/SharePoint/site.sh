@@ -11,8 +11,8 @@ case $1 in
 start)
 	file=$(realpath "${3:?usage: site.sh start PORT SITEFILE}")
 	mkdir -p "$dir/_vti_bin" "$dir/bin"
-	# 005 deployed as the console copies it: the .asmx into _vti_bin, its assembly into the bin;
-	# with its map of netapi32 to the native stand-in, found on the library path.
+	# QsSPProvider deployed as the console copies it: the .asmx into _vti_bin, its assembly into the
+	# bin; with its map of netapi32 to the native stand-in, found on the library path.
 	cp "$bin/Packages/QsSPProvider.asmx" "$dir/_vti_bin/"
 	cp "$bin/Packages/QsSPProvider.dll" "$bin/Packages/QsSPProvider.dll.config" "$dir/bin/"
 	LD_LIBRARY_PATH="$bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" \

@@ -1,8 +1,8 @@
 // Stand-in for the Windows Task Scheduler 1.0 service (mstask.dll): the coclass CTaskScheduler that
-// 026 TaskSchedulerEngine creates, with its work-item enumerator. Compiled as source into 026, whose
-// COM interfaces are internal. Each task is kept as a file Tasks/<MACHINE>/<name>.job in the folder
-// of TaskSchedulerEngine.dll (bin/), so that a task saved through one scheduler object is found
-// through the next, in this process or another.
+// TaskSchedulerEngine creates, with its work-item enumerator. Compiled as source into
+// TaskSchedulerEngine, whose COM interfaces are internal. Each task is kept as a file
+// Tasks/<MACHINE>/<name>.job in the folder of TaskSchedulerEngine.dll (bin/), so that a task saved
+// through one scheduler object is found through the next, in this process or another.
 using System;
 using System.Collections;
 using System.IO;

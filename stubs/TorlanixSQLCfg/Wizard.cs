@@ -1,5 +1,5 @@
 // Stand-in for the SQL Server configuration wizard (the COM library TorlanixSQLCfg) that the
-// statistics-database dialog (021 StatsDBPropsDialog) runs: the members it calls. Run shows a plain
+// statistics-database dialog (StatsDBPropsDialog) runs: the members it calls. Run shows a plain
 // dialog that asks for the SQL Server, the database and the login (none for Windows
 // authentication), and returns true when the user accepts it.
 using System;

@@ -1,5 +1,5 @@
 /* Stand-in for advapi32 LogonUser and DuplicateToken, which Mono lacks on Linux: the utilities'
-   Impersonator (011) calls them for SharePoint discovery under other credentials (013). A Linux
+   Impersonator calls them for SharePoint discovery under other credentials. A Linux
    machine has no Windows domain to log on to, so the logon is not checked: the token is the
    process's own user id, which is what Mono's WindowsIdentity takes as a token on Linux, so the
    impersonation that follows runs as the current user and the credentials travel with the

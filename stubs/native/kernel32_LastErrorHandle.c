@@ -1,5 +1,5 @@
 /* Stand-in for kernel32 SetLastError and CloseHandle, which Mono lacks on Linux. Mono reads a
-   call's last error from errno, so SetLastError sets errno. The only handles the utilities (011)
+   call's last error from errno, so SetLastError sets errno. The only handles the utilities
    close are the logon tokens of the advapi32 stand-in, which hold nothing to free. */
 #include <errno.h>
 #include <stdint.h>

@@ -1,4 +1,4 @@
-/* Stand-in for oleaut32.dll SystemTimeToVariantTime, which Mono lacks (026 TaskSchedulerEngine reads
+/* Stand-in for oleaut32.dll SystemTimeToVariantTime, which Mono lacks (TaskSchedulerEngine reads
    the task run times through it). Turns a SYSTEMTIME into an OLE automation date: days since
    1899-12-30, the time of day as the fraction; milliseconds are dropped. Returns 0 and 0.0 for a
    date that is not valid, such as the all-zero time of a task that never ran. */

@@ -1,4 +1,4 @@
-/* Stand-in for user32 RegisterClipboardFormatW, which Mono lacks: the MMC framework (006) registers
+/* Stand-in for user32 RegisterClipboardFormatW, which Mono lacks: the MMC framework registers
    its data-object formats with it. Each new name gets the next id from 0xC000 on; the same name
    (compared without case, as Windows does) gets the same id again. 0 when the table is full. */
 #include <stdint.h>

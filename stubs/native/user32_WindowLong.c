@@ -1,5 +1,5 @@
-/* Stand-in for user32 GetWindowLong and SetWindowLong, which Mono lacks: the utilities (011) call
-   them for the controls of the discovery wizard (024 TextBoxEx sets ES_NUMBER on a port box).
+/* Stand-in for user32 GetWindowLong and SetWindowLong, which Mono lacks: the utilities call
+   them for the controls of the discovery wizard (TextBoxEx sets ES_NUMBER on a port box).
    Mono's windows keep no native style words, so the values set are kept here, per window and
    index, and read back; a value never set reads as 0. Each call clears the last error (errno),
    as the callers read it to tell a 0 result from a failure. */

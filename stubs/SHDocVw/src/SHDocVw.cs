@@ -1,5 +1,5 @@
 // Stand-in for the Internet Explorer interop assembly SHDocVw: the declarations that the snap-in
-// framework (006) and the snap-ins name, with the members they call. They are plain interfaces, so
+// framework and the snap-ins name, with the members they call. They are plain interfaces, so
 // that a managed class can implement them: the browser object itself (the result-pane page that
 // implements IWebBrowser2 and DWebBrowserEvents2_Event) comes with the console host stand-in.
 namespace SHDocVw
