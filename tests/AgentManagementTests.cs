@@ -62,7 +62,8 @@ namespace Quest.Tests
 		[Fact]
 		public void InstalledServiceRunsAsTheAgentsServiceAccount()
 		{
-			// 017 clears the data server credentials on the server before 015 installs
+			// AgentManager clears the data server credentials on the server before ServiceManager
+			// installs
 			ServiceManager manager = NewManager(NewMachine(), @"CORP\spagent", aeSERVICE_START_TYPE.SERVICE_AUTO_START);
 			manager.Agent.Server.DataServerUserName = null;
 			manager.Agent.Server.DataServerUserPsw = null;

@@ -12,8 +12,9 @@ using Xunit;
 namespace Quest.Tests
 {
 	/// <summary>
-	/// The stores through 008's ConfigurationStores, on a copy of the empty configuration database
-	/// that the build makes in bin/ from 014's schema; the registry holds what the install writes.
+	/// The stores through ConfigurationStores, on a copy of the empty configuration database that
+	/// the build makes in bin/ from the Jet data provider's schema; the registry holds what the
+	/// install writes.
 	/// </summary>
 	public class ConfigurationStoreTests
 	{

@@ -9,7 +9,7 @@ using Xunit;
 namespace Quest.Tests
 {
 	/// <summary>
-	/// 013's discovery and browsing client against the SharePoint site stand-in, whose farm has one
+	/// The discovery and browsing client against the SharePoint site stand-in, whose farm has one
 	/// virtual server: the site itself.
 	/// </summary>
 	public class DiscoveryClientTests : IClassFixture<DiscoveryClientTests.Farm>

@@ -17,7 +17,7 @@ using Xunit;
 namespace Quest.Tests
 {
 	/// <summary>
-	/// 024: the discovery wizard as UIManager.RunServersDiscoveryWizard builds it (its factory, its
+	/// The discovery wizard as UIManager.RunServersDiscoveryWizard builds it (its factory, its
 	/// mediator), driven through the frame's buttons without a modal loop; the properties and
 	/// scheduling dialogs through their OK buttons, pressed once the dialog shows.
 	/// </summary>
@@ -25,7 +25,7 @@ namespace Quest.Tests
 	{
 		private static WizardForm StartWizard(Servers servers)
 		{
-			// 009 runs the wizard on the connected store.
+			// The SharePoints snap-in runs the wizard on the connected store.
 			StorageConnectionInfo info = ConfigurationStoreTests.UseEmptyStore();
 			Quest.PinaColada.ConfigurationStorage.ConfigurationStores.GetInstanceForEnterpriseSharePointActivity().Connect(info);
 			WizardApplication wizard = new WizardApplication();

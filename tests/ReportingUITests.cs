@@ -18,9 +18,10 @@ using Xunit;
 namespace Quest.Tests
 {
 	/// <summary>
-	/// The gathering-job wizard and the statistics-database dialog, opened through 021's UIManager
-	/// as 009 and 022 open them, on a fresh configuration store; the collector's scheduled tasks
-	/// are those of the task scheduler stand-in on "localhost", the seeded collector's machine.
+	/// The gathering-job wizard and the statistics-database dialog, opened through the reporting
+	/// UI's UIManager as the extension snap-ins open them, on a fresh configuration store; the
+	/// collector's scheduled tasks are those of the task scheduler stand-in on "localhost", the
+	/// seeded collector's machine.
 	/// </summary>
 	public class ReportingUITests : IDisposable
 	{
@@ -128,8 +129,9 @@ namespace Quest.Tests
 		}
 
 		/// <summary>
-		/// Takes a new job from the Welcome page to Finish as 009's NewJob opens it: the schedule
-		/// given (or the default one), then the collector account; returns the job.
+		/// Takes a new job from the Welcome page to Finish as the SharePoints snap-in's NewJob
+		/// opens it: the schedule given (or the default one), then the collector account; returns
+		/// the job.
 		/// </summary>
 		static GatheringJob NewJob(IReportingConfigurationStore store, ICollection schedules)
 		{
@@ -208,7 +210,7 @@ namespace Quest.Tests
 			GatheringJob job = NewJob(store, new SchedulerTime[] { new SchedulerTime(start, weekly, ends), new SchedulerTime(start, monthly, repeats) });
 			store.Save(job);
 
-			// As 022's EditJob: the job reloaded from the store, in edit mode.
+			// As the reporting snap-in's EditJob: the job reloaded from the store, in edit mode.
 			IGatheringJob saved = store.GetGatheringJobForUI(job.DataCollector, job);
 			ArrayList loaded = null;
 			ArrayList summaries = null;
@@ -311,7 +313,7 @@ namespace Quest.Tests
 				((System.Windows.Forms.Button)dialog.AcceptButton).PerformClick();
 			});
 			Assert.True(ok);
-			// As 022 does when the dialog returns true.
+			// As the reporting snap-in does when the dialog returns true.
 			store.SaveStatisticDBInfo(info);
 
 			info = store.GetStatisticDbInfo();

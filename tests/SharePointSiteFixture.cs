@@ -8,8 +8,8 @@ namespace Quest.Tests
 {
 	/// <summary>
 	/// Test helper: starts the SharePoint site stand-in (stubs/SharePoint/site.sh) on a free
-	/// loopback port, serving the farm that a site-tree text describes, with 005 deployed in it;
-	/// Dispose stops it and removes its folder.
+	/// loopback port, serving the farm that a site-tree text describes, with QsSPProvider deployed
+	/// in it; Dispose stops it and removes its folder.
 	/// </summary>
 	public class SharePointSiteFixture : IDisposable
 	{

@@ -9,8 +9,8 @@ using Xunit;
 namespace Quest.Tests
 {
 	/// <summary>
-	/// 005's web service as the console reaches it: deployed in the SharePoint site stand-in, which
-	/// serves the farm written below, and called over SOAP.
+	/// The QsSPProvider web service as the console reaches it: deployed in the SharePoint site
+	/// stand-in, which serves the farm written below, and called over SOAP.
 	/// </summary>
 	public class SharePointSiteTests : IClassFixture<SharePointSiteTests.Farm>
 	{

@@ -24,8 +24,8 @@ namespace Quest.Tests
 {
 	/// <summary>
 	/// Behind the root's expiry check: this primary stands where the root would be (its root node has
-	/// the root's node type, so the console loads the registered extensions, 009 and 022, under it)
-	/// and hands them the store's connection data, as the root does.
+	/// the root's node type, so the console loads the registered SharePoints and reporting snap-ins
+	/// under it) and hands them the store's connection data, as the root does.
 	/// </summary>
 	public class StorePrimarySnapin : PrimarySnapinView, IUserDataExchange
 	{
@@ -75,7 +75,8 @@ namespace Quest.Tests
 
 		/// <summary>
 		/// A fresh store holding the given servers, and a console with the extensions under the
-		/// stand-in root. Menu command ids are process-wide in 006: a test starts with none.
+		/// stand-in root. Menu command ids are process-wide in the MMC framework: a test starts
+		/// with none.
 		/// </summary>
 		void Open(params SPServerInfo[] servers)
 		{

@@ -6,7 +6,7 @@ using Task = TaskSchedulerEngine.Task;
 
 namespace Quest.Tests
 {
-	// 026 TaskSchedulerEngine over the Task Scheduler stand-in (tasks kept under bin/Tasks/).
+	// TaskSchedulerEngine over the Task Scheduler stand-in (tasks kept under bin/Tasks/).
 	public class TaskSchedulerTests
 	{
 		private static string NewName()
@@ -20,7 +20,8 @@ namespace Quest.Tests
 			string name = NewName();
 			DateTime begin = DateTime.Today.AddDays( 1 );
 
-			// Created and saved as 021 does it: one scheduler object creates, another saves.
+			// Created and saved as the gathering-job wizard does it: one scheduler object creates,
+			// another saves.
 			TaskScheduler creator = new TaskScheduler();
 			creator.Connect( @"\\" + Environment.MachineName.ToLower() );
 			Task task = creator.CreateTask( name );
@@ -132,7 +133,7 @@ namespace Quest.Tests
 			string name = NewName();
 			Task task = scheduler.CreateTask( name );
 			scheduler.UpdateTask( task );
-			// 021 catches the COMException of a name already taken.
+			// SchedulingTaskHelper catches the COMException of a name already taken.
 			COMException taken = Assert.Throws<COMException>( () => new TaskScheduler().CreateTask( name ) );
 			Assert.Equal( unchecked( (int)0x80070050 ), taken.ErrorCode );
 
