@@ -578,12 +578,12 @@ namespace MmcHost
 
 		public bool Enabled
 		{
-			get { return (Flags & 3) == 0; }
+			get { return (Flags & (Constants.MF_GRAYED | Constants.MF_DISABLED)) == 0; }
 		}
 
 		public bool IsSeparator
 		{
-			get { return (Flags & 0x800) != 0; }
+			get { return (Flags & Constants.MF_SEPARATOR) != 0; }
 		}
 
 		public override string ToString()

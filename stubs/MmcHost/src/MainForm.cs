@@ -165,7 +165,7 @@ namespace MmcHost
 				menuItem.ToolTipText = entry.Description;
 				menuItem.Enabled = entry.Enabled;
 				MenuItem command = entry;
-				if ((entry.Flags & 0x10) != 0)
+				if ((entry.Flags & Quest.MMC.External.Constants.MF_POPUP) != 0)
 					popups[entry.CommandID] = menuItem;
 				else
 					menuItem.Click += delegate { m_host.Command(command); };
