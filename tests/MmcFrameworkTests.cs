@@ -49,7 +49,7 @@ namespace Quest.Tests
 		public List<SCOPEDATAITEM> Inserted = new List<SCOPEDATAITEM>();
 		public List<CONTEXTMENUITEM> MenuItems = new List<CONTEXTMENUITEM>();
 
-		public int QueryResultView(out object pUnknown) { pUnknown = null; return 1; }
+		public int QueryResultView(out object pUnknown) { pUnknown = null; return Constants.S_FALSE; }
 		public void QueryScopeImageList(out IImageList ppImageList) { ppImageList = this; }
 		public void QueryConsoleVerb(out IConsoleVerb ppConsoleVerb) { ppConsoleVerb = this; }
 		public void SelectScopeItem(int hScopeItem) { }

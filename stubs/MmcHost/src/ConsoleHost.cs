@@ -337,7 +337,7 @@ namespace MmcHost
 		/// </summary>
 		public void Open(ScopeItem item)
 		{
-			if (Notify(item.Component, item, MMC_NOTIFY_TYPE.MMCN_DBLCLICK, 0, 0) != 0)
+			if (Notify(item.Component, item, MMC_NOTIFY_TYPE.MMCN_DBLCLICK, 0, 0) != Constants.S_OK)
 				Select(item);
 		}
 

@@ -41,7 +41,7 @@ namespace MmcHost
 		public int QueryResultView(out object pUnknown)
 		{
 			pUnknown = m_host.ResultView();
-			return pUnknown != null ? 0 : 1;
+			return pUnknown != null ? Constants.S_OK : Constants.S_FALSE;
 		}
 
 		public void QueryScopeImageList(out IImageList ppImageList)
