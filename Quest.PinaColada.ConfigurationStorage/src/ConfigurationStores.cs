@@ -166,7 +166,7 @@ namespace Quest.PinaColada.ConfigurationStorage
             return m_ManagementInstance;
         }
 
-        private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        internal static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
 
             var assemblyName = args.Name;

@@ -32,7 +32,7 @@ namespace Quest.PinaColada.ConfigurationStorage
             String thisDirectory = thisFileInfo.Directory.FullName;
             // Subscribed before LoadFile, so the provider's dependencies that are resolved during
             // type loading are found next to this assembly.
-            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ConfigurationStores.CurrentDomain_AssemblyResolve);
             Assembly reportingAssembly = Assembly.LoadFile(Path.Combine(thisDirectory, String.Format(ReportingConfigurationStore.DATA_PROVIDER_ASSEMBLY_NAME, SystemHelper.CurrentDataStorageProvider)));
             // Throws if the type is not found, and the name is matched ignoring case. The cast
             // fails if the provider does not implement IReportingConfigurationStore.
@@ -179,21 +179,6 @@ namespace Quest.PinaColada.ConfigurationStorage
             return m_Reporting.GetDataProviderType();
         }
         #endregion
-
-        private System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
-        {
-            FileInfo thisFileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            String thisDirectory = thisFileInfo.Directory.FullName;
-
-            var assemblyName = args.Name;
-            var firstPart = assemblyName.Split(',');
-            var assemblyPath = firstPart[0] + ".dll";
-            // Returns null if the file is missing, so that other resolution can proceed.
-            var fullPath = Path.Combine(thisDirectory, assemblyPath);
-            if (!File.Exists(fullPath))
-                return null;
-            return Assembly.LoadFile(fullPath);
-        }
     }
     #endregion
 }
