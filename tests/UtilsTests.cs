@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Quest.PinaColada.Utils;
 using Xunit;
 
@@ -60,6 +61,13 @@ namespace Quest.Tests
 				// Text that was not encrypted with the password is refused, not turned into garbage.
 				System.ApplicationException refused = Assert.Throws<System.ApplicationException>(() => crypto.DecryptString("plain text"));
 				Assert.Equal(Language.GetString("ERROR_CRYPTO_DECRYPT_STRING"), refused.Message);
+
+				// The console store's password is kept in the registry encrypted.
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\QUEST SOFTWARE\SharePoint Manager"))
+				{
+					SystemHelper.ACStorageUserPsw = "store-secret";
+					Assert.Equal("store-secret", crypto.DecryptString((string)key.GetValue("StorageUserPassword")));
+				}
 			}
 		}
 	}

@@ -287,7 +287,10 @@ namespace Quest.PinaColada.Utils
 					RegistryKey pinaRk = Registry.LocalMachine.OpenSubKey(PinaColadaRegKey, false);
 					try
 					{
-						m_ACStorageUserPsw = pinaRk.GetValue("StorageUserPassword").ToString();
+						using(CryptoWrapper cw = new CryptoWrapper())
+						{
+							m_ACStorageUserPsw = cw.DecryptString(pinaRk.GetValue("StorageUserPassword").ToString());
+						}
 					}
 					catch
 					{
@@ -302,9 +305,7 @@ namespace Quest.PinaColada.Utils
 				{
 					using(CryptoWrapper cw = new CryptoWrapper())
 					{
-						// The value is written to the registry as given; the CryptoWrapper is
-						// created and disposed but not used on it.
-						pinaRk.SetValue("StorageUserPassword",value);
+						pinaRk.SetValue("StorageUserPassword",cw.EncryptString(value));
 						m_ACStorageUserPsw = value;
 					}
 				}
