@@ -128,11 +128,24 @@ namespace Quest.Tests
 			SPServerInfo server = Discovered("web01", 80, VSGuid);
 			server.Servers = new Servers();
 			server.Servers.Add(Discovered("web01", 8080, Guid.NewGuid().ToString()));
-			Save(store, server);
-			Save(store, server);
+			// a front end of the same virtual server, and a server with no virtual server attached
+			SPServerInfo frontEnd = Discovered("web02", 80, VSGuid);
+			frontEnd.IsBrother = true;
+			SPServerInfo bare = Discovered("web03", 80, null);
+			bare.SPVirtualServer = null;
+			Save(store, server, frontEnd, bare);
+			frontEnd.SPVirtualServer.Name = "Front end";
+			bare.DataServerUserName = "reader";
+			Save(store, server, frontEnd, bare);
 
 			Server back = (Server)store.LoadAllServers()[0];
 			Assert.Equal(2, back.Servers.Count);
+			Assert.Equal("Front end", ((Server)Assert.Single(store.LoadFrontEndServersById(VSGuid))).Alias);
+			using (SqliteConnection db = new SqliteConnection("Data Source=" + StoreFile))
+			{
+				db.Open();
+				Assert.Equal("reader", new SqliteCommand("SELECT DataServerUserName FROM Servers WHERE Name='web03'", db).ExecuteScalar());
+			}
 		}
 
 		[Fact]

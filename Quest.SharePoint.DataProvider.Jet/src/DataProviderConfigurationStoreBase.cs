@@ -1202,7 +1202,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 						command.Parameters.Add("@TypeId", Convert.ToInt32(typeId));
 						// The instance is looked up by name, port, type and host name. A different
 						// host name on the same port counts as a new instance.
-						command.Parameters.Add("@AccessHostName", spInfo.AccessHostName);
+						command.Parameters.Add("@AccessHostName", (object)spInfo.AccessHostName ?? DBNull.Value);
 
 						reader = command.ExecuteReader();
 						if (reader.HasRows && reader.Read())
@@ -1218,7 +1218,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							getServerInstanceCommandText = "ShgGetServerInstanceByPortAndServerId";
 							updateCommandText = "ShgAppendSPVirtualServer";
 						}
-						else 
+						else if (spInfo.SPVirtualServer != null)
 						{
 							command.CommandText = "ShgGetSPVirtualServerByGuid";
 							command.CommandType = CommandType.StoredProcedure;
@@ -1227,7 +1227,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							// SPVirtualServer.ID must be a Guid string, otherwise the Guid
 							// constructor throws.
 							command.Parameters["@Guid"].Value = new Guid(spInfo.SPVirtualServer.ID);
-							command.Parameters.Add("@AccessHostName", spInfo.AccessHostName);
+							command.Parameters.Add("@AccessHostName", (object)spInfo.AccessHostName ?? DBNull.Value);
 							reader = command.ExecuteReader();
 							updateCommandText = reader.HasRows ? "ShgUpdateSPVirtualServer" :
 								"ShgAppendSPVirtualServer";
@@ -1284,14 +1284,16 @@ namespace Quest.SharePoint.DataProvider.Jet
 						reader.Close();
 						updateCommandText = "ShgAppendSPVirtualBrother";
 						// Only when the brother instance already exists is there a link that can
-						// be updated instead of appended.
+						// be updated instead of appended. The link is keyed, as it is written below,
+						// by the virtual server's Guid and the brother instance.
 						if (serverInstanceCommandText.Length == 0)
 						{
+							serverInstanceId = serverId;
 							command.CommandText = "ShgGetSPVirtualBrotherByGuidAndServerInstance";
 							command.CommandType = CommandType.StoredProcedure;
 							command.Parameters.Clear();
 							command.Parameters.Add("@Guid", OleDbType.Guid);
-							command.Parameters["@Guid"].Value = new Guid(spInfo.ID);
+							command.Parameters["@Guid"].Value = new Guid(spInfo.SPVirtualServer.ID);
 							command.Parameters.Add("@ServerInstanceId", Convert.ToInt32(serverId));
 							reader = command.ExecuteReader();
 							updateCommandText = reader.HasRows ? "ShgUpdateSPVirtualBrother" :
@@ -1403,7 +1405,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 						command.Parameters.Add("@TypeId",
 							Convert.ToInt32(typeId));
 						command.Parameters.Add("@AccessHostName",
-							server.AccessHostName);
+							(object)server.AccessHostName ?? DBNull.Value);
 
 						reader = command.ExecuteReader();
 						internalServerInstanceExists = reader.HasRows;
@@ -1420,7 +1422,7 @@ namespace Quest.SharePoint.DataProvider.Jet
 							command.Parameters[PARAMETER_NAME_PORT].Value =
 								server.Servers[i].Port;
 							command.Parameters.Add("@NeedUseSSL", needEncryption);
-							command.Parameters.Add("@AccessHostName", server.AccessHostName);
+							command.Parameters.Add("@AccessHostName", (object)server.AccessHostName ?? DBNull.Value);
 							command.ExecuteNonQuery();
 						} 
 					}

@@ -1231,7 +1231,7 @@ namespace Quest.SharePoint.DataProvider.Jet
                     command.Parameters[nameParameter].Value = gatheringTask.SharePointServer.ServerName;
                     command.Parameters[portParameter].Value = gatheringTask.SharePointServer.Port;
                     command.Parameters[isHiddenFromUserParameter].Value = gatheringTask.IsHiddenFromUser;
-                    command.Parameters[accessHostNameParameter].Value = gatheringTask.SharePointServer.AccessHostName;
+                    command.Parameters[accessHostNameParameter].Value = (object)gatheringTask.SharePointServer.AccessHostName ?? DBNull.Value;
                     command.ExecuteNonQuery();
                 }
                 
@@ -1910,7 +1910,7 @@ namespace Quest.SharePoint.DataProvider.Jet
                     writeCommand.Parameters[nameParameter].Value = gatheringTask.SharePointServer.ServerName;
                     writeCommand.Parameters[portParameter].Value = gatheringTask.SharePointServer.Port;
                     writeCommand.Parameters[isHiddenFromUserParameter].Value = gatheringTask.IsHiddenFromUser;
-                    writeCommand.Parameters[accessHostNameParameter].Value = gatheringTask.SharePointServer.AccessHostName;
+                    writeCommand.Parameters[accessHostNameParameter].Value = (object)gatheringTask.SharePointServer.AccessHostName ?? DBNull.Value;
                     writeCommand.ExecuteNonQuery();
 
                     tasks.Add(gatheringTask);
