@@ -83,6 +83,8 @@ namespace Quest.Tests
 			manager.Agent.ServicePassword = "secret";
 			Assert.True(manager.ServiceUpdate());
 			Assert.Equal(@"CORP\other", manager.ServiceInfo.RunServiceAs);
+			// a service that is not there is not updated
+			Assert.False(NewManager(NewMachine(), null, aeSERVICE_START_TYPE.SERVICE_AUTO_START).ServiceUpdate());
 
 			ServiceManager disabled = NewManager(NewMachine(), null, aeSERVICE_START_TYPE.SERVICE_DISABLED);
 			disabled.ServiceInstall();

@@ -328,7 +328,11 @@ namespace Quest.SharePoint.Deployment
 						throw ex;
 					}
 				}
-				// Also returns true when Get() fails, in which case nothing is updated.
+				else
+				{
+					// The service could not be read (for example it is missing): nothing is updated.
+					return false;
+				}
 				return true;
 			}
 			catch (System.Exception ex)
