@@ -51,21 +51,18 @@ namespace Quest.SharePoint.Management.Console
 		/// <summary>
 		/// Restarts the agent service
 		/// </summary>
-		/// <param name="waitForStatus">If true, method will block while is actual execution until required condition (for instance service is stopped) will be true</param>
+		/// <param name="waitForStatus">If true, method will also block until the started service is running; it always waits for the service to stop, as only a stopped service can be started</param>
 		/// <returns></returns>
 		public bool Restart(bool waitForStatus)
 		{
 			//Make Attempt to stop service
 			if(CanStop)
 			{
-				// Stop only issues the request; without waiting, the Stopped check below may still
-				// see StopPending and skip the start.
+				// Stop only issues the request: the service is waited for, so that the Stopped
+				// check below does not see StopPending and skip the start.
 				base.Stop();
 				//wait for service to stop
-				if( waitForStatus )
-				{
-					base.WaitForStatus( ServiceControllerStatus.Stopped );
-				}
+				base.WaitForStatus( ServiceControllerStatus.Stopped );
 			}
 			
 			//We can start only if service is not Running
