@@ -25,7 +25,7 @@ namespace Quest.Tests
         <List title='Team Docs' baseType='DocumentLibrary' />
       </Web>
     </Site>
-    <Site url='/sites/portal' title='Portal' template='SPS' portalUrl='/sites/portal' />
+    <Site url='/sites/portal' title='Portal' template='SPS' portalUrl='http://127.0.0.1:{PORT}/sites/portal/' />
   </VirtualServer>
 </Farm>";
 

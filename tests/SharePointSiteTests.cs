@@ -31,7 +31,7 @@ namespace Quest.Tests
       </Web>
       <Web url='me' title='My Site' template='SPSPERS' />
     </Site>
-    <Site url='/sites/portal' title='Portal' template='SPS' portalUrl='/sites/portal' />
+    <Site url='/sites/portal' title='Portal' template='SPS' portalUrl='http://web1/sites/portal' />
     <Site url='/sites/people' title='People' template='SPSMSITE' />
   </VirtualServer>
   <VirtualServer url='http://web1:8080/' description='Extranet' />

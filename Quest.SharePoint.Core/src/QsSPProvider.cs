@@ -270,9 +270,10 @@ namespace Quest.SharePoint.Core
                                 tmpStr = "<IsPortalSite>{0}</IsPortalSite>";
                                 bool isPortal = false;
                                 Uri url = new Uri(site.RootWeb.Url);
-                                // A site counts as a portal when its portal URL equals its own
-                                // server-relative URL.
-                                if (site.RootWeb.PortalUrl == site.RootWeb.ServerRelativeUrl)
+                                Uri portal;
+                                // A site counts as a portal when the portal it links to (an
+                                // absolute URL) is the site itself.
+                                if (Uri.TryCreate(site.RootWeb.PortalUrl, UriKind.Absolute, out portal) && portal.AbsoluteUri.TrimEnd('/') == url.AbsoluteUri.TrimEnd('/'))
                                 {
                                     isPortal = true;
                                 }
