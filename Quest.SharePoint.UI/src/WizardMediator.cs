@@ -369,6 +369,13 @@ namespace Quest.SharePoint.UI
 		/// </summary>
 		private void SearchSPStoped(IAsyncResult ar)
 		{
+			// The workers call back on pool threads: the wizard's controls are used on its own.
+			Control form = (Control)this.m_WizardForm;
+			if (form.InvokeRequired)
+			{
+				form.BeginInvoke(new AsyncCallback(this.SearchSPStoped), new object[] { ar });
+				return;
+			}
 			// Several thread-pool callbacks count here at once: the increment is atomic.
 			if (Interlocked.Increment(ref this.m_ProcessedThread) == this.m_DiscoveryThreadCount)
 			{
