@@ -90,9 +90,8 @@ namespace Quest.PinaColada.Utils
 			info.pszPath = new String( new char[ (int)info.cchPath ] ) ;
 			int lResult = Native.DsBrowseForContainer( ref info ) ;
 			
-			// Only -1 counts as failure here; any other result, including a cancel that does not
-			// return -1, copies pszPath into ou.
-			if ( lResult != -1 ) 
+			// IDOK (1) means a container was chosen; a cancel gives IDCANCEL (2), an error -1.
+			if ( lResult == 1 ) 
 			{
 				ou = info.pszPath ;
 				bRetVal = true ;
