@@ -376,7 +376,8 @@ namespace Quest.SharePoint.UI
 				form.BeginInvoke(new AsyncCallback(this.SearchSPStoped), new object[] { ar });
 				return;
 			}
-			// Several thread-pool callbacks count here at once: the increment is atomic.
+			// Once the wizard is closed the callbacks count here on their pool threads, several at
+			// once: the increment is atomic.
 			if (Interlocked.Increment(ref this.m_ProcessedThread) == this.m_DiscoveryThreadCount)
 			{
 				this.m_WizardForm.UnlockSelectedControl();
